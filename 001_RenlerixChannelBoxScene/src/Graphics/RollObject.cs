@@ -1,0 +1,19 @@
+using Renlerix.ChannelBox.Scene.Properties;
+using Renlerix.Enterprise.Infrastructure.Xml;
+using Renlerix.Enterprise.Infrastructure;
+using Renlerix.Enterprise.Infrastructure.TimeCode;
+using Renlerix.ChannelBox.Scene.Actions.Animate;
+using Renlerix.ChannelBox.Scene.Keyframes;
+
+namespace Renlerix.ChannelBox.Scene.Graphics
+{
+    /// <summary>
+    /// Scrolling text graphic whose behaviour comes entirely from ScrollingTextObjectBase.
+    /// </summary>
+    public class RollObject : ScrollingTextObjectBase
+    {
+        public RollObject()
+        {
+        }
+    }
+}

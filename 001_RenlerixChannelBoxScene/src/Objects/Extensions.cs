@@ -1,0 +1,37 @@
+using Renlerix.ChannelBox.Scene.Attributes;
+using Renlerix.Enterprise.Infrastructure.Extensions;
+
+namespace Renlerix.ChannelBox.Scene.Objects
+{
+	/// <summary>
+	/// The clipboard and edit rights of an object come from attributes on its runtime type, not on
+	/// the instance.
+	/// </summary>
+	public static class Extensions
+	{
+		public static bool CanCopy(this ISceneObject sceneObject)
+		{
+			var type = sceneObject.GetType();
+			return type.GetBoolAttribute<CanCopyAttribute>();
+		}
+
+		public static bool CanCut(this ISceneObject sceneObject)
+		{
+			var type = sceneObject.GetType();
+			return type.GetBoolAttribute<CanCutAttribute>();
+		}
+
+		public static bool CanDelete(this ISceneObject sceneObject)
+		{
+			var type = sceneObject.GetType();
+			return type.GetBoolAttribute<CanDeleteAttribute>();
+		}
+
+		public static bool CanRename(this ISceneObject sceneObject)
+		{
+			var type = sceneObject.GetType();
+			return type.GetBoolAttribute<CanRenameAttribute>();
+		}
+
+	}
+}

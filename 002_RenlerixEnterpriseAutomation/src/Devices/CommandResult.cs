@@ -1,0 +1,20 @@
+using System.ComponentModel;
+using Renlerix.Enterprise.Infrastructure.Resources;
+
+namespace Renlerix.Enterprise.Automation.Devices
+{
+	/// <summary>
+	/// Outcome of a device command, shown through resources.
+	/// </summary>
+	[TypeConverter(typeof(ResourceEnumConverter))]
+	public enum CommandResult
+	{
+		Success,
+		Error,
+		Cancel,
+		NoResponse,
+		InvalidResponse,
+		AutomationNotConnected,
+		SceneDoesNotExist
+	}
+}

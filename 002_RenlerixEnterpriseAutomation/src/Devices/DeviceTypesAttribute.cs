@@ -1,0 +1,21 @@
+namespace Renlerix.Enterprise.Automation.Devices
+{
+    using Renlerix.Enterprise.Infrastructure.Attributes;
+    using System;
+
+    /// <summary>
+    /// Put on a device class to list its event types, which Device.EventTypes then reads.
+    /// </summary>
+    public class DeviceTypesAttribute : ValueAttribute
+    {
+        #region Constructors
+
+        public DeviceTypesAttribute(params Type[] deviceTypes)
+            : base(deviceTypes)
+        {
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Renlerix.Enterprise.SocialMedia.Objects.Playback {
+  /// <summary>
+  /// Playout shape of posts sent to air.
+  /// </summary>
+  public enum SceneType {
+    Crawl,
+    Page
+  }
+}

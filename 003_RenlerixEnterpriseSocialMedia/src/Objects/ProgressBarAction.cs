@@ -1,0 +1,10 @@
+namespace Renlerix.Enterprise.SocialMedia.Objects {
+  /// <summary>
+  /// What to do with a progress bar on an update.
+  /// </summary>
+  public enum ProgressBarAction {
+    AsIs,
+    Stop,
+    Start
+  }
+}

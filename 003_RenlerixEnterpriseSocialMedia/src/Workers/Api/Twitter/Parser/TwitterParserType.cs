@@ -1,0 +1,10 @@
+namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Twitter.Parser
+{
+  /// <summary>
+  /// Selects the parser variant.
+  /// </summary>
+  public enum TwitterParserType {
+    Account,
+    Search
+  }
+}

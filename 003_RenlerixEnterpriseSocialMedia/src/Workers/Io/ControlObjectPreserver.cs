@@ -1,0 +1,21 @@
+using Renlerix.Enterprise.Infrastructure.Xml;
+using Renlerix.Enterprise.SocialMedia.UserInterface;
+using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
+using Renlerix.Enterprise.SocialMedia.Licensing;
+
+namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
+	public class ControlObjectPreserver : IObjectPreserver
+	{
+		public void WriteObject(IPreservable obj)
+		{
+			if (!LicenseManager.Instance.Validated) return;
+            var preservable = (ControlPreservable)obj;
+            preservable.WriteObject(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "control", ".xml"));
+		}
+
+        public void ReadObject(IPreservable obj) {
+            var preservable = (ControlPreservable)obj;
+            preservable.ReadObject(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "control", ".xml"));
+        }
+	}
+}

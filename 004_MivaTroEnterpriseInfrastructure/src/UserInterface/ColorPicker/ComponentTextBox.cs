@@ -1,0 +1,50 @@
+using System;
+using System.Windows.Forms;
+
+namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
+{
+    internal class ComponentTextBox : TextBox
+    {
+        internal ComponentTextBox()
+        {
+            // Three characters are enough for any component value up to 999.
+            MaxLength = 3;
+        }
+
+        protected override bool IsInputKey(Keys keyData)
+        {
+            bool thistest = base.IsInputKey(keyData);
+            Int32 keyCode = (Int32)keyData;
+            // 48–57 are the top-row digit keys. Any modifier sets high bits, so Shift plus a digit
+            // falls outside this range.
+            if (((keyCode > 47) && (keyCode < 58)))
+            {
+                thistest = true;
+            }
+            return thistest;
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            // Every other dialog key is reported as handled and swallowed. Only the keys below
+            // reach default handling, such as moving focus. 65545 is Keys.Shift (65536) plus Tab
+            // (9).
+            bool thistest = true;
+            Int32 keyCode = (Int32)keyData;
+            if ((keyCode == 9) || (keyCode == 8) || (keyCode == 65545)) //tab is 9, backspace is 8, shift+tab is 65545
+            {
+                thistest = base.ProcessDialogKey(keyData);
+            }
+            return thistest;
+        }
+
+        protected override void OnLostFocus(EventArgs e)
+        {
+            // Blank or whitespace-only text becomes 0 when focus leaves.
+            if (Text.Trim().Equals(string.Empty))
+            {
+                Text = "0";
+            }
+        }
+    }
+}

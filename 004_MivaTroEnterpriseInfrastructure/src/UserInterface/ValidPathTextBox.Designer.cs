@@ -1,0 +1,3 @@
+namespace MivaTro.Enterprise.Infrastructure.UserInterface {
+
+}

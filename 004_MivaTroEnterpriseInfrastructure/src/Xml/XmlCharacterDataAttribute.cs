@@ -1,0 +1,11 @@
+using System;
+
+namespace MivaTro.Enterprise.Infrastructure.Xml
+{
+	/// <summary>
+	/// Attribute for identifying properties with XmlCharacterData values
+	/// </summary>
+    public class XmlCharacterDataAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,12 @@
+namespace MivaTro.Enterprise.Logging
+{
+    /// <summary>
+    /// Kind of log output.
+    /// </summary>
+    public enum LoggerType
+    {
+        ITech,
+
+        File,
+    }
+}
