@@ -3,7 +3,7 @@
 using System.Globalization;
 using System.IO;
 using System.Threading;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using Renlerix.Enterprise.SocialMedia.Workers.Io;
 
 #endregion

@@ -1,6 +1,6 @@
 using System.Linq;
 using Renlerix.ChannelBox.Scene.Objects;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 
 namespace Renlerix.ChannelBox.Scene.Actions
 {

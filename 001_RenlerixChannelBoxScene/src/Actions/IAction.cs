@@ -1,7 +1,7 @@
 using System;
 using Renlerix.ChannelBox.Scene.Keyframes;
-using Renlerix.Enterprise.Infrastructure.Xml;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
 using Renlerix.ChannelBox.Scene.Properties;
 using Renlerix.ChannelBox.Scene.Objects;
 

@@ -1,7 +1,7 @@
 namespace Renlerix.ChannelBox.Scene.Actions
 {
-    using Enterprise.Infrastructure.TimeCode;
-    using Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.TimeCode;
+    using MivaTro.Enterprise.Infrastructure.Xml;
     using Keyframes;
     using Objects;
     using Properties;

@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Actions;
-using Renlerix.Enterprise.Infrastructure.Xml;
-using Renlerix.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure;
 
 namespace Renlerix.ChannelBox.Scene.Controls
 {

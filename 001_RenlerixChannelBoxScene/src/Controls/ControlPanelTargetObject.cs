@@ -5,7 +5,7 @@ using Renlerix.ChannelBox.Scene.Actions;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Controls
 {

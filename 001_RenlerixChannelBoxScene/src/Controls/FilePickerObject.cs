@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Extensions;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Controls
 {

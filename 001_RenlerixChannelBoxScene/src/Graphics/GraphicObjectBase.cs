@@ -3,7 +3,7 @@ using Renlerix.ChannelBox.Scene.Graphics.Keyframes;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System.Xml.Serialization;
 
 namespace Renlerix.ChannelBox.Scene.Graphics

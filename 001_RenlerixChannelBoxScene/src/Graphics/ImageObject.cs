@@ -5,8 +5,8 @@ using Renlerix.ChannelBox.Scene.Graphics.Keyframes;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Drawing;
-using Renlerix.Enterprise.Media;
+using MivaTro.Enterprise.Infrastructure.Drawing;
+using MivaTro.Enterprise.Infrastructure.Media;
 
 namespace Renlerix.ChannelBox.Scene.Graphics
 {

@@ -8,9 +8,9 @@ using Renlerix.ChannelBox.Scene.Graphics.LyricSubObjects;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Graphics
 {

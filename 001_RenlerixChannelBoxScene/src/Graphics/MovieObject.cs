@@ -2,11 +2,11 @@ using Renlerix.ChannelBox.Scene.Graphics.Keyframes;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure;
-using Renlerix.Enterprise.Infrastructure.Drawing;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure.Drawing;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System.Xml.Serialization;
-using Renlerix.Enterprise.Media;
+using MivaTro.Enterprise.Infrastructure.Media;
 using System.IO;
 
 namespace Renlerix.ChannelBox.Scene.Graphics

@@ -1,7 +1,7 @@
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Xml;
-using Renlerix.Enterprise.Infrastructure;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
 using Renlerix.ChannelBox.Scene.Actions.Animate;
 using Renlerix.ChannelBox.Scene.Keyframes;
 

@@ -2,7 +2,7 @@ using Renlerix.ChannelBox.Scene.Graphics.Keyframes;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Drawing;
+using MivaTro.Enterprise.Infrastructure.Drawing;
 using System;
 
 namespace Renlerix.ChannelBox.Scene.Graphics

@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System.Xml.Serialization;
 
 namespace Renlerix.ChannelBox.Scene.Graphics

@@ -1,7 +1,7 @@
 using System;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using System.Xml.Serialization;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Graphics
 {

@@ -1,10 +1,10 @@
 using System;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
 using Renlerix.ChannelBox.Scene.Actions;
-using Renlerix.Enterprise.Infrastructure.Xml;
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Resources;
 
 namespace Renlerix.ChannelBox.Scene.Keyframes
 {

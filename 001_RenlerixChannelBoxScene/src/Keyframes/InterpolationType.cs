@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Resources;
 using System.ComponentModel;
 
 namespace Renlerix.ChannelBox.Scene.Keyframes

@@ -1,7 +1,7 @@
 using Renlerix.ChannelBox.Scene.Actions;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,8 @@
 namespace Renlerix.ChannelBox.Scene.Keyframes
 {
     using Actions;
-    using Enterprise.Infrastructure.Objects;
-    using Enterprise.Infrastructure.TimeCode;
+    using MivaTro.Enterprise.Infrastructure.Objects;
+    using MivaTro.Enterprise.Infrastructure.TimeCode;
     using System.Linq;
 
     public class KeyframeList : ListObject<IKeyframe>

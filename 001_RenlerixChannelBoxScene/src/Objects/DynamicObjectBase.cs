@@ -1,6 +1,6 @@
 using Renlerix.ChannelBox.Scene.Actions;
 using Renlerix.ChannelBox.Scene.Keyframes;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;

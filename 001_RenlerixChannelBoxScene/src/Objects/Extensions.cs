@@ -1,5 +1,5 @@
 using Renlerix.ChannelBox.Scene.Attributes;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 
 namespace Renlerix.ChannelBox.Scene.Objects
 {

@@ -1,5 +1,5 @@
-using Renlerix.Enterprise.Infrastructure;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
 
 namespace Renlerix.ChannelBox.Scene.Objects
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Reflection;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Objects
 {

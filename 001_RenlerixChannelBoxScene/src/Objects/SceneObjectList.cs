@@ -9,8 +9,8 @@ using Renlerix.ChannelBox.Scene.Video;
 using Renlerix.ChannelBox.Scene.Data;
 using Renlerix.ChannelBox.Scene.Hardware.Efx;
 using Renlerix.ChannelBox.Scene.Abstracts;
-using Renlerix.Enterprise.Infrastructure.Objects;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Objects
 {

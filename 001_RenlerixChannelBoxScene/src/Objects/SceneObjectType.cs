@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using Renlerix.Enterprise.Infrastructure.Attributes;
+using MivaTro.Enterprise.Infrastructure.Attributes;
 
 namespace Renlerix.ChannelBox.Scene.Objects
 {

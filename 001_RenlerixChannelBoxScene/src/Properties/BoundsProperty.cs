@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Renlerix.Enterprise.Infrastructure;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System.Xml.Serialization;
 
 namespace Renlerix.ChannelBox.Scene.Properties

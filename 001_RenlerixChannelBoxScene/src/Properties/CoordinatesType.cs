@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Resources;
 
 namespace Renlerix.ChannelBox.Scene.Properties
 {

@@ -1,6 +1,6 @@
 namespace Renlerix.ChannelBox.Scene.Properties
 {
-    using Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Xml;
     using System.Collections.Generic;
     using System.Drawing;
     using System.Xml.Serialization;

@@ -1,5 +1,5 @@
-using Renlerix.Enterprise.Infrastructure;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System.Xml.Serialization;
 
 namespace Renlerix.ChannelBox.Scene.Properties

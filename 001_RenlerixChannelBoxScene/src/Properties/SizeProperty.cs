@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using System.Drawing;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 using Renlerix.ChannelBox.Scene.Objects;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 
 namespace Renlerix.ChannelBox.Scene.Video {
     public interface IVideoLayer : ISceneObject {

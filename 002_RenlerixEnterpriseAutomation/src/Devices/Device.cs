@@ -2,13 +2,13 @@ namespace Renlerix.Enterprise.Automation.Devices
 {
     using Renlerix.Enterprise.Automation.Automation.Connections;
     using Renlerix.Enterprise.Automation.Devices.UserInterface;
-    using Renlerix.Enterprise.Infrastructure.Drawing;
-    using Renlerix.Enterprise.Infrastructure.Extensions;
-    using Renlerix.Enterprise.Infrastructure.Resources;
-    using Renlerix.Enterprise.Infrastructure.UserInterface.Attributes;
-    using Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
-    using Renlerix.Enterprise.Infrastructure.UserInterface.ObjectEditor;
-    using Renlerix.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Drawing;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Resources;
+    using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
+    using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
+    using MivaTro.Enterprise.Infrastructure.UserInterface.ObjectEditor;
+    using MivaTro.Enterprise.Infrastructure.Xml;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -1,8 +1,8 @@
 namespace Renlerix.Enterprise.Automation.Devices
 {
-    using Renlerix.Enterprise.Infrastructure.Extensions;
-    using Renlerix.Enterprise.Infrastructure.Objects;
-    using Renlerix.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Objects;
+    using MivaTro.Enterprise.Infrastructure.Xml;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -9,8 +9,8 @@ namespace Renlerix.Enterprise.Automation.Devices
     using Renlerix.Enterprise.Automation.Automation;
     using Renlerix.Enterprise.Automation.Automation.Connections;
     using Renlerix.Enterprise.Automation.Devices.UserInterface;
-    using Renlerix.Enterprise.Infrastructure.Extensions;
-    using Renlerix.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Xml;
 
     public class DeviceManager : BaseManager
     {

@@ -1,6 +1,6 @@
 namespace Renlerix.Enterprise.Automation.Devices
 {
-    using Renlerix.Enterprise.Infrastructure.Attributes;
+    using MivaTro.Enterprise.Infrastructure.Attributes;
     using System;
 
     /// <summary>

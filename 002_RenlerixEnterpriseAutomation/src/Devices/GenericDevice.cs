@@ -5,7 +5,7 @@ namespace Renlerix.Enterprise.Automation.Devices
     using System.ComponentModel;
     using System.Windows.Forms;
     using Renlerix.Enterprise.Automation.Automation.Connections;
-    using Renlerix.Enterprise.Infrastructure.Resources;
+    using MivaTro.Enterprise.Infrastructure.Resources;
 
     [Description("Generic")]
     [ResourceName("GenericText")]

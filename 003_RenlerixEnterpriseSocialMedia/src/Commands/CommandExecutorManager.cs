@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.Enterprise.SocialMedia.Commands;
 using Renlerix.Enterprise.SocialMedia.Objects;
 

@@ -3,7 +3,7 @@ using Renlerix.Enterprise.Automation.Automation.Connections;
 using Renlerix.Enterprise.Automation.ChannelBox.Devices;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Devices;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;
 
 namespace Renlerix.Enterprise.SocialMedia.Factories {

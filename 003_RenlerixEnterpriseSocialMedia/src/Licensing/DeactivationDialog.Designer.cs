@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 
 namespace Renlerix.Enterprise.SocialMedia.Licensing
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using MivaTro.Enterprise.Logging;
 using resources = Renlerix.Enterprise.SocialMedia.Properties.Resources;

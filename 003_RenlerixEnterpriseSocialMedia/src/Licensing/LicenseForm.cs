@@ -26,7 +26,7 @@ namespace Renlerix.Enterprise.SocialMedia.Licensing
         private PictureBox keyPictureBox;
         private Button exitButton;
         private Button activateButton;
-        private Infrastructure.UserInterface.EdgeLabel activationEdgeLabel;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel activationEdgeLabel;
         private TextBox lockingCodeTextBox;
         private Label lockingCodeLabel;
         private Button copyButton;
@@ -210,7 +210,7 @@ namespace Renlerix.Enterprise.SocialMedia.Licensing
             this.websiteLinkLabel = new System.Windows.Forms.LinkLabel();
             this.websiteLabel = new System.Windows.Forms.Label();
             this.statusPictureBox = new System.Windows.Forms.PictureBox();
-            this.activationEdgeLabel = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.activationEdgeLabel = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.label1 = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
             this.pasteButton = new System.Windows.Forms.Button();

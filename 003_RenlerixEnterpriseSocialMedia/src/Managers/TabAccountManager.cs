@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Threading;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.Workers;

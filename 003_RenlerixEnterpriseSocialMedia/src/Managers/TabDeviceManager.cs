@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using Renlerix.Enterprise.Automation.Devices;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Playback;
 using Renlerix.Enterprise.SocialMedia.Properties;

@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Collections.Generic;
 using System.Threading;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 

@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
-using Renlerix.Enterprise.Infrastructure.Resources;
-using Renlerix.Enterprise.Infrastructure.UserInterface.Attributes;
-using Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors;
+using MivaTro.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors;
 
 namespace Renlerix.Enterprise.SocialMedia.Objects
 {

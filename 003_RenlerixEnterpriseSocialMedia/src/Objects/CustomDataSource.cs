@@ -1,5 +1,5 @@
 using System;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 
 namespace Renlerix.Enterprise.SocialMedia.Objects
 {

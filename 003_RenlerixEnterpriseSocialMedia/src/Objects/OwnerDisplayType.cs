@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Resources;
 
 namespace Renlerix.Enterprise.SocialMedia.Objects {
   /// <summary>

@@ -1,5 +1,5 @@
-using Renlerix.Enterprise.Infrastructure.UserInterface.Attributes;
-using Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors;
+using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors;
 
 namespace Renlerix.Enterprise.SocialMedia.Objects
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Resources;
 
 namespace Renlerix.Enterprise.SocialMedia.Objects
 {

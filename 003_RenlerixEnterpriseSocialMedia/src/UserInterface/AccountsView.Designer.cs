@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface
 {
@@ -32,7 +32,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AccountsView));
-            this.listView1 = new Renlerix.Enterprise.Infrastructure.UserInterface.DoubleBufferedListView();
+            this.listView1 = new MivaTro.Enterprise.Infrastructure.UserInterface.DoubleBufferedListView();
             this.columnHeader1 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader2 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Common;
 using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
 using Renlerix.Enterprise.SocialMedia.Managers.Global;

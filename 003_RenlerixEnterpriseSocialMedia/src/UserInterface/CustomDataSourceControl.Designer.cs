@@ -34,7 +34,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             this.label1 = new System.Windows.Forms.Label();
             this.nameTextBox = new System.Windows.Forms.TextBox();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.deleteButton = new Renlerix.Enterprise.Infrastructure.UserInterface.FlatButton();
+            this.deleteButton = new MivaTro.Enterprise.Infrastructure.UserInterface.FlatButton();
             this.logoPicker = new Renlerix.Enterprise.SocialMedia.UserInterface.LogoPickerWithPreview();
             this.iconPicker = new Renlerix.Enterprise.SocialMedia.UserInterface.LogoPickerWithPreview();
             this.panel1.SuspendLayout();
@@ -105,7 +105,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         private LogoPickerWithPreview iconPicker;
         private LogoPickerWithPreview logoPicker;
         private System.Windows.Forms.Panel panel1;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.FlatButton deleteButton;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.FlatButton deleteButton;
     }
 }
 

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Properties;
 

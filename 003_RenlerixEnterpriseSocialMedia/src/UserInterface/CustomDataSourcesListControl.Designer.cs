@@ -32,7 +32,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 		{
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CustomDataSourcesListControl));
-            this.autoFocusToolStrip1 = new Renlerix.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip(this.components);
+            this.autoFocusToolStrip1 = new MivaTro.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip(this.components);
             this.newButton = new System.Windows.Forms.ToolStripButton();
             this.helpButtonWithToolTipToolStripItem1 = new Renlerix.Enterprise.SocialMedia.UserInterface.HelpButtonWithToolTipToolStripItem();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -82,7 +82,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
 		#endregion
 
-        private Renlerix.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip autoFocusToolStrip1;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip autoFocusToolStrip1;
         private System.Windows.Forms.ToolStripButton newButton;
         private System.Windows.Forms.Panel panel1;
         private HelpButtonWithToolTipToolStripItem helpButtonWithToolTipToolStripItem1;

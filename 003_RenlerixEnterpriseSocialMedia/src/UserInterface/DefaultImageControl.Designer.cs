@@ -39,7 +39,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             this.heightNumeric = new System.Windows.Forms.NumericUpDown();
             this.widthNumeric = new System.Windows.Forms.NumericUpDown();
             this.imageSizeLabel = new System.Windows.Forms.Label();
-            this.defaultImagePicker = new Renlerix.Enterprise.Infrastructure.UserInterface.FilePickerControl();
+            this.defaultImagePicker = new MivaTro.Enterprise.Infrastructure.UserInterface.FilePickerControl();
             this.defaultImageLabel = new System.Windows.Forms.Label();
             this.imageErrorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.useDefaultImage = new System.Windows.Forms.CheckBox();
@@ -264,7 +264,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         private System.Windows.Forms.NumericUpDown heightNumeric;
         private System.Windows.Forms.NumericUpDown widthNumeric;
         private System.Windows.Forms.Label imageSizeLabel;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.FilePickerControl defaultImagePicker;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.FilePickerControl defaultImagePicker;
         private System.Windows.Forms.Label defaultImageLabel;
         private System.Windows.Forms.ErrorProvider imageErrorProvider;
         private System.Windows.Forms.CheckBox useDefaultImage;

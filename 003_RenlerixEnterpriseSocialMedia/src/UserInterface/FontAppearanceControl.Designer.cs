@@ -30,9 +30,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FontAppearanceControl));
             this.resetToDefaultButton = new System.Windows.Forms.Button();
-            this.fontPickerControl = new Renlerix.Enterprise.Infrastructure.UserInterface.FontPickerControl();
+            this.fontPickerControl = new MivaTro.Enterprise.Infrastructure.UserInterface.FontPickerControl();
             this.fontLabel = new System.Windows.Forms.Label();
-            this.appearanceLabel = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.appearanceLabel = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.SuspendLayout();
             // 
             // resetToDefaultButton
@@ -77,9 +77,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         #endregion
 
         private System.Windows.Forms.Button resetToDefaultButton;
-        private Infrastructure.UserInterface.FontPickerControl fontPickerControl;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.FontPickerControl fontPickerControl;
         private System.Windows.Forms.Label fontLabel;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel appearanceLabel;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel appearanceLabel;
         
     }
 }

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface
 {

@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Workers;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface {

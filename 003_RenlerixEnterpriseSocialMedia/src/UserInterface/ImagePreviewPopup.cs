@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.Drawing;
+using MivaTro.Enterprise.Infrastructure.Drawing;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using Renlerix.Enterprise.SocialMedia.Common.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Properties;

@@ -30,7 +30,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ImageRepositoryControl));
-            this.imageRepositoryFolderPicker = new Renlerix.Enterprise.Infrastructure.UserInterface.FolderPickerControl();
+            this.imageRepositoryFolderPicker = new MivaTro.Enterprise.Infrastructure.UserInterface.FolderPickerControl();
             this.label1 = new System.Windows.Forms.Label();
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.autoCleanImageCheckBox = new System.Windows.Forms.CheckBox();
@@ -117,7 +117,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
         #endregion
 
-        private Infrastructure.UserInterface.FolderPickerControl imageRepositoryFolderPicker;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.FolderPickerControl imageRepositoryFolderPicker;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ErrorProvider errorProvider1;
         private System.Windows.Forms.NumericUpDown autoCleanImageInterval;

@@ -26,7 +26,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             remove { FolderPicker.FolderChanged -= value; }
         }
 
-        public Infrastructure.UserInterface.FolderPickerControl FolderPicker
+        public MivaTro.Enterprise.Infrastructure.UserInterface.FolderPickerControl FolderPicker
         {
             get { return imageRepositoryFolderPicker; }
         }

@@ -29,9 +29,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ItemAppearanceControl));
-            this.appearanceLabel = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
-            this.backColorPicker = new Renlerix.Enterprise.Infrastructure.UserInterface.ColorPickerControl();
-            this.textColorPicker = new Renlerix.Enterprise.Infrastructure.UserInterface.ColorPickerControl();
+            this.appearanceLabel = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.backColorPicker = new MivaTro.Enterprise.Infrastructure.UserInterface.ColorPickerControl();
+            this.textColorPicker = new MivaTro.Enterprise.Infrastructure.UserInterface.ColorPickerControl();
             this.backColorLabel = new System.Windows.Forms.Label();
             this.textColorLabel = new System.Windows.Forms.Label();
             this.previewValueLabel = new System.Windows.Forms.Label();
@@ -100,9 +100,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
         #endregion
 
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel appearanceLabel;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.ColorPickerControl backColorPicker;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.ColorPickerControl textColorPicker;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel appearanceLabel;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.ColorPickerControl backColorPicker;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.ColorPickerControl textColorPicker;
         private System.Windows.Forms.Label backColorLabel;
         private System.Windows.Forms.Label textColorLabel;
         private System.Windows.Forms.Label previewValueLabel;

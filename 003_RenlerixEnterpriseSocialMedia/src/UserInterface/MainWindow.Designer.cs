@@ -70,7 +70,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             this.toolStripProgressBar1 = new System.Windows.Forms.ToolStripProgressBar();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
-            this.reauthenticateStatusToolStrip = new Renlerix.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip(this.components);
+            this.reauthenticateStatusToolStrip = new MivaTro.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip(this.components);
             this.reauthenticateIconImageLabel = new System.Windows.Forms.ToolStripLabel();
             this.reauthenticateStatusCloseButton = new System.Windows.Forms.ToolStripButton();
             this.reauthenticateStatusLabel = new System.Windows.Forms.ToolStripLabel();
@@ -580,7 +580,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         private System.Windows.Forms.ToolStripStatusLabel networkStatusLabel;
         private System.Windows.Forms.ToolStripMenuItem refreshLimitToolStripMenuItem;
         private System.Windows.Forms.ImageList imageList1;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip reauthenticateStatusToolStrip;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.AutoFocusToolStrip reauthenticateStatusToolStrip;
         private System.Windows.Forms.ToolStripLabel reauthenticateIconImageLabel;
         private System.Windows.Forms.ToolStripButton reauthenticateStatusCloseButton;
         private System.Windows.Forms.ToolStripLabel reauthenticateStatusLabel;

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Renlerix.Enterprise.Automation;
 using Renlerix.Enterprise.Automation.Devices;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;

@@ -9,8 +9,8 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
     using Commands;
     using Common.UserInterface;
     using Factories;
-    using Infrastructure.Extensions;
-    using Infrastructure.UserInterface;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.UserInterface;
     using Objects;
     using Objects.Filters;
     using Objects.Playback;

@@ -32,7 +32,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(VideoPreviewPopup));
             this.axWindowsMediaPlayer1 = new AxWMPLib.AxWindowsMediaPlayer();
-            this.hideButton = new Renlerix.Enterprise.Infrastructure.UserInterface.FlatButton();
+            this.hideButton = new MivaTro.Enterprise.Infrastructure.UserInterface.FlatButton();
             ((System.ComponentModel.ISupportInitialize)(this.axWindowsMediaPlayer1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -82,7 +82,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         #endregion
 
         private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.FlatButton hideButton;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.FlatButton hideButton;
 
     }
 }

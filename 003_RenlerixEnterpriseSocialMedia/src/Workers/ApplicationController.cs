@@ -3,8 +3,8 @@
 using Renlerix.Enterprise.Automation.ChannelBox.Devices;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Devices;
-using Renlerix.Enterprise.Infrastructure.Extensions;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Commands;
 using Renlerix.Enterprise.SocialMedia.Common.Factories;
 using Renlerix.Enterprise.SocialMedia.Factories;

@@ -6,7 +6,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
     using System.IO;
     using System.Linq;
     using System.Threading;
-    using Renlerix.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
     using Renlerix.Enterprise.SocialMedia.Objects;
     using Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions;
     using Renlerix.Enterprise.SocialMedia.Workers.Io;

@@ -2,7 +2,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
 {
     using System;
     using System.Text.RegularExpressions;
-    using Renlerix.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
     using Renlerix.Enterprise.SocialMedia.Objects;
     using Renlerix.Enterprise.SocialMedia.Properties;
     using Renlerix.Enterprise.SocialMedia.UserInterface.Helpers;

@@ -1,7 +1,7 @@
-using Renlerix.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure;
 using Renlerix.ChannelBox.Scene.Actions.Animate;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Graphics.Keyframes
 {

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.IO;
 using Renlerix.ChannelBox.Scene.Objects;
-using Renlerix.Enterprise.Infrastructure.Attributes;
+using MivaTro.Enterprise.Infrastructure.Attributes;
 using Renlerix.ChannelBox.Scene.Properties;
 using Renlerix.ChannelBox.Scene.Attributes;
 

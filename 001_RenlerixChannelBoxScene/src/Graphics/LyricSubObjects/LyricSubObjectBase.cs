@@ -3,7 +3,7 @@ using Renlerix.ChannelBox.Scene.Graphics.LyricSubObjects;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure;
 
 namespace Renlerix.ChannelBox.Scene.Graphics.LyricSubObjects
 {

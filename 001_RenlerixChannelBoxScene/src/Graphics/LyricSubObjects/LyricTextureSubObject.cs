@@ -1,6 +1,6 @@
-using Renlerix.Enterprise.Infrastructure;
+using MivaTro.Enterprise.Infrastructure;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.ChannelBox.Scene.Graphics.LyricSubObjects
 {

@@ -1,9 +1,9 @@
 using Renlerix.ChannelBox.Scene.Attributes;
 using Renlerix.ChannelBox.Scene.Objects;
 using Renlerix.ChannelBox.Scene.Properties;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.ChannelBox.Scene.Keyframes;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
 
 namespace Renlerix.ChannelBox.Scene.Hardware.Efx
 {

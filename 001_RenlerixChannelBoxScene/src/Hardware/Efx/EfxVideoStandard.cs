@@ -1,5 +1,5 @@
-using Renlerix.Enterprise.Infrastructure.Drawing;
-using Renlerix.Enterprise.Infrastructure.TimeCode;
+using MivaTro.Enterprise.Infrastructure.Drawing;
+using MivaTro.Enterprise.Infrastructure.TimeCode;
 
 namespace Renlerix.ChannelBox.Scene.Hardware.Efx
 {

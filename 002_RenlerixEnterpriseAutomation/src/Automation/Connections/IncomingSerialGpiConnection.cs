@@ -4,7 +4,7 @@ using System.IO.Ports;
 using System.Xml.Serialization;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Properties;
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Resources;
 using MivaTro.Enterprise.Logging;
 
 namespace Renlerix.Enterprise.Automation.Automation.Connections

@@ -4,9 +4,9 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Xml.Serialization;
-using Renlerix.Enterprise.Infrastructure.Extensions;
-using Renlerix.Enterprise.Infrastructure.Resources;
-using Renlerix.Enterprise.Infrastructure.UserInterface.Attributes;
+using MivaTro.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
 
 namespace Renlerix.Enterprise.Automation.Automation.Connections
 {

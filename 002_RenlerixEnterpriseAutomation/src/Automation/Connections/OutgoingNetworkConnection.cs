@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Properties;
-using Renlerix.Enterprise.Infrastructure.UserInterface.Attributes;
+using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
 
 namespace Renlerix.Enterprise.Automation.Automation.Connections
 {

@@ -4,8 +4,8 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Threading;
 using Renlerix.Enterprise.Automation.Properties;
-using Renlerix.Enterprise.Infrastructure.Resources;
-using Renlerix.Enterprise.Infrastructure.UserInterface.Attributes;
+using MivaTro.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
 
 namespace Renlerix.Enterprise.Automation.Automation.Connections
 {

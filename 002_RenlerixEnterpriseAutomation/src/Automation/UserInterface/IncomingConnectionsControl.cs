@@ -5,10 +5,10 @@ namespace Renlerix.Enterprise.Automation.Automation.UserInterface
   using System.Windows.Forms;
   using Renlerix.Enterprise.Automation.Automation.Connections;
   using Renlerix.Enterprise.Automation.Properties;
-  using Renlerix.Enterprise.Infrastructure.Resources;
-  using Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor;
-  using Renlerix.Enterprise.Infrastructure.UserInterface.ObjectEditor;
-  using Renlerix.Enterprise.Infrastructure.Xml;
+  using MivaTro.Enterprise.Infrastructure.Resources;
+  using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
+  using MivaTro.Enterprise.Infrastructure.UserInterface.ObjectEditor;
+  using MivaTro.Enterprise.Infrastructure.Xml;
 
   public class IncomingConnectionsControl : UserControl
   {
@@ -460,7 +460,7 @@ namespace Renlerix.Enterprise.Automation.Automation.UserInterface
       this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
       this.enableOnStartupMenu = new System.Windows.Forms.ToolStripMenuItem();
       this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-      this.listView = new Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
+      this.listView = new MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
       this.commandListView = new System.Windows.Forms.ListView();
       this.timeColumn = new System.Windows.Forms.ColumnHeader();
       this.connectionColumn = new System.Windows.Forms.ColumnHeader();
@@ -860,7 +860,7 @@ namespace Renlerix.Enterprise.Automation.Automation.UserInterface
     private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
     private System.Windows.Forms.ToolStripMenuItem enableOnStartupMenu;
     private System.Windows.Forms.ToolTip toolTip;
-    private Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor listView;
+    private MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor listView;
     private System.Windows.Forms.ListView commandListView;
     private System.Windows.Forms.ColumnHeader timeColumn;
     private System.Windows.Forms.ColumnHeader connectionColumn;

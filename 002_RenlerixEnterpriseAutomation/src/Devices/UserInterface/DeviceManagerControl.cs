@@ -8,14 +8,13 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
   using System.Windows.Forms;
   using System.Collections.Generic;
   using Automation.Connections;
-  using Infrastructure.Collections;
-  using Infrastructure.Extensions;
-  using Infrastructure.Resources;
-  using Infrastructure.UserInterface;
-  using Infrastructure.Xml;
+  using MivaTro.Enterprise.Infrastructure.Extensions;
+  using MivaTro.Enterprise.Infrastructure.Resources;
+  using MivaTro.Enterprise.Infrastructure.UserInterface;
+  using MivaTro.Enterprise.Infrastructure.Xml;
   using Properties;
-  using Infrastructure.UserInterface.ListViewEditor;
-  using Infrastructure.UserInterface.ObjectEditor;
+  using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
+  using MivaTro.Enterprise.Infrastructure.UserInterface.ObjectEditor;
 
   public class DeviceManagerControl : UserControl {
     /// <summary>
@@ -491,7 +490,7 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
       this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
       this.connectButton = new System.Windows.Forms.ToolStripButton();
       this.disconnectButton = new System.Windows.Forms.ToolStripButton();
-      this.commandListView = new Renlerix.Enterprise.Infrastructure.UserInterface.DoubleBufferedListView();
+      this.commandListView = new MivaTro.Enterprise.Infrastructure.UserInterface.DoubleBufferedListView();
       this.timeColumn = new System.Windows.Forms.ColumnHeader();
       this.deviceColumn = new System.Windows.Forms.ColumnHeader();
       this.commandColumn = new System.Windows.Forms.ColumnHeader();
@@ -508,7 +507,7 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
       this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
       this.descriptionLabel = new System.Windows.Forms.ToolStripStatusLabel();
       this.timeLabel = new System.Windows.Forms.ToolStripStatusLabel();
-      this.deviceListView = new Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
+      this.deviceListView = new MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
       this.deviceMenu.SuspendLayout();
       this.devicesToolStrip.SuspendLayout();
       this.commandsMenu.SuspendLayout();

@@ -8,7 +8,7 @@ using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Devices.Nodes;
 using Renlerix.Enterprise.Automation.Lyric.Devices.Templates;
 using Renlerix.Enterprise.Automation.Lyric.Devices.Transitions;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices
 {

@@ -4,7 +4,7 @@ using System.Threading;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.Workers;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 
 namespace Renlerix.Enterprise.SocialMedia.Managers.Global
 {

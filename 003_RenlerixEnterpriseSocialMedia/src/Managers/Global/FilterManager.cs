@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Renlerix.Enterprise.SocialMedia.Objects;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 
 namespace Renlerix.Enterprise.SocialMedia.Managers.Global
 {

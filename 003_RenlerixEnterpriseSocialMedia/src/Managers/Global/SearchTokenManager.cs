@@ -3,7 +3,7 @@ namespace Renlerix.Enterprise.SocialMedia.Managers.Global {
    using System.Collections.Generic;
    using System.Linq;
    using System.Threading;
-   using Renlerix.Enterprise.Infrastructure.Extensions;
+   using MivaTro.Enterprise.Infrastructure.Extensions;
    using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 
    /// <summary>

@@ -1,7 +1,7 @@
 namespace Renlerix.Enterprise.SocialMedia.Managers.Global {
 
    using System.Linq;
-   using Renlerix.Enterprise.Infrastructure.Objects;
+   using MivaTro.Enterprise.Infrastructure.Objects;
    using Renlerix.Enterprise.SocialMedia.Factories;
    using Renlerix.Enterprise.SocialMedia.Objects;
    using Renlerix.Enterprise.SocialMedia.Objects.Filters;

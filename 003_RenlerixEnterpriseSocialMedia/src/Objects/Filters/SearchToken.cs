@@ -1,6 +1,6 @@
 namespace Renlerix.Enterprise.SocialMedia.Objects.Filters
 {
-    using Renlerix.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
     using System;
     using System.Collections.Generic;
     using System.Linq;

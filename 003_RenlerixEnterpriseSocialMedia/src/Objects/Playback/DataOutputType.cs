@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using Renlerix.Enterprise.Automation.Automation.Connections;
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Resources;
 
 namespace Renlerix.Enterprise.SocialMedia.Objects.Playback {
   /// <summary>

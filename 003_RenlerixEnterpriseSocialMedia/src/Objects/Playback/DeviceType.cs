@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using Renlerix.Enterprise.Automation.ChannelBox.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Devices;
-using Renlerix.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.Resources;
 
 namespace Renlerix.Enterprise.SocialMedia.Objects.Playback {
   /// <summary>

@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 
 namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
 {

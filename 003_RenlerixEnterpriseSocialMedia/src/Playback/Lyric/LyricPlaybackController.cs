@@ -14,7 +14,7 @@ using Renlerix.Enterprise.SocialMedia.Properties;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Workers;
 using MivaTro.Enterprise.Logging;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 
 namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
 {

@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Threading;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 
 namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
 {

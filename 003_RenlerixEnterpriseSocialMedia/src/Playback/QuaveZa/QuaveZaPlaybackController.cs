@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using Renlerix.Enterprise.Automation.Automation.Connections;
 using Renlerix.Enterprise.Automation.Devices;
-using Renlerix.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Extensions;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;

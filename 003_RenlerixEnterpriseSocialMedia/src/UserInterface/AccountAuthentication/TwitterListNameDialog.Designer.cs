@@ -19,7 +19,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.AccountAuthentication
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TwitterListNameDialog));
-            this.edgeLabel1 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.edgeLabel1 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.button2 = new System.Windows.Forms.Button();
             this.button1 = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
@@ -270,7 +270,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.AccountAuthentication
 
         #endregion
 
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel1;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel1;
         private System.Windows.Forms.Button button2;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Label label1;

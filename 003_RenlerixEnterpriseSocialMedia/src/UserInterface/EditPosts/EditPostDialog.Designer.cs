@@ -25,7 +25,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
             this.postBox = new System.Windows.Forms.TextBox();
-            this.edgeLabel1 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.edgeLabel1 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.dateBox = new System.Windows.Forms.TextBox();
             this.dateLabel = new System.Windows.Forms.Label();
             this.toOutput = new System.Windows.Forms.Button();
@@ -34,7 +34,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts
             this.defaultRadio = new System.Windows.Forms.RadioButton();
             this.noneRadio = new System.Windows.Forms.RadioButton();
             this.otherRadio = new System.Windows.Forms.RadioButton();
-            this.filePickerControl1 = new Renlerix.Enterprise.Infrastructure.UserInterface.FilePickerControl();
+            this.filePickerControl1 = new MivaTro.Enterprise.Infrastructure.UserInterface.FilePickerControl();
             this.avatarPictureBox = new System.Windows.Forms.PictureBox();
             this.previewLabel = new System.Windows.Forms.Label();
             this.userBox = new System.Windows.Forms.TextBox();
@@ -323,7 +323,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Button cancelButton;
         private System.Windows.Forms.TextBox postBox;
-        private Infrastructure.UserInterface.EdgeLabel edgeLabel1;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel1;
         private System.Windows.Forms.TextBox dateBox;
         private System.Windows.Forms.Label dateLabel;
         private System.Windows.Forms.Button toOutput;
@@ -332,7 +332,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts
         private System.Windows.Forms.RadioButton defaultRadio;
         private System.Windows.Forms.RadioButton noneRadio;
         private System.Windows.Forms.RadioButton otherRadio;
-        private Infrastructure.UserInterface.FilePickerControl filePickerControl1;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.FilePickerControl filePickerControl1;
         private System.Windows.Forms.PictureBox avatarPictureBox;
         private System.Windows.Forms.Label previewLabel;
         private System.Windows.Forms.TextBox userBox;

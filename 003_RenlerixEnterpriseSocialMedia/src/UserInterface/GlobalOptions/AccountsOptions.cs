@@ -1,5 +1,5 @@
 using System;
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Properties;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions

@@ -29,7 +29,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AccountsOptionsControl));
-            this.edgeLabel2 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.edgeLabel2 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.accountsView1 = new Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions.AccountsView();
             this.SuspendLayout();
             // 
@@ -57,7 +57,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
 
         #endregion
 
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel2;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel2;
         private AccountsView accountsView1;
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using Renlerix.Enterprise.SocialMedia.UserInterface.Helpers;
 using Renlerix.Enterprise.SocialMedia.Workers;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Properties;
 

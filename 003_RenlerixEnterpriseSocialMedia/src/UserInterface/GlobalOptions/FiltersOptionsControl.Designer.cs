@@ -20,7 +20,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FiltersOptionsControl));
-            this.edgeLabel2 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.edgeLabel2 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.filterToolStrip = new System.Windows.Forms.ToolStrip();
             this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
@@ -121,7 +121,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
 
         #endregion
 
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel2;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel2;
         private System.Windows.Forms.ToolStrip filterToolStrip;
         private System.Windows.Forms.ToolStripButton addButton;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;

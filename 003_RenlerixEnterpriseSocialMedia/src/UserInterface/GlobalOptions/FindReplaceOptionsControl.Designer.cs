@@ -34,10 +34,10 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.addButton = new System.Windows.Forms.ToolStripButton();
             this.removeButton = new System.Windows.Forms.ToolStripButton();
-            this.filterListView = new Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
+            this.filterListView = new MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
             this.searchTermColumn = new System.Windows.Forms.ColumnHeader();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-            this.edgeLabel2 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.edgeLabel2 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.filterToolStrip.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -126,9 +126,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
         private System.Windows.Forms.ToolStripButton addButton;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripButton removeButton;
-        private Infrastructure.UserInterface.ListViewEditor.ListViewEditor filterListView;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor filterListView;
         private System.Windows.Forms.ColumnHeader searchTermColumn;
-        private Infrastructure.UserInterface.EdgeLabel edgeLabel2;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel2;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ToolStripLabel toolStripLabel1;
     }

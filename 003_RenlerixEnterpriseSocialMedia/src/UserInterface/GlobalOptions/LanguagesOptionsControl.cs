@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.Extensions;
-using Renlerix.Enterprise.Infrastructure.Options;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using Renlerix.Enterprise.SocialMedia.Properties;
 

@@ -29,7 +29,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SearchOptionsControl));
-            this.tweetSelectionLabel = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.tweetSelectionLabel = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.searchTokenView1 = new Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens.SearchTokenView();
             this.SuspendLayout();
             // 
@@ -57,7 +57,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
 
         #endregion
 
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel tweetSelectionLabel;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel tweetSelectionLabel;
         private SearchTokens.SearchTokenView searchTokenView1;
     }
 }

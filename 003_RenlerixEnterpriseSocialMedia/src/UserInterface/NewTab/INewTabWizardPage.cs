@@ -1,5 +1,5 @@
 using System.Drawing;
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Workers;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface.NewTab

@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.Properties;
 using Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens;

@@ -29,7 +29,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InputOptionsControl));
-			this.edgeLabel1 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+			this.edgeLabel1 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
 			this.accountsView1 = new AccountsView();
 			this.searchTokenView1 = new global::Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens.SearchTokenView();
 			this.SuspendLayout();
@@ -67,7 +67,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
 
 		#endregion
 
-		private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel1;
+		private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel1;
 		private AccountsView accountsView1;
 		private global::Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens.SearchTokenView searchTokenView1;
 	}

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.Extensions;
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Extensions;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using DisplayHelper = Renlerix.Enterprise.SocialMedia.UserInterface.Helpers.DisplayHelper;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 
 using System.Drawing;
 using Renlerix.Enterprise.SocialMedia.Objects;

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.Options;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
-using Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor;
+using MivaTro.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using Renlerix.Enterprise.SocialMedia.Common.Settings.Instances;
 using Renlerix.Enterprise.SocialMedia.Objects;

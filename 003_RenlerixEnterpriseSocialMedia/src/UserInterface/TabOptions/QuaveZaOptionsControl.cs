@@ -1,6 +1,6 @@
 #region
 
-using Renlerix.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Properties;
@@ -68,10 +68,10 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
     private Label portLabel;
     private Label addressLabel;
     private TextBox addressTextBox;
-    private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel3;
+    private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel3;
     private Panel panel1;
-    private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel1;
-    private Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor listViewEditor1;
+    private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel edgeLabel1;
+    private MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor listViewEditor1;
     private ColumnHeader columnHeader1;
     private ColumnHeader columnHeader2;
     private Label numberSlotsLabel;
@@ -275,7 +275,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
       portLabel = new Label();
       addressLabel = new Label();
       addressTextBox = new TextBox();
-      edgeLabel3 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+      edgeLabel3 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
       panel1 = new Panel();
       toolStrip2 = new ToolStrip();
       toolStripLabel1 = new ToolStripLabel();
@@ -284,10 +284,10 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
       removeColumn = new ToolStripButton();
       numberSlotsNumericUpDown = new NumericUpDown();
       numberSlotsLabel = new Label();
-      listViewEditor1 = new Renlerix.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
+      listViewEditor1 = new MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.ListViewEditor();
       columnHeader1 = new ColumnHeader();
       columnHeader2 = new ColumnHeader();
-      edgeLabel1 = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+      edgeLabel1 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
       playbackPanel.SuspendLayout();
       ((ISupportInitialize)portNumbericUpDown).BeginInit();
       panel1.SuspendLayout();

@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Collections;
 using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
 using Renlerix.Enterprise.SocialMedia.Factories;

@@ -10,7 +10,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api
     using Renlerix.Enterprise.SocialMedia.Objects;
     using Renlerix.Enterprise.SocialMedia.Objects.Filters;
     using Renlerix.Enterprise.SocialMedia.UserInterface;
-    using Renlerix.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
 
     public class ShoutTabApi : IApi, Renlerix.Enterprise.SocialMedia.Common.Api.IApi
     {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
 using Renlerix.Enterprise.SocialMedia.Licensing;
 

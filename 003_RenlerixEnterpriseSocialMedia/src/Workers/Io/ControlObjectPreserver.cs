@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
 using Renlerix.Enterprise.SocialMedia.Licensing;

@@ -6,7 +6,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
     using System.Linq;
     using System.Threading;
 
-    using Renlerix.Enterprise.Infrastructure.Objects;
+    using MivaTro.Enterprise.Infrastructure.Objects;
     using Renlerix.Enterprise.SocialMedia.Controllers;
     using Renlerix.Enterprise.SocialMedia.Licensing;
     using Renlerix.Enterprise.SocialMedia.Managers.Global;

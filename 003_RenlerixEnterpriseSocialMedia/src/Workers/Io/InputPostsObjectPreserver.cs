@@ -5,7 +5,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
     using Renlerix.Enterprise.SocialMedia.Licensing;
     using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
-    using Renlerix.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Xml;
 
     public class InputPostsObjectPreserver : IObjectPreserver
     {

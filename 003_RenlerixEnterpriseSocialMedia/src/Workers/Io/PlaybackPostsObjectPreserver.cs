@@ -2,7 +2,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
 	using System;
 	using System.IO;
     using System.Threading;
-    using Renlerix.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Xml;
 	using Objects.Preservables;
     using Renlerix.Enterprise.SocialMedia.Licensing;
 

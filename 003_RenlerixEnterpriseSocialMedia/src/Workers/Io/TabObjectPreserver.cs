@@ -9,7 +9,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
     using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
     using Renlerix.Enterprise.SocialMedia.UserInterface;
     using Renlerix.Enterprise.SocialMedia.UserInterface.Helpers;
-    using Renlerix.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Xml;
 
     public class TabObjectPreserver : IObjectPreserver
     {

@@ -1,5 +1,5 @@
 namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
-    using Renlerix.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
     using Renlerix.Enterprise.SocialMedia.Common.Factories;
     using Objects;
     using MivaTro.Enterprise.Logging;

@@ -1,7 +1,7 @@
 namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 {
     using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
-    using Renlerix.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Infrastructure.Xml;
 
     public class WindowInformationObjectPreserver : IObjectPreserver
     {

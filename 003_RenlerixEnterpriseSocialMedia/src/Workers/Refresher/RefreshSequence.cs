@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher

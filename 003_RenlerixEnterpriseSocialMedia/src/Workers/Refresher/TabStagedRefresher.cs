@@ -1,5 +1,5 @@
 using System;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages;
 using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;

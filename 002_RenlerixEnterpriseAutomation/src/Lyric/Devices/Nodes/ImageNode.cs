@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Renlerix.Enterprise.Automation.Lyric.Devices.Templates;
 using Renlerix.Enterprise.Automation.Properties;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.Nodes
 {

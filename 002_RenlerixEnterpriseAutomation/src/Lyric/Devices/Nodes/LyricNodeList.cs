@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Renlerix.Enterprise.Infrastructure.Objects;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.Nodes
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Renlerix.Enterprise.Automation.Lyric.Devices.Templates;
-using Renlerix.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Objects;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.Nodes
 {

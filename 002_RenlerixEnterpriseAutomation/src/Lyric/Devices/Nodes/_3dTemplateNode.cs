@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using Renlerix.Enterprise.Automation.Lyric.Devices.Templates;
 using Renlerix.Enterprise.Automation.Properties;
-using Renlerix.Enterprise.Infrastructure.Attributes;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Attributes;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.Nodes
 {

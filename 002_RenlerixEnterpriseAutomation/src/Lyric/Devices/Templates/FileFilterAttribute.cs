@@ -1,4 +1,4 @@
-using Renlerix.Enterprise.Infrastructure.Attributes;
+using MivaTro.Enterprise.Infrastructure.Attributes;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.Templates
 {

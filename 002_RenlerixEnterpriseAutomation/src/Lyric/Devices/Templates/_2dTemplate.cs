@@ -1,6 +1,6 @@
 using System.Drawing;
 using Renlerix.Enterprise.Automation.Properties;
-using Renlerix.Enterprise.Infrastructure.Attributes;
+using MivaTro.Enterprise.Infrastructure.Attributes;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.Templates
 {

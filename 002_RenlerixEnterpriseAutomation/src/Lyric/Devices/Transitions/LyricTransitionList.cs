@@ -1,5 +1,5 @@
-using Renlerix.Enterprise.Infrastructure.Objects;
-using Renlerix.Enterprise.Infrastructure.Xml;
+using MivaTro.Enterprise.Infrastructure.Objects;
+using MivaTro.Enterprise.Infrastructure.Xml;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.Transitions
 {

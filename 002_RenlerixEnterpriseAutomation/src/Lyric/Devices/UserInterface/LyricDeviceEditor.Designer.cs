@@ -18,12 +18,12 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.propertiesLabel = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.propertiesLabel = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.nameTextBox = new System.Windows.Forms.TextBox();
             this.nameLabel = new System.Windows.Forms.Label();
             this.connectionTypeComboBox = new System.Windows.Forms.ComboBox();
             this.connectionLabel = new System.Windows.Forms.Label();
-            this.messageMetadataLabel = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.messageMetadataLabel = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.topPanel = new System.Windows.Forms.Panel();
             this.bottomPanel = new System.Windows.Forms.Panel();
             this.askBeforeOpeningMessageCheckBox = new System.Windows.Forms.CheckBox();
@@ -35,7 +35,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
             this.moviesCheckBox = new System.Windows.Forms.CheckBox();
             this.imagesCheckBox = new System.Windows.Forms.CheckBox();
             this.templatesCheckBox = new System.Windows.Forms.CheckBox();
-            this.updateMessageNodesLabel = new Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel();
+            this.updateMessageNodesLabel = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.frameBufferPanel = new System.Windows.Forms.Panel();
             this.frameBufferComboBox = new System.Windows.Forms.ComboBox();
@@ -368,20 +368,20 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
 
         #endregion
 
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel propertiesLabel;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel propertiesLabel;
         private System.Windows.Forms.TextBox nameTextBox;
         private System.Windows.Forms.Label nameLabel;
         private System.Windows.Forms.ComboBox connectionTypeComboBox;
         private System.Windows.Forms.Label connectionLabel;
         private Renlerix.Enterprise.Automation.Automation.UserInterface.OutgoingNetworkConnectionEditor outgoingNetworkConnectionEditor;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel messageMetadataLabel;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel messageMetadataLabel;
         private System.Windows.Forms.Panel topPanel;
         private Renlerix.Enterprise.Automation.Automation.UserInterface.OutgoingSerialConnectionEditor outgoingSerialConnectionEditor;
         private System.Windows.Forms.Panel bottomPanel;
         private System.Windows.Forms.CheckBox moviesCheckBox;
         private System.Windows.Forms.CheckBox imagesCheckBox;
         private System.Windows.Forms.CheckBox templatesCheckBox;
-        private Renlerix.Enterprise.Infrastructure.UserInterface.EdgeLabel updateMessageNodesLabel;
+        private MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel updateMessageNodesLabel;
         private System.Windows.Forms.CheckBox texturesCheckBox;
         private System.Windows.Forms.Label filterLabel;
         private System.Windows.Forms.Label nodesLabel;

@@ -9,10 +9,10 @@ using Renlerix.Enterprise.Automation.Automation.Connections;
 using Renlerix.Enterprise.Automation.Automation.UserInterface;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Devices.Templates;
-using Renlerix.Enterprise.Infrastructure.Resources;
-using Renlerix.Enterprise.Infrastructure.UserInterface;
-using Renlerix.Enterprise.Infrastructure.UserInterface.ControlAlignment;
-using Renlerix.Enterprise.Infrastructure.UserInterface.ObjectEditor;
+using MivaTro.Enterprise.Infrastructure.Resources;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ControlAlignment;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ObjectEditor;
 
 namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
 {

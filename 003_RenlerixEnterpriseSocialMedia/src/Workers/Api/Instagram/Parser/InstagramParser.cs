@@ -8,7 +8,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram.Parser
 {
     #region Using Directives
 
-    using Renlerix.Enterprise.Infrastructure.Extensions;
+    using MivaTro.Enterprise.Infrastructure.Extensions;
     using Renlerix.Enterprise.SocialMedia.Objects;
     using Renlerix.Enterprise.SocialMedia.Objects.Filters;
     using Renlerix.Enterprise.SocialMedia.UserInterface.Helpers;
