@@ -12,5 +12,13 @@ namespace MivaTro.Enterprise.Logging
         Error = 4,
 
         Alarm = 8,
+
+        Default = 0,
+
+        Normal = 16,
+
+        Debug = 32,
+
+        All = Info | Warning | Error | Alarm,
     }
 }

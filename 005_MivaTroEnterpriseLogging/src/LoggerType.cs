@@ -8,5 +8,7 @@ namespace MivaTro.Enterprise.Logging
         ITech,
 
         File,
+
+        ServiceLogger,
     }
 }

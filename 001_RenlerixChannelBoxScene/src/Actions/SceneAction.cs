@@ -138,9 +138,8 @@ namespace Renlerix.ChannelBox.Scene.Actions
 
         public T GetPreviousValue<T>(TimeCode frame, PropertyType property)
         {
-            // Takes the last matching keyframe in list order, not the one with the highest frame,
-            // so this assumes the list is kept in frame order.
-            IKeyframe keyframe = this.Keyframes.LastOrDefault(item => item.Frame <= frame && item.Exists(property));
+            // Takes the matching keyframe with the highest frame at or before the given frame.
+            IKeyframe keyframe = this.Keyframes.Where(item => item.Frame <= frame && item.Exists(property)).OrderBy(item => item.Frame.TotalFrames).LastOrDefault();
 
             if (keyframe != null) {
                 return keyframe.GetValue<T>(property);

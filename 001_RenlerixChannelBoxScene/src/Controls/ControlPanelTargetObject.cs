@@ -154,8 +154,8 @@ namespace Renlerix.ChannelBox.Scene.Controls
                 }
                 else
                 {
-                    KeyframeName = keyframe.Name;
                     action = keyframe.ParentAction;
+                    KeyframeName = keyframe.Name;
                 }
             }
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using Renlerix.ChannelBox.Scene.Actions;
-using Renlerix.ChannelBox.Scene.Actions.Animate;
 using Renlerix.ChannelBox.Scene.Graphics.LyricSubObjects;
 using Renlerix.ChannelBox.Scene.Keyframes;
 using Renlerix.ChannelBox.Scene.Objects;

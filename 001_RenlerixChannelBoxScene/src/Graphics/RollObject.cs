@@ -2,7 +2,6 @@ using Renlerix.ChannelBox.Scene.Properties;
 using MivaTro.Enterprise.Infrastructure.Xml;
 using MivaTro.Enterprise.Infrastructure;
 using MivaTro.Enterprise.Infrastructure.TimeCode;
-using Renlerix.ChannelBox.Scene.Actions.Animate;
 using Renlerix.ChannelBox.Scene.Keyframes;
 
 namespace Renlerix.ChannelBox.Scene.Graphics

@@ -8,7 +8,6 @@ using Renlerix.ChannelBox.Scene.Scripts;
 using Renlerix.ChannelBox.Scene.Video;
 using Renlerix.ChannelBox.Scene.Data;
 using Renlerix.ChannelBox.Scene.Hardware.Efx;
-using Renlerix.ChannelBox.Scene.Abstracts;
 using MivaTro.Enterprise.Infrastructure.Objects;
 using MivaTro.Enterprise.Infrastructure.Xml;
 

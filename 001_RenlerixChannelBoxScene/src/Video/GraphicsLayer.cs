@@ -25,7 +25,7 @@ namespace Renlerix.ChannelBox.Scene.Video
         /// <summary>
         /// A new wrapper is built on every read, so two reads are never the same instance.
         /// </summary>
-        public TypeInstanceObject<VideoLayerType> Fill { get { return new TypeInstanceObject<VideoLayerType>(VideoLayerType.GraphicsFill); } }
-        public TypeInstanceObject<VideoLayerType> Key { get { return new TypeInstanceObject<VideoLayerType>(VideoLayerType.GraphicsKey); } }
+        public TypeInstanceObject<VideoLayerType> Fill { get { return new TypeInstanceObject<VideoLayerType>(VideoLayerType.GraphicsFill, 0); } }
+        public TypeInstanceObject<VideoLayerType> Key { get { return new TypeInstanceObject<VideoLayerType>(VideoLayerType.GraphicsKey, 0); } }
     }
 }

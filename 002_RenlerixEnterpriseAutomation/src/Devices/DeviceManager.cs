@@ -201,7 +201,7 @@ namespace Renlerix.Enterprise.Automation.Devices
                 this.ReadObject(this.SettingsFile);
             }
 
-            if (this.deviceTypes.FirstOrDefault() == null)
+            if (this.devices.FirstOrDefault() == null)
             {
                 var device = Activator.CreateInstance(this.deviceTypes.First()) as Device;
                 device.Name = device.Type;

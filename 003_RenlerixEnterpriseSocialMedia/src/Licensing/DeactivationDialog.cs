@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using MivaTro.Enterprise.Logging;
+using LogicNP.CryptoLicensing;
 using resources = Renlerix.Enterprise.SocialMedia.Properties.Resources;
 
 namespace Renlerix.Enterprise.SocialMedia.Licensing

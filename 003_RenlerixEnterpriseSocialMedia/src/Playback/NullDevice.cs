@@ -26,12 +26,12 @@ namespace Renlerix.Enterprise.SocialMedia.Playback
 
         public override CommandResult Execute(string command)
         {
-            return CommandResult.Failed;
+            return CommandResult.Error;
         }
 
         public override CommandResult Execute(string command, int numResponses)
         {
-            return CommandResult.Failed;
+            return CommandResult.Error;
         }
     }
 }

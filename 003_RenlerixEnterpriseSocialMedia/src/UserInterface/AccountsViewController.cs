@@ -9,7 +9,6 @@ using Renlerix.Enterprise.SocialMedia.Managers.Global;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.Properties;
-using Renlerix.Enterprise.SocialMedia.Tabs;
 using Renlerix.Enterprise.SocialMedia.Workers;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface

@@ -28,6 +28,7 @@ using ListViewItem = System.Windows.Forms.ListViewItem;
 using ListView = System.Windows.Forms.ListView;
 using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 using TextBox = System.Windows.Forms.TextBox;
+using LicenseManager = Renlerix.Enterprise.SocialMedia.Licensing.LicenseManager;
 using ContextMenuStrip = System.Windows.Forms.ContextMenuStrip;
 using TextRenderer = System.Windows.Forms.TextRenderer;
 using ToolTip = System.Windows.Forms.ToolTip;
@@ -605,7 +606,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
                     statusLabel.Text = Resources.ConnectedText;
                     tabPage.ImageKey = "connected";
                     break;
-                case StatusType.Error:
+                case StatusType.ConnectionError:
                     statusLabel.Image = Resources.error;
                     statusLabel.Text = Resources.ConnectionErrorText;
                     tabPage.ImageKey = "error";
@@ -941,7 +942,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
 
         private string GetHeaderText(UserPost post) {
             OwnerDisplayType displayType = ((UserTab)Tag).GeneralOptions.OwnerDisplayType;
-            if (displayType == OwnerDisplayType.UserName) {
+            if (displayType == OwnerDisplayType.Username) {
                 return post.User;
             }
             if (displayType == OwnerDisplayType.RealName) {

@@ -15,7 +15,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
     using Objects.Filters;
     using Objects.Playback;
     using Objects.Preservables;
-    using Playback;
+    using SocialMedia.Playback;
     using Properties;
     using TabOptions;
     using UserInterface.EditPosts;
@@ -263,7 +263,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             }
             if (blacklisted > 0)
             {
-                view.UpdateStatus(string.Format(Resources.BlacklistedUsersFormat, blacklisted));
+                view.UpdateStatus(string.Format(Resources.BlacklistedUsersFormat, blacklisted), ProgressBarAction.AsIs);
             }
         }
 
@@ -347,12 +347,12 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         {
             if (selectedItems.Count == 0)
             {
-                view.UpdateStatus(Resources.AtLeastOnePostSelected);
+                view.UpdateStatus(Resources.AtLeastOnePostSelected, ProgressBarAction.AsIs);
                 return;
             }
             if (selectedItems.Count > 1)
             {
-                view.UpdateStatus(Resources.OnlyOnePostCanBeSelected);
+                view.UpdateStatus(Resources.OnlyOnePostCanBeSelected, ProgressBarAction.AsIs);
                 return;
             }
             var post = (UserPost) selectedItems[0].Tag;
@@ -651,7 +651,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             WriteAndAttemptRefresh();
             if (!rearrange)
             {
-                view.UpdateStatus(string.Format(Resources.MovedToInputFormat, items.Count));
+                view.UpdateStatus(string.Format(Resources.MovedToInputFormat, items.Count), ProgressBarAction.AsIs);
             }
         }
 
@@ -668,7 +668,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                 // after the limit are left where they are, and the status message still goes out.
                 if (view.OutputCount >= UserTab.GeneralOptions.OutputThrottle && !rearrange)
                 {
-                    view.UpdateStatus(Resources.OutputLimitExceeded);
+                    view.UpdateStatus(Resources.OutputLimitExceeded, ProgressBarAction.AsIs);
                     view.RefreshViews();
 
                     success = false;
@@ -725,7 +725,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             // The non-short-circuit & makes no difference here, because both operands are plain
             // bools.
             if (!rearrange & success)
-                view.UpdateStatus(string.Format(Resources.MovedToOutputFormat, items.Count));
+                view.UpdateStatus(string.Format(Resources.MovedToOutputFormat, items.Count), ProgressBarAction.AsIs);
         }
 
         public void PauseRelease()
@@ -780,7 +780,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
         public void Refresh()
         {
-            tabController.RefreshPage(view);
+            tabController.RefreshPage(view, null, Workers.Refresher.RefreshSequenceType.Partial);
         }
 
         public void RefreshPlayback(bool followItems = true)
@@ -801,7 +801,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         {
             if (view.Updating)
             {
-                view.UpdateStatus(Resources.ResetCannotOccurDuringRefresh);
+                view.UpdateStatus(Resources.ResetCannotOccurDuringRefresh, ProgressBarAction.AsIs);
                 return;
             }
             if (!mainWindowController.GlobalOptions.Appearance.SuppressResetWarning)
@@ -1166,10 +1166,10 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                 case Automation.Automation.Connections.StatusType.Disconnecting:
                     DeviceDisconnecting();
                     break;
-                case Automation.Automation.Connections.StatusType.Disconnected:
+                case Automation.Automation.Connections.StatusType.NotConnected:
                     DeviceDisconnected(onStop);
                     break;
-                case Automation.Automation.Connections.StatusType.Error:
+                case Automation.Automation.Connections.StatusType.ConnectionError:
                     DeviceConnectionError(onStop);
                     break;
             }
@@ -1312,13 +1312,13 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
         private void DeviceConnectionError(bool onStop)
         {
-            view.SetConnectionStatus(Automation.Automation.Connections.StatusType.Error);
+            view.SetConnectionStatus(Automation.Automation.Connections.StatusType.ConnectionError);
             ResetPlaybackControls(onStop);
         }
 
         private void DeviceDisconnected(bool onStop)
         {
-            view.SetConnectionStatus(Automation.Automation.Connections.StatusType.Disconnected);
+            view.SetConnectionStatus(Automation.Automation.Connections.StatusType.NotConnected);
             ResetPlaybackControls(onStop);
         }
 
@@ -1390,7 +1390,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             }
             if (posts.Count > 0)
             {
-                view.UpdateStatus(string.Format(Resources.RemovedPostsFromInput, posts.Count));
+                view.UpdateStatus(string.Format(Resources.RemovedPostsFromInput, posts.Count), ProgressBarAction.AsIs);
             }
             WriteAllPosts();
         }
@@ -1412,7 +1412,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             }
             if (posts.Count > 0)
             {
-                view.UpdateStatus(string.Format(Resources.RemovedPostsFromOutput, posts.Count));
+                view.UpdateStatus(string.Format(Resources.RemovedPostsFromOutput, posts.Count), ProgressBarAction.AsIs);
             }
             WriteAndAttemptRefresh();
         }

@@ -146,7 +146,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
                 // Copied into a local so each delegate captures its own list instead of the shared
                 // loop variable.
                 UserList list = lists[i];
-                Thread thread = ThreadFactory.Create(delegate
+                Thread thread = ThreadFactory.Create(delegate()
                 {
                     var posts = new List<UserPost>();
                     // The list is registered before the API call, so a list whose fetch throws

@@ -9,6 +9,7 @@ using Renlerix.Enterprise.Automation.ChannelBox.Devices;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Managers;
 using Renlerix.Enterprise.SocialMedia.Objects;
+using Renlerix.Enterprise.SocialMedia.Objects.Playback;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
 using Renlerix.Enterprise.SocialMedia.Properties;

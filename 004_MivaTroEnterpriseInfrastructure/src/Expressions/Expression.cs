@@ -418,9 +418,9 @@ namespace MivaTro.Enterprise.Infrastructure.Expressions
             // becomes QS0 == x.
             expression = Regex.Replace(expression, @"""([^""\\]*(\\.[^""\\]*)*)""", QuoteEvaluator, RegexOptions.Multiline);
             // The capture group keeps each delimiter as its own token. Word operators must be
-            // followed by whitespace or a parenthesis, and the lookbehind applies only to 'not',
+            // preceded and followed by whitespace or a parenthesis,
             // so 'order' is not split at 'or', but 'x and' at the very end stays whole.
-            var tokens = Regex.Split(expression, @"([+\-*/^%()]|==|!=|>=|>|<=|<|\|\||\&\&|!|,|(?:(?:(?<=[\s\(\)]))not|or|and(?:(?=[\s\(\)]))))", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+            var tokens = Regex.Split(expression, @"([+\-*/^%()]|==|!=|>=|>|<=|<|\|\||\&\&|!|,|(?:(?<=[\s\(\)])(?:not|or|and)(?=[\s\(\)])))", RegexOptions.Multiline | RegexOptions.IgnoreCase);
 
             lastToken.Type = ExpressionTokenType.None;
 

@@ -473,10 +473,9 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
         /// <returns>The time code, converted to the specified frame rate.</returns>
         public TimeCode Convert(FrameRate frameRate)
         {
-            // The field count is divided by the target's field rate, not this timecode's own rate,
-            // so the seconds are measured at the target rate. For example, 60 fields converted to
-            // 25p gives 2.4 seconds, which becomes 60 frames.
-            double totalSeconds = totalFields / (double)frameRate.RoundedFieldRate;
+            // The field count is divided by this timecode's own field rate, so the duration is
+            // kept. For example, 60 fields at 59.94i are 1 second, which becomes 25 frames at 25p.
+            double totalSeconds = totalFields / (double)this.frameRate.RoundedFieldRate;
             return new TimeCode(totalSeconds, frameRate);
         }
 

@@ -6,6 +6,7 @@ using MivaTro.Enterprise.Infrastructure.Properties;
 
 namespace MivaTro.Enterprise.Infrastructure.UserInterface
 {
+	using Resources = MivaTro.Enterprise.Infrastructure.Properties.Resources;
 	public partial class FontPickerControl : UserControl
 	{
 		Font font;

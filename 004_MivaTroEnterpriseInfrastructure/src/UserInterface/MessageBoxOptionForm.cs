@@ -9,6 +9,7 @@ using MivaTro.Enterprise.Infrastructure.Properties;
 
 namespace MivaTro.Enterprise.Infrastructure.UserInterface
 {
+    using Resources = MivaTro.Enterprise.Infrastructure.Properties.Resources;
     /// <summary>
     /// Dialog built from five reusable buttons; Buttons decides how many show, their captions and
     /// results, and the accept and cancel buttons.

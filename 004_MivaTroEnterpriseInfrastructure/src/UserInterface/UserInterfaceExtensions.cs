@@ -7,6 +7,7 @@ using System.Windows.Forms.VisualStyles;
 
 namespace MivaTro.Enterprise.Infrastructure.UserInterface
 {
+	using Resources = MivaTro.Enterprise.Infrastructure.Properties.Resources;
 	/// <summary>
 	/// Static helpers that paint themed control parts onto a Graphics. With visual styles they use
 	/// cached VisualStyleRenderer objects; without them they fall back to ControlPaint and system

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.Properties;
 
 namespace MivaTro.Enterprise.Infrastructure.UserInterface {
+	using Resources = MivaTro.Enterprise.Infrastructure.Properties.Resources;
 	/// <summary>
 	/// Text box that removes characters not allowed in a path as they are typed and shows a balloon
 	/// tip when it does.

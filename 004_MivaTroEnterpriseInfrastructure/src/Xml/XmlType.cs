@@ -273,7 +273,7 @@ namespace MivaTro.Enterprise.Infrastructure.Xml
             for (int i = 0; i < constructorParameters.Length; i++)
             {
                 ParameterInfo parameterInfo = constructorParameters[i];
-                string name = parameterInfo.Name ?? "Length"; // C# constructors can have no name, i.e: as in string(char, Int32)
+                string name = String.IsNullOrEmpty(parameterInfo.Name) ? "Length" : parameterInfo.Name; // C# constructors can have no name, i.e: as in string(char, Int32); Mono gives ""
                 XmlTypeNode child = node.GetNode(name);
                 if (child == null)
                 {
@@ -358,7 +358,7 @@ namespace MivaTro.Enterprise.Infrastructure.Xml
                 foreach (ParameterInfo matchingParameter in matchingParameters)
                 {
 
-                    string name = matchingParameter.Name.CapitalizeFirstLetter() ?? "Length"; // C# constructors can have no name, i.e: as in string(char, Int32)
+                    string name = String.IsNullOrEmpty(matchingParameter.Name) ? "Length" : matchingParameter.Name.CapitalizeFirstLetter(); // C# constructors can have no name, i.e: as in string(char, Int32); Mono gives ""
                     PropertyInfo constructorProperty = xmlProperties.FindName(name);
                     if (constructorProperty != null && constructorProperty.PropertyType == matchingParameter.ParameterType)
                     {

@@ -1,5 +1,4 @@
 using MivaTro.Enterprise.Infrastructure;
-using Renlerix.ChannelBox.Scene.Actions.Animate;
 using Renlerix.ChannelBox.Scene.Properties;
 using MivaTro.Enterprise.Infrastructure.Xml;
 

@@ -344,7 +344,7 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
       if(!this.deviceEditors.ContainsKey(device)) {
         var editor = new ObjectEditorForm<Device>(device.EditorType) {
           Image = device.GetImage(32),
-          Owner = this
+          Owner = this.FindForm()
         };
         this.deviceEditors[device] = editor;
       }

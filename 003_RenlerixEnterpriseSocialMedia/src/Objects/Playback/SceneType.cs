@@ -4,6 +4,8 @@ namespace Renlerix.Enterprise.SocialMedia.Objects.Playback {
   /// </summary>
   public enum SceneType {
     Crawl,
-    Page
+    Page,
+    HardCut,
+    Tab0HasOwnSchedule
   }
 }

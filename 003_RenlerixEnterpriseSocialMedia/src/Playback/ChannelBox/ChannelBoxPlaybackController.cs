@@ -6,6 +6,7 @@ using Renlerix.Enterprise.Automation.ChannelBox.Commands;
 using Renlerix.Enterprise.SocialMedia.Common;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Objects;
+using Renlerix.Enterprise.SocialMedia.Objects.Playback;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Workers;
 using resources = Renlerix.Enterprise.SocialMedia.Properties.Resources;
@@ -328,7 +329,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.ChannelBox
                         FirstCommand = false;
                     }
 
-                    if (Tab.PlaybackOptions.AdvanceType == AdvanceType.Auto)
+                    if (Tab.PlaybackOptions.AdvanceType == AdvanceType.Automatically)
                     {
                         // Auto advance keeps the page on air for its time and then loops to fetch
                         // the next page. Manual advance ends the thread and waits for the next

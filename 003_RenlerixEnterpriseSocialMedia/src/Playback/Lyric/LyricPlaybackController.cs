@@ -63,7 +63,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
                 }
 
                 // We also default to this value if the we failed to cast Device to LyricDevice above.
-                return FrameBufferType.Hd;
+                return FrameBufferType.Active;
             }
         }
 
@@ -172,7 +172,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
 
             // Posts that were on air and are not in the new set are moved out of LastToAir, unless
             // page preview keeps them cued for a take.
-            if (Tab.OutputOptions.SceneType == SceneType.ChannelBox || Tab.PlaybackOptions.PreviewBeforeTake == false)
+            if (Tab.OutputOptions.SceneType == SceneType.Crawl || Tab.PlaybackOptions.PreviewBeforeTake == false)
             {
                 // Move the posts from last to air to precued, but only if the new posts aren't found in this list.
                 // Precued refers to any posts which need to be aired, but haven't been aired yet.
@@ -205,7 +205,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
                 {
                     // The list is empty, and there is nothing left to show
 
-                    if (Tab.OutputOptions.SceneType == SceneType.ChannelBox)
+                    if (Tab.OutputOptions.SceneType == SceneType.Crawl)
                     {
                         // Wait long enough for the OUT to finish playing
                         int secondsPerPage = Tab.PlaybackOptions.SecondsPerPage;
@@ -768,7 +768,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
         {
             // Timed advance sleeps for the page time and returns false to keep looping; any other
             // advance returns true to stop and wait for the user.
-            if (Tab.PlaybackOptions.AdvanceType == AdvanceType.Timed)
+            if (Tab.PlaybackOptions.AdvanceType == AdvanceType.Automatically)
             {
                 // Wait
                 Thread.Sleep(GetSecondsPerPage(posts) * 1000);

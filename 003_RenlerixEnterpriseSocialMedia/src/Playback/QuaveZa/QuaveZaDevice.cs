@@ -40,7 +40,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.QuaveZa
         {
             // Always returns Timeout; the command is sent and no response is awaited, whatever
             // numResponses is.
-            var result = CommandResult.Timeout;
+            var result = CommandResult.NoResponse;
             Connection.SendCommand(command);
             return result;
         }

@@ -30,7 +30,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AccountsOptionsControl));
             this.edgeLabel2 = new MivaTro.Enterprise.Infrastructure.UserInterface.EdgeLabel();
-            this.accountsView1 = new Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions.AccountsView();
+            this.accountsView1 = new Renlerix.Enterprise.SocialMedia.UserInterface.AccountsView();
             this.SuspendLayout();
             // 
             // edgeLabel2

@@ -10,6 +10,7 @@ using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Properties;
 using Renlerix.Enterprise.SocialMedia.Workers.Io;
+using LicenseManager = Renlerix.Enterprise.SocialMedia.Licensing.LicenseManager;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
 {

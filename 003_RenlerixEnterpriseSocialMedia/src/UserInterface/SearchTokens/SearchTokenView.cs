@@ -235,7 +235,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens
       this.removeButton = new System.Windows.Forms.ToolStripButton();
       this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
       this.editButton = new System.Windows.Forms.ToolStripButton();
-      this.helpButtonWithToolTipToolStripItem1 = new Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens.HelpButtonWithToolTipToolStripItem();
+      this.helpButtonWithToolTipToolStripItem1 = new Renlerix.Enterprise.SocialMedia.UserInterface.HelpButtonWithToolTipToolStripItem();
       this.searchTokenListView = new Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens.SearchTokenListView();
       this.filterToolStrip.SuspendLayout();
       this.SuspendLayout();

@@ -117,8 +117,8 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
             tweetCountNumericUpDown.Value = options.NumberPosts = 25;
             numberOfListsNumericUpDown.Value = options.NumberOfFbStatusesToDownload = 10;
             latestPostNumeric.Value = options.KeepLatestPosts = 500;
-            options.OwnerDisplayType = OwnerDisplayType.AuthorName;
-            ownerDisplayTypeBox.SelectedItem = OwnerDisplayType.AuthorName;
+            options.OwnerDisplayType = OwnerDisplayType.Username;
+            ownerDisplayTypeBox.SelectedItem = OwnerDisplayType.Username;
             postTimeBox.Checked = options.ShowPostTimeInstead = false;
             postImagesOnlyCheckBox.Checked = options.PostImagesOnly = false;
             hidePostImageCheckbox.Checked = options.HidePostImage = false;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.Extensions;
 using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
-using DisplayHelper = Renlerix.Enterprise.SocialMedia.UserInterface.Helpers.DisplayHelper;
 
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;

@@ -202,7 +202,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
         {
             this.options = new OutputOptions();
             this.crawlRadioButton.Checked = true;
-            this.dataTypeComboBox.SelectedItem = this.options.OutputType = DataOutputType.Image;
+            this.dataTypeComboBox.SelectedItem = this.options.OutputType = DataOutputType.Text;
             this.delimiterBox.SelectedItem = this.options.DelimiterType = DelimiterType.Custom;
             this.delimiterTextBox.Text = this.options.Delimiter = @"\n\t";
             this.richTextBoxWithToolStrip1.PostRtf = this.options.RtfOutput = @"{\rtf1\b @<username> \b0 <message>}";
@@ -517,7 +517,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
             this.crawlRadioButton = new System.Windows.Forms.RadioButton();
             this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
             this.panel1 = new System.Windows.Forms.Panel();
-            this.defaultImageControl1 = new Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions.DefaultImageControl();
+            this.defaultImageControl1 = new Renlerix.Enterprise.SocialMedia.UserInterface.DefaultImageControl();
             this.pageOutputPanel.SuspendLayout();
             this.toolStrip1.SuspendLayout();
             this.crawlOutputPanel.SuspendLayout();

@@ -3,7 +3,6 @@ using MivaTro.Enterprise.Infrastructure.Options;
 using MivaTro.Enterprise.Infrastructure.UserInterface;
 using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
-using Renlerix.Enterprise.SocialMedia.Common.Settings.Instances;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;
 using Renlerix.Enterprise.SocialMedia.Properties;

@@ -10,7 +10,6 @@ using MivaTro.Enterprise.Infrastructure.Options;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;
 using Renlerix.Enterprise.SocialMedia.UserInterface.Playback;
-using Message = Renlerix.Enterprise.SocialMedia.Objects.Message;
 
 namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
 {

@@ -99,7 +99,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
             forceStopCheckbox.InitHelpButton(Resources.ForceAStopTitle, Resources.ForceAStopMessage);
             ((ListObject<Device>)DeviceManager.Instance.Devices).ItemAdded += DevicesManagerItemAddedOrRemoved;
             ((ListObject<Device>)DeviceManager.Instance.Devices).ItemRemoved += DevicesManagerItemAddedOrRemoved;
-            frameBufferComboBox.Items.AddRange(new object[] { FrameBufferType.Foreground, FrameBufferType.Background });
+            frameBufferComboBox.Items.AddRange(new object[] { FrameBufferType.Fb1, FrameBufferType.Fb2 });
 
             // Only set after the designer has built the controls, and only to this value
             // afterwards. Radio-button changes made during InitializeComponent still see false and
@@ -190,7 +190,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
 
             // Each default is written to options and its control in one statement, so the options
             // and the UI cannot drift apart after a reset.
-            frameBufferComboBox.SelectedItem = options.FrameBuffer = FrameBufferType.Foreground;
+            frameBufferComboBox.SelectedItem = options.FrameBuffer = FrameBufferType.Fb1;
 
             deletePostCheckBox.Checked = options.DeleteAfterAir = true;
             blacklistPostsCheckBox.Checked = options.BlacklistAfterAir = false;

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.UserInterface;
-using Renlerix.Enterprise.SocialMedia.Collections;
 using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Objects;

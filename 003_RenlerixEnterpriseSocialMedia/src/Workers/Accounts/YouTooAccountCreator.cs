@@ -1,4 +1,3 @@
-using Renlerix.Enterprise.SocialMedia.Collections;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.UserInterface.AccountAuthentication;
 using Renlerix.Enterprise.SocialMedia.Workers.Api;

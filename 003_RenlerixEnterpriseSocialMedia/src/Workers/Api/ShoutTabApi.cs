@@ -6,7 +6,6 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api
 
     using Renlerix.Enterprise.SocialMedia.Common.Api;
     using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
-    using Renlerix.Enterprise.SocialMedia.Controllers;
     using Renlerix.Enterprise.SocialMedia.Objects;
     using Renlerix.Enterprise.SocialMedia.Objects.Filters;
     using Renlerix.Enterprise.SocialMedia.UserInterface;

@@ -7,7 +7,6 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
     using System.Threading;
 
     using MivaTro.Enterprise.Infrastructure.Objects;
-    using Renlerix.Enterprise.SocialMedia.Controllers;
     using Renlerix.Enterprise.SocialMedia.Licensing;
     using Renlerix.Enterprise.SocialMedia.Managers.Global;
     using Renlerix.Enterprise.SocialMedia.Objects;
@@ -227,7 +226,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
         {
             var workingDirectory = tab.GeneralOptions.WorkingDirectory;
             var username = tab.GeneralOptions.Username;
-            var outputExtension = tab.OutputOptions.OutputType == OutputType.Text ? FileIo.TxtExtension : FileIo.XmlExtension;
+            var outputExtension = tab.OutputOptions.OutputType == Objects.Playback.DataOutputType.Text ? FileIo.TxtExtension : FileIo.XmlExtension;
 
             // Build a list of all files that make up a tab.
             var filesToDelete = new[]

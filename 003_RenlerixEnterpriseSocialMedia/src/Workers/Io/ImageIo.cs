@@ -10,12 +10,10 @@ using MivaTro.Enterprise.Infrastructure.Extensions;
 using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.Enterprise.SocialMedia.Common.Factories;
 using Renlerix.Enterprise.SocialMedia.Commands;
-using Renlerix.Enterprise.SocialMedia.Extensions;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Properties;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions;
-using Renlerix.Enterprise.SocialMedia.UserInterface.Toolkit;
 using MivaTro.Enterprise.Logging;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Io

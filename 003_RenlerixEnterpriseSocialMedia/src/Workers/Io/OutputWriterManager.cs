@@ -32,7 +32,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
             RemoveOldFile(tab);
 
-            if (tab.OutputOptions.OutputType == OutputType.Txt)
+            if (tab.OutputOptions.OutputType == DataOutputType.Text)
             {
                 writer.WriteToTxt(posts, tab);
             }
@@ -48,7 +48,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
         /// </summary>
         private void RemoveOldFile(UserTab tab)
         {
-            FileIo.DeleteFile(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "output", tab.OutputOptions.OutputType == OutputType.Txt ? ".xml" : ".txt"));
+            FileIo.DeleteFile(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "output", tab.OutputOptions.OutputType == DataOutputType.Text ? ".xml" : ".txt"));
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
                 foreach (UserPost userPost in posts)
                 {
-                    string unformatted = PostFormatter.FormatPagePost(lineFormat, userPost);
+                    string unformatted = PostFormatter.FormatPagePost(lineFormat, userPost, false);
                     string image = applicationController.MainController.GetPlaybackImageLocation(tab, userPost);
                     string logo = applicationController.MainController.GetLogoImageLocation(tab, userPost);
                     string postImage = applicationController.MainController.GetPlaybackPostImageLocation(tab, userPost);
@@ -58,7 +58,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                     writer.WriteStartElement("Post");
                     foreach (ColumnInfo format in tab.OutputOptions.ColumnsFormat)
                     {
-                        string unformatted = PostFormatter.FormatPagePost(format.Format, userPost);
+                        string unformatted = PostFormatter.FormatPagePost(format.Format, userPost, false);
                         string image = applicationController.MainController.GetPlaybackImageLocation(tab, userPost);
                         string logo = applicationController.MainController.GetLogoImageLocation(tab, userPost);
                         string postImage = applicationController.MainController.GetPlaybackPostImageLocation(tab, userPost);

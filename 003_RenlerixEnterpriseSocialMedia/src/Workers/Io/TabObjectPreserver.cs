@@ -2,7 +2,6 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 {
     using System.Text;
 
-    using Renlerix.Enterprise.SocialMedia.Controllers;
     using Renlerix.Enterprise.SocialMedia.Licensing;
     using Renlerix.Enterprise.SocialMedia.Objects;
     using Renlerix.Enterprise.SocialMedia.Objects.Filters;

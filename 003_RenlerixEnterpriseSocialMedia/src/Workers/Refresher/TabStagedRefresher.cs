@@ -2,7 +2,6 @@ using System;
 using MivaTro.Enterprise.Infrastructure.Objects;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages;
-using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
 {
+    using Resources = MivaTro.Enterprise.Infrastructure.Properties.Resources;
     internal class ColorSwatchItem : Control
     {
         private static readonly Cursor EyeDropCursor;

@@ -141,7 +141,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 		{
 			base.OnDrawSubItem( e );
 			if ( e.SubItem.Tag is SubItemRenderer )
-				(e.SubItem.Tag as SubItemRenderer).DrawSubItem( e.Graphics, e.Bounds, drawFocusRectangle: true );
+				(e.SubItem.Tag as SubItemRenderer).DrawSubItem( e.Graphics, e.Bounds, updateEditor: true );
 		}
 
 		protected override void OnItemCheck( ItemCheckEventArgs e )
@@ -438,7 +438,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 				}
 				else
 				{
-					var property = new ColumnProperty( propInfo );
+					var property = new ColumnProperty( propInfo, null );
 					AddProperty( property );
 				}
 			}
@@ -938,6 +938,23 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 
 			if ( item != null )
 				item.Selected = true;
+		}
+
+		/// <summary>
+		/// Selects the last row, the one just added, and focuses the list; the editor of the row's
+		/// first edited column takes focus once it is shown over the row.
+		/// </summary>
+		public void FocusNewItem()
+		{
+			if ( this.Items.Count == 0 )
+				return;
+
+			var item = this.Items[this.Items.Count - 1];
+			Select( item.Tag );
+			item.Focused = true;
+			item.EnsureVisible();
+			futureSelectedRenderer = subItemRenderers.FirstOrDefault( renderer => renderer.Item == item && renderer.Editor != null );
+			this.Focus();
 		}
 
 		private void listObject_ItemAdded<T>( T value )

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Renlerix.Enterprise.SocialMedia.Common.Api;
 using Renlerix.Enterprise.SocialMedia.Common.Enums;
 using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
-using Renlerix.Enterprise.SocialMedia.Management;
 using Renlerix.Enterprise.SocialMedia.Managers.Global;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;

@@ -1,5 +1,4 @@
 using Renlerix.Enterprise.SocialMedia.Properties;
-using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 {

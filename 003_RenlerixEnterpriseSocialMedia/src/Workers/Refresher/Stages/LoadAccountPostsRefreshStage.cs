@@ -3,7 +3,6 @@ using System.Linq;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
-using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 {

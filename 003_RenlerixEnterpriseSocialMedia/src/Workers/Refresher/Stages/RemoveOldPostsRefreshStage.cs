@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Renlerix.Enterprise.SocialMedia.Objects;
-using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 {

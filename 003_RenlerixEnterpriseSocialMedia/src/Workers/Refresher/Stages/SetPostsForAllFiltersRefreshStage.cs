@@ -1,5 +1,3 @@
-using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;
-
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
-using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 {

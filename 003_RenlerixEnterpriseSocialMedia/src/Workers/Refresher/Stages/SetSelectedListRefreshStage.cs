@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
-using Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages.Helpers;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 {

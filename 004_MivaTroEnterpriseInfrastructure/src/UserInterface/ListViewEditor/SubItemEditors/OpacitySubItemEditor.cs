@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors
 {
     using MivaTro.Enterprise.Infrastructure.Drawing;
-    using wsgl = ListViewEditor.SubItemRenderers;
+    using wsgl = MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
 
     /// <summary>
     /// Single-line, borderless, right-aligned box, 20 pixels wide, for an integer opacity level.

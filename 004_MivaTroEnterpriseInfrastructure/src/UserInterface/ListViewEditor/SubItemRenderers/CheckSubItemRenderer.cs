@@ -4,6 +4,7 @@ using MivaTro.Enterprise.Infrastructure.Drawing;
 using MivaTro.Enterprise.Infrastructure.Properties;
 
 namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers {
+    using Resources = MivaTro.Enterprise.Infrastructure.Properties.Resources;
     /// <summary>
     /// Draws a tick image for a true value and nothing for false. Value has to be a bool, because
     /// the cast throws otherwise.

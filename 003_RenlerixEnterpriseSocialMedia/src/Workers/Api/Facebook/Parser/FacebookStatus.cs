@@ -6,7 +6,6 @@ using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Filters;
-using Renlerix.Enterprise.SocialMedia.Objects.Input;
 using Renlerix.Enterprise.SocialMedia.Properties;
 using Renlerix.Enterprise.SocialMedia.UserInterface.Helpers;
 

@@ -1,0 +1,11 @@
+using System;
+
+namespace MivaTro.Enterprise.Infrastructure.Xml
+{
+	/// <summary>
+	/// A property with this attribute is written before the other properties of its type.
+	/// </summary>
+	public class XmlFirstAttribute : Attribute
+	{
+	}
+}

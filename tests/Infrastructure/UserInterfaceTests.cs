@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
+using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ColorPickerStyled;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ControlAlignment;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ObjectEditor;
+using Xunit;
+
+namespace Shout.Tests.Infrastructure
+{
+    public class UserInterfaceTests
+    {
+        public class Row
+        {
+            [EnabledProperty]
+            public bool Enabled { get; set; }
+
+            [ColumnWidth(80)]
+            [SubItemEditor(typeof(TextBoxSubItemEditor))]
+            public string Format { get; set; }
+
+            public DockStyle Side { get; set; }
+
+            [SubItemRenderer(typeof(CheckSubItemRenderer))]
+            public bool Live { get; set; }
+        }
+
+        private class RowEditor : UserControl, IObjectEditor<Row>
+        {
+            public int Validations;
+            public bool Valid;
+            public string ObjectName { get { return "Row"; } }
+            public Image ObjectImage { get { return null; } }
+            public Row Object { get; set; }
+            public bool ValidateObject() { Validations++; return Valid; }
+        }
+
+        [Fact]
+        public void ControlsAndDialogsConstructWithTheirResources()
+        {
+            var controls = new Control[]
+            {
+                new FilePickerControl(), new FolderPickerControl(), new FontPickerControl(), new CheckBoxWithHelpButton(),
+                new MessageBoxOptionForm(), new ColorPickerControl(), new ColorPickerForm(),
+                new ObjectEditorForm<Row>(new RowEditor { Size = new Size(200, 100) })
+            };
+            Assert.All(controls, control => control.Dispose());
+        }
+
+        [Fact]
+        public void ListViewEditorBuildsColumnsAndWritesAnEditToTheRow()
+        {
+            var rows = new List<Row> { new Row { Enabled = true, Format = "a" }, new Row { Enabled = true, Format = "b" } };
+            var changed = new List<string>();
+            using (var form = new Form())
+            {
+                var listView = new ListViewEditor { Dock = DockStyle.Fill };
+                listView.ObjectChanged += (value, name) => changed.Add(name);
+                form.Controls.Add(listView);
+                form.Show();
+                listView.SetList(rows);
+                // The Enabled property becomes the row checkbox; the others become columns in order.
+                Assert.True(listView.CheckBoxes);
+                Assert.Equal(new[] { "Format", "Side", "Live" }, listView.Columns.Cast<ColumnHeader>().Select(column => column.Text));
+                Assert.Equal(80, listView.Columns[0].Width);
+
+                // The new row's first editor is the Side combo box: Format, in column 0, shows the
+                // row checkbox instead of an editor.
+                listView.FocusNewItem();
+                Application.DoEvents();
+                Assert.True(listView.Items[1].Selected);
+                var comboBox = listView.Controls.OfType<ComboBox>().Single();
+                Assert.True(comboBox.Visible && comboBox.Focused);
+                comboBox.SelectedItem = DockStyle.Left;
+                Assert.Equal(DockStyle.Left, rows[1].Side);
+                Assert.Equal(DockStyle.None, rows[0].Side);
+                Assert.Equal(new[] { "Side" }, changed.Distinct());
+            }
+        }
+
+        [Fact]
+        public void ObjectEditorFormClosesWithOkOnlyForAValidObject()
+        {
+            var editor = new RowEditor { Size = new Size(200, 100) };
+            var row = new Row();
+            using (var form = new ObjectEditorForm<Row>(editor))
+            {
+                form.Shown += (sender, e) =>
+                {
+                    form.AcceptButton.PerformClick();
+                    Assert.True(form.Visible);
+                    editor.Valid = true;
+                    form.AcceptButton.PerformClick();
+                };
+                Assert.Equal(DialogResult.OK, form.AddObject(row));
+                Assert.Same(row, editor.Object);
+                Assert.Equal(2, editor.Validations);
+                Assert.Contains("Row", form.Text);
+            }
+        }
+
+        [Fact]
+        public void ColumnAlignmentMovesTheSecondColumnPastTheWidestLabel()
+        {
+            using (var parent = new Panel { Size = new Size(200, 100) })
+            {
+                var nameLabel = new Label { Left = 12, Width = 35 };
+                var nameBox = new TextBox { Left = 79, Width = 100 };
+                var panel = new Panel { Dock = DockStyle.Bottom };
+                var longLabel = new Label { Left = 12, Width = 90 };
+                var portBox = new TextBox { Left = 79, Width = 60 };
+                var other = new Button { Left = 150, Width = 40 };
+                panel.Controls.AddRange(new Control[] { longLabel, portBox, other });
+                parent.Controls.AddRange(new Control[] { nameLabel, nameBox, panel });
+
+                parent.AlignColumns(nameLabel, nameBox);
+                Assert.Equal(108, nameBox.Left);
+                Assert.Equal(108, portBox.Left);
+                Assert.Equal(150, other.Left);
+                // The docked panel follows the parent, so its children count: 108 + 100 + margin 3.
+                parent.AdjustWidthForControls();
+                Assert.Equal(211, parent.Width);
+
+                // A column that already clears the labels stays where it is.
+                longLabel.Width = 20;
+                parent.AlignColumns(nameLabel, nameBox);
+                Assert.Equal(108, nameBox.Left);
+            }
+        }
+    }
+}
