@@ -10,7 +10,7 @@ using Renlerix.ChannelBox.Scene.Properties;
 using Renlerix.ChannelBox.Scene.Video;
 using Xunit;
 
-namespace Shout.Tests.Scene
+namespace Shout.Tests.SceneModel
 {
     public class SceneTests
     {

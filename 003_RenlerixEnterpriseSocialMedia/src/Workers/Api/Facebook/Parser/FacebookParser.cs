@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Script.Serialization;
 using Renlerix.Enterprise.SocialMedia.Common.Api;
-using Renlerix.Enterprise.SocialMedia.Common.Objects;
 using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Objects;

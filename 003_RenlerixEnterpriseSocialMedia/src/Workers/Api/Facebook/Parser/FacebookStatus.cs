@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.Script.Serialization;
-using Renlerix.Enterprise.SocialMedia.Common.Objects;
 using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
 using Renlerix.Enterprise.SocialMedia.Factories;
 using Renlerix.Enterprise.SocialMedia.Objects;

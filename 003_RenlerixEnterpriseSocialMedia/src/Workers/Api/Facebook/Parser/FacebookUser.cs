@@ -1,5 +1,4 @@
 using System.Web.Script.Serialization;
-using Renlerix.Enterprise.SocialMedia.Common.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.UserInterface.Helpers;
 
