@@ -329,8 +329,8 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             var logFolderPath = System.IO.Path.Combine(SocialMedia.Workers.Io.FileIo.GetAppDataPath(), "Logs");
             var loggerpath = System.IO.Path.Combine(SocialMedia.Workers.Io.FileIo.GetAppDataPath(), "LoggerSettings.xml");
 
-            Logger.LoggerSettings loggerSettings = 
-                new Logger.LoggerSettings("Shout") { ShowMachineMetrics = false, ShowProcessMetrics = false, RootLogFolder=logFolderPath};
+            MivaTro.Enterprise.Logging.Logger.LoggerSettings loggerSettings = 
+                new MivaTro.Enterprise.Logging.Logger.LoggerSettings("Shout") { ShowMachineMetrics = false, ShowProcessMetrics = false, RootLogFolder=logFolderPath};
             LogManager.GetLogManager("Shout", LoggerType.ServiceLogger, loggerpath, loggerSettings);
 
             LogManager.Log("MainWindow", string.Format("**************************** Starting SHOUT v{0} ****************************",

@@ -1,5 +1,7 @@
 namespace Renlerix.Enterprise.SocialMedia.UserInterface.Helpers
 {
+    using System;
+    using System.Globalization;
     using System.Text.RegularExpressions;
 
     /// <summary>
@@ -9,6 +11,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.Helpers
     {
         private static readonly Regex LineBreaks = new Regex(@"\r\n|\r|\n", RegexOptions.Compiled);
         private static readonly Regex HtmlTags = new Regex(@"<[^>]*>", RegexOptions.Compiled);
+        private static readonly DateTime UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         /// <summary>
         /// Each line break, whether "\r\n", "\r" or "\n", becomes one replacement. Null stays null.
@@ -24,6 +27,14 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.Helpers
         public static string RemoveHtmlTags(this string text)
         {
             return text == null ? null : HtmlTags.Replace(text, string.Empty);
+        }
+
+        /// <summary>
+        /// Seconds since 1 January 1970 UTC, as local time.
+        /// </summary>
+        public static DateTime DateTimeFromUnixTimestamp(this string timestamp)
+        {
+            return UnixEpoch.AddSeconds(double.Parse(timestamp, CultureInfo.InvariantCulture)).ToLocalTime();
         }
     }
 }

@@ -7,6 +7,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
     using System.Threading;
 
     using MivaTro.Enterprise.Infrastructure.Objects;
+    using MivaTro.Enterprise.Infrastructure.Xml;
     using Renlerix.Enterprise.SocialMedia.Licensing;
     using Renlerix.Enterprise.SocialMedia.Managers.Global;
     using Renlerix.Enterprise.SocialMedia.Objects;
