@@ -77,9 +77,17 @@ namespace LogicNP.CryptoLicensing
             get { return string.Empty; }
         }
 
+        /// <summary>
+        /// This machine's code, made from the machine and user names, for the user to send when
+        /// asking for a licence.
+        /// </summary>
         public string GetLocalMachineCodeAsString()
         {
-            return string.Empty;
+            using (var sha = System.Security.Cryptography.SHA1.Create())
+            {
+                var hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "\\" + Environment.UserName));
+                return BitConverter.ToString(hash, 0, 8);
+            }
         }
 
         public bool IsEvaluation()

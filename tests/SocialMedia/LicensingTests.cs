@@ -1,36 +1,88 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
+using LogicNP.CryptoLicensing;
 using Renlerix.Enterprise.SocialMedia.Licensing;
+using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Xunit;
 
 namespace Shout.Tests.SocialMedia
 {
     public class LicensingTests
     {
-        // The licence check as the program runs it, on the refusing licence stand-in: no licence is
-        // found, the activation dialog is offered and left, and the program stays unlicensed.
-        [Fact]
-        public void LicenceCheckRefusesWhenNoLicenceIsFound()
+        /// <summary>
+        /// Runs the action while a timer hands each open form of type T to the handler once.
+        /// </summary>
+        private static int WithDialog<T>(Action action, Action<T> handler) where T : Form
         {
-            var offered = false;
-            using (var closer = new Timer { Interval = 200 })
+            var seen = 0;
+            using (var timer = new Timer { Interval = 200 })
             {
-                closer.Tick += delegate
+                timer.Tick += delegate
                 {
-                    foreach (var form in Application.OpenForms.OfType<LicenseForm>().ToList())
+                    foreach (var form in Application.OpenForms.OfType<T>().ToList())
                     {
-                        offered = true;
-                        form.Close();
+                        seen++;
+                        handler(form);
                     }
                 };
-                closer.Start();
-                LicenseManager.Instance.Validate();
+                timer.Start();
+                action();
             }
+            return seen;
+        }
 
-            Assert.True(offered);
+        private static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true).Single();
+        }
+
+        // P1 as Main runs it: building MainWindow runs the licence check, the activation dialog is
+        // offered, and when it is left the licence is refused, so Main would not run the window.
+        [Fact]
+        public void MainWindowIsBuiltAndTheLicenceIsRefused()
+        {
+            MainWindow window = null;
+
+            var offered = WithDialog<LicenseForm>(() => window = new MainWindow(), form => form.Close());
+
+            Assert.NotNull(window);
+            Assert.Equal(1, offered);
             Assert.False(LicenseManager.Instance.Validated);
             Assert.False(LicenseManager.Instance.IsFullLicense);
-            Assert.False(LicenseManager.Instance.IsQuaveZaLicense);
+
+            // Help > Deactivate opens the deactivation dialog; leaving it deactivates nothing.
+            var deactivation = WithDialog<DeactivationDialog>(
+                () => window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripItem>())
+                            .Single(item => item.Name == "deactivateToolStripMenuItem").PerformClick(),
+                form => form.Close());
+
+            Assert.Equal(1, deactivation);
+            window.Dispose();
+        }
+
+        // P2: the activation dialog shows this machine's code and refuses an entered code.
+        [Fact]
+        public void LicenseFormShowsTheMachineCodeAndRefusesAnEnteredCode()
+        {
+            var license = new StrongCryptoLicense();
+            string machineCode = null;
+            var activateEnabled = true;
+            var result = DialogResult.None;
+
+            WithDialog<LicenseForm>(() => result = new LicenseForm().ShowActivation(license), form =>
+            {
+                machineCode = Find(form, "lockingCodeTextBox").Text;
+                Find(form, "licenseTextBox").Text = "AAAA-BBBB-CCCC-DDDD";
+                activateEnabled = Find(form, "activateButton").Enabled;
+                ((Button) Find(form, "exitButton")).PerformClick();
+            });
+
+            Assert.Equal(license.GetLocalMachineCodeAsString(), machineCode);
+            Assert.NotEmpty(machineCode);
+            Assert.False(activateEnabled);
+            Assert.NotEqual(DialogResult.OK, result);
+            Assert.Equal(LicenseStatus.NotValidated, license.Status);
         }
     }
 }

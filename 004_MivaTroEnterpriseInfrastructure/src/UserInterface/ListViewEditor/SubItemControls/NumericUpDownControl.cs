@@ -78,6 +78,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
 
         protected override void OnResize(EventArgs e) {
             base.OnResize(e);
+            // Mono's NumericUpDown constructor resizes before this class has made its text box.
+            if (textBox == null) return;
             // The 3 pixels leave a gap between the text box and the buttons.
             textBox.Width = Width - upDownButtons.Width - 3;
         }
