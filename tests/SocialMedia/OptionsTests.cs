@@ -3,7 +3,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Renlerix.Enterprise.SocialMedia.Licensing;
+using Renlerix.Enterprise.SocialMedia.Objects;
+using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
+using Renlerix.Enterprise.SocialMedia.UserInterface.AccountAuthentication;
 using Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions;
 using Xunit;
 
@@ -19,7 +22,8 @@ namespace Shout.Tests.SocialMedia
 
         /// <summary>
         /// The main window as Main builds it; the refused licence's dialog is closed, and the
-        /// application data is then loaded as the splash screen does behind a valid licence.
+        /// device manager and application data are then loaded as the splash screen does behind a
+        /// valid licence.
         /// </summary>
         private static MainWindowController Controller
         {
@@ -33,6 +37,7 @@ namespace Shout.Tests.SocialMedia
                 RunWithDialog<LicenseForm>(form => form.Close(), () => window = new MainWindow());
                 controller = (MainWindowController)typeof(MainWindow)
                     .GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                controller.ApplicationController.LoadDeviceManager();
                 controller.ApplicationController.LoadApplicationInformationData();
                 return controller;
             }
@@ -83,6 +88,70 @@ namespace Shout.Tests.SocialMedia
 
             Assert.True(pageShown);
             Assert.Equal(before + 1, Controller.GlobalOptions.Logos.CustomDataSources.Count);
+        }
+
+        // File › Add tab, then Tools › Tab settings: the wizard's name reaches the new tab and
+        // its folder follows the name; a rename in the settings reaches the same tab on OK.
+        [Fact]
+        public void NewTabWizardCreatesTabAndTabSettingsRenamesIt()
+        {
+            var tabs = Controller.ApplicationController.UserTabManager;
+            string name = "Wizard " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            RunWithDialog<Renlerix.Enterprise.SocialMedia.UserInterface.NewTab.NewTabWizardForm>(form =>
+            {
+                Find<TextBox>(form, "nameTextBox").Text = name;
+                for (int i = 0; i < 3; i++) Find<Button>(form, "nextButton").PerformClick();
+                Find<Button>(form, "finishButton").PerformClick();
+            }, Controller.AddNewTab);
+
+            var tab = tabs.FindTab(name);
+            Assert.NotNull(tab);
+            Assert.EndsWith(name, tab.GeneralOptions.WorkingDirectory);
+
+            RunWithDialog<OptionsEditorForm>(form =>
+            {
+                Find<TextBox>(form, "nameTextBox").Text = name + " renamed";
+                form.ValidateChildren();
+                Find<Button>(form, "okButton").PerformClick();
+            }, tabs.GetPage(tab).Controller.EditSettings);
+
+            Assert.Same(tab, tabs.FindTab(name + " renamed"));
+            Assert.Null(tabs.FindTab(name));
+
+            // Cancel drops the edits, which were made on a copy of the tab.
+            RunWithDialog<OptionsEditorForm>(form =>
+            {
+                Find<TextBox>(form, "nameTextBox").Text = name + " cancelled";
+                form.ValidateChildren();
+                Find<Button>(form, "cancelButton").PerformClick();
+            }, tabs.GetPage(tab).Controller.EditSettings);
+
+            Assert.Equal(name + " renamed", tab.GeneralOptions.Username);
+        }
+
+        // Preferences › Accounts › MassRelevance: OK is refused while the owner is blank, then the
+        // stream is added under "owner: name" with its owner and name kept for the feed address.
+        [Fact]
+        public void MassRelevanceStreamNeedsOwnerAndNameBeforeItIsAdded()
+        {
+            string owner = "owner" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            bool refused = false;
+            Account account = null;
+
+            RunWithDialog<MassRelevanceStreamDialog>(form =>
+            {
+                Find<TextBox>(form, "nameTextBox").Text = "news";
+                Find<Button>(form, "okButton").PerformClick();
+                refused = form.Visible && form.DialogResult == DialogResult.None;
+                Find<TextBox>(form, "ownerTextBox").Text = owner;
+                Find<Button>(form, "okButton").PerformClick();
+            }, () => account = Controller.ApplicationController.AccountController.AddNewAccount(SocialMediaDataSourceType.MassRelevance));
+
+            Assert.True(refused);
+            Assert.Equal(owner + ": news", account.Name);
+            Assert.Equal(owner, account.DataSourceStreamInfo.Owner);
+            Assert.Equal("news", account.DataSourceStreamInfo.Name);
         }
     }
 }
