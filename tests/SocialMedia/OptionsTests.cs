@@ -44,7 +44,7 @@ namespace Shout.Tests.SocialMedia
         }
 
         /// <summary>
-        /// Runs action while a timer hands each dialog of type T that opens to work.
+        /// Runs action while a timer hands the first visible dialog of type T to work.
         /// </summary>
         private static void RunWithDialog<T>(Action<T> work, Action action) where T : Form
         {
@@ -71,7 +71,7 @@ namespace Shout.Tests.SocialMedia
         }
 
         // Preferences › Logos: the page named in the call is shown, a custom data source added
-        // there reaches the global options only through OK.
+        // there reaches the global options on OK.
         [Fact]
         public void PreferencesLogosPageAddsCustomDataSourceOnOk()
         {
