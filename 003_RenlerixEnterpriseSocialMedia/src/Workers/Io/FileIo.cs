@@ -426,6 +426,11 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                 // Directory does not exist but it's accessible by the user
                 return true;
             }
+            catch (PlatformNotSupportedException)
+            {
+                // Mono has no access control lists: the folder counts as accessible, as a missing one does.
+                return true;
+            }
             catch (Exception)
             {
                 return false;

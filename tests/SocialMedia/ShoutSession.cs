@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Renlerix.Enterprise.SocialMedia.Licensing;
+using Renlerix.Enterprise.SocialMedia.UserInterface;
+using Renlerix.Enterprise.SocialMedia.Workers.Io;
+
+namespace Shout.Tests.SocialMedia
+{
+    /// <summary>
+    /// Starts the program as Main does and then begins behind the licence check: the stand-in
+    /// refuses, so the test sets LicenseManager's state itself and runs the loading that the splash
+    /// screen runs after a valid licence.
+    /// </summary>
+    public static class ShoutSession
+    {
+        public static MainWindow Start(LicenseType licenseType = LicenseType.Full, bool clearData = true)
+        {
+            if (clearData)
+            {
+                ClearData();
+            }
+
+            MainWindow window = null;
+            WithDialog<LicenseForm>(() => window = new MainWindow(), form => form.Close());
+
+            var manager = LicenseManager.Instance;
+            typeof(LicenseManager).GetProperty("Validated").SetValue(manager, true);
+            manager.LicenseType = licenseType;
+
+            var controller = window.Controller;
+            var splash = typeof(MainWindowController).GetField("splashScreen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller);
+            splash.GetType().GetMethod("LoadWindowInformation", BindingFlags.NonPublic | BindingFlags.Instance)
+                  .Invoke(splash, new object[] { controller.ApplicationController, window });
+            controller.ApplicationController.LoadDeviceManager();
+            controller.ApplicationController.LoadApplicationInformationData();
+            controller.UpdateTabHeaderFont();
+            return window;
+        }
+
+        /// <summary>
+        /// Removes the application data and documents folders, so a start finds nothing saved.
+        /// </summary>
+        public static void ClearData()
+        {
+            foreach (var path in new[] { FileIo.GetAppDataPath(), FileIo.GetMyDocumentsPath() }.Select(p => p.Replace('\\', '/')))
+            {
+                if (Directory.Exists(path))
+                {
+                    Directory.Delete(path, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the action while a timer hands each open form of type T to the handler; returns how
+        /// many times a form was handed on.
+        /// </summary>
+        public static int WithDialog<T>(Action action, Action<T> handler) where T : Form
+        {
+            var seen = 0;
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (var form in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
+                    {
+                        seen++;
+                        handler(form);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return seen;
+        }
+
+        /// <summary>
+        /// Pumps window messages until the condition holds or the time runs out.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
+        {
+            var end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+    }
+}
