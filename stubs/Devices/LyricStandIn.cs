@@ -1,6 +1,8 @@
 // Stand-in for a Lyric playout device (hardware that can't be had here). It answers "*" to every
 // command line LyricDevice sends, twice for the load and play commands ("V\5" and "V\6"), and keeps
 // the loaded and played messages, the updated fields, the selected frame buffer and the macros.
+// A field text that carries a crawl event marker ("\eventN ") is reported at once with "EN", as if
+// the text had crawled through to it.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
@@ -49,6 +51,11 @@ namespace DeviceStandIns
             if ((match = Regex.Match(command, @"^U\\@(.*?)\\N\\(.*?)\\0\\A\\D\\(.*)\\\\$")).Success)
             {
                 Fields[match.Groups[1].Value + "\\" + match.Groups[2].Value] = match.Groups[3].Value;
+                var crawlEvent = Regex.Match(match.Groups[3].Value, @"\\event(\d+) ");
+                if (crawlEvent.Success)
+                {
+                    return new[] { "*", "E" + crawlEvent.Groups[1].Value };
+                }
             }
             else if ((match = Regex.Match(command, @"^Y\\Õ÷(\d+)\\\\$")).Success)
             {

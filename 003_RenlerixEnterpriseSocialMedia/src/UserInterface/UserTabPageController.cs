@@ -558,7 +558,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                 return;
             }
             var device = tabController.DeviceManager.Get(UserTab);
-            if (!device.Connected)
+            if (!device.Connected && !(device is SocialMedia.Playback.QuaveZa.QuaveZaDevice))
             {
                 return;
             }

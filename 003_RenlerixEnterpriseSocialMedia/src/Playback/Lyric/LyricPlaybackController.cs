@@ -63,7 +63,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.Lyric
                 }
 
                 // We also default to this value if the we failed to cast Device to LyricDevice above.
-                return FrameBufferType.Active;
+                return FrameBufferType.Fb1;
             }
         }
 

@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DeviceStandIns;
+using MivaTro.Enterprise.Infrastructure.UserInterface.ObjectEditor;
+using Renlerix.Enterprise.Automation.Automation.Connections;
+using Renlerix.Enterprise.Automation.Automation.UserInterface;
+using Renlerix.Enterprise.Automation.Devices;
+using Renlerix.Enterprise.Automation.Devices.UserInterface;
+using Renlerix.Enterprise.Automation.Lyric.Commands;
+using Renlerix.Enterprise.Automation.Lyric.Devices;
+using Renlerix.Enterprise.SocialMedia.Licensing;
+using Shout.Tests.SocialMedia;
+using Xunit;
+
+namespace Shout.Tests.Playback
+{
+    public class DeviceManagerWindowTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        [Fact]
+        public void AddsALyricConnectsItAndLogsItsCommands()
+        {
+            using (var lyric = new LyricStandIn(0))
+            using (var window = PlaybackSession.Start(LicenseType.Full))
+            {
+                // Tools › Device manager.
+                ((ToolStripMenuItem)window.GetType().GetField("deviceManagerToolStripMenuItem", Private).GetValue(window)).PerformClick();
+                var form = DeviceManager.Instance.ManagerForm;
+                Assert.True(form.Visible);
+                var control = Controls(form).OfType<DeviceManagerControl>().Single();
+
+                var addLyric = Controls(form).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripButton>()).Single(button => Equals(button.Tag, typeof(LyricDevice)));
+                var added = ShoutSession.WithDialog<ObjectEditorForm<Device>>(addLyric.PerformClick, editor =>
+                {
+                    var network = Controls(editor).OfType<OutgoingNetworkConnectionEditor>().Single();
+                    Controls(network).OfType<TextBox>().First().Text = "127.0.0.1";
+                    Controls(network).OfType<NumericUpDown>().Single().Value = lyric.Port;
+                    ((Button)editor.AcceptButton).PerformClick();
+                });
+                Assert.Equal(1, added);
+                var device = (LyricDevice)DeviceManager.Instance.Devices.Last();
+                Assert.Equal("127.0.0.1:" + lyric.Port, device.Connection.Properties);
+
+                ((ToolStripButton)typeof(DeviceManagerControl).GetField("connectButton", Private).GetValue(control)).PerformClick();
+                Assert.True(ShoutSession.WaitFor(() => device.Connected));
+                Assert.Equal(CommandResult.Success, device.Execute(ClearCanvasCommand.Format()));
+
+                var log = (ListView)typeof(DeviceManagerControl).GetField("commandListView", Private).GetValue(control);
+                Assert.True(ShoutSession.WaitFor(() => log.Items.Cast<ListViewItem>().Any(item => item.SubItems[2].Text == ClearCanvasCommand.Format() && item.SubItems[3].Text == "*")));
+                Assert.Equal(new[] { ClearCanvasCommand.Format() }, lyric.Commands);
+                device.Disconnect();
+                form.Hide();
+            }
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in Controls(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
