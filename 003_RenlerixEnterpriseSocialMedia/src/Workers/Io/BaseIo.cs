@@ -12,7 +12,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
     {
         #region Constants
 
-        private const string ImagesLocation = @"\images";
+        private static readonly string ImagesLocation = @"\images".Replace('\\', Path.DirectorySeparatorChar);
 
         #endregion
 

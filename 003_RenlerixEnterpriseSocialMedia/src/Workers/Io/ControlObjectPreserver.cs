@@ -15,7 +15,8 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
 
         public void ReadObject(IPreservable obj) {
             var preservable = (ControlPreservable)obj;
-            preservable.ReadObject(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "control", ".xml"));
+            var file = new System.IO.FileInfo(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "control", ".xml"));
+            if (file.Exists && file.Length > 0) preservable.ReadObject(file.FullName);
         }
 	}
 }

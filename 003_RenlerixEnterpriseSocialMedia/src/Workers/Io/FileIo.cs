@@ -36,7 +36,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
         public const string XmlExtension = ".xml";
 
-        private const string AppFolderLocation = @"\Renlerix\Shout";
+        private static readonly string AppFolderLocation = @"\Renlerix\Shout".Replace('\\', Path.DirectorySeparatorChar);
 
         private const string DevicesFilename = "devices.xml";
         

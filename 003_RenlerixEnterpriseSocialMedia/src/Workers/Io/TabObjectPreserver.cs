@@ -110,6 +110,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
         {
             // Grab the tab and format it's ticker options, set it's target path and write it to the target path.
             var tab = (UserTab)obj;
+            FileIo.TryCreatePath(tab.GeneralOptions.WorkingDirectory);
             tab.PlaybackOptions.PostSpacer = FormatSpacer(tab.PlaybackOptions.PostSpacer);
             tab.WriteObject(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, FileIo.TabDetailsFilename, FileIo.XmlExtension));
             tab.PlaybackOptions.PostSpacer = RemoveSpacerFormat(tab.PlaybackOptions.PostSpacer);

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Renlerix.Enterprise.SocialMedia.Common.Helpers;
+using Renlerix.Enterprise.SocialMedia.Objects;
+using Renlerix.Enterprise.SocialMedia.UserInterface;
+using Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts;
+using Renlerix.Enterprise.SocialMedia.Workers;
+using Renlerix.Enterprise.SocialMedia.Workers.Io;
+using SocialServices;
+using Xunit;
+
+namespace Shout.Tests.SocialMedia
+{
+    /// <summary>
+    /// Moderation through the tab's controller, as the tab's buttons, menus and drags call it.
+    /// </summary>
+    public class ModerationTests
+    {
+        private static ListViewItem Output(ApplicationController app, UserTabPage page, string text)
+        {
+            return page.GetOutputItemForPost(TabMaker.Output(app, page).First(p => p.Text == text));
+        }
+
+        // Approve, reorder, move back, delete (blacklisted), blacklist a user, favourite; the next
+        // refresh brings back none of the removed posts.
+        [Fact]
+        public void ModerationActionsHoldThroughRefresh()
+        {
+            using (var services = TabMaker.StartServices())
+            using (var window = ShoutSession.Start())
+            {
+                var texts = new[] { "one", "two", "three", "four" };
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    services.Add(new Post { Service = "rss", Account = "news", Id = (i + 1).ToString(), Text = texts[i], Created = DateTime.UtcNow.AddMinutes(i) });
+                }
+                var app = window.Controller.ApplicationController;
+                var page = TabMaker.AddTab(window, "Moderate", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
+                var controller = page.Controller;
+
+                TabMaker.Settle(page, () => controller.MoveToOutput(new[] { TabMaker.Input(page, "one"), TabMaker.Input(page, "two") }, page.NextOutputIndex()));
+                Assert.Equal(new[] { "two", "one" }, TabMaker.Output(app, page).Select(p => p.Text));
+                TabMaker.Settle(page, () => controller.MoveToOutput(new[] { Output(app, page, "one") }, 0, true));
+                Assert.Equal(new[] { "one", "two" }, TabMaker.Output(app, page).Select(p => p.Text));
+                TabMaker.Settle(page, () => controller.MoveToInput(new[] { Output(app, page, "two") }, 0));
+                Assert.Equal(new[] { "one" }, TabMaker.Output(app, page).Select(p => p.Text));
+
+                TabMaker.Settle(page, () => controller.RemovePosts(new[] { TabMaker.Input(page, "three") }, true, true));
+                TabMaker.Settle(page, () => controller.BlacklistUsers(new[] { "four" }));
+                controller.ToggleFavorites((UserPost)TabMaker.Input(page, "two").Tag);
+                Assert.Equal(new[] { "two" }, page.InputPosts.Select(i => ((UserPost)i.Tag).Text));
+                Assert.Contains(app.FavoriteMessages.Posts, p => p.Text == "two");
+
+                TabMaker.Settle(page, controller.Refresh);
+                Assert.Equal(new[] { "two" }, page.InputPosts.Select(i => ((UserPost)i.Tag).Text));
+                Assert.Equal(new[] { "one" }, TabMaker.Output(app, page).Select(p => p.Text));
+            }
+        }
+
+        // Edit a post (EditPostDialog, sent to output) and add a moderator message
+        // (EditModeratorPostDialog); both are kept.
+        [Fact]
+        public void EditPostAndModeratorMessage()
+        {
+            using (var services = TabMaker.StartServices())
+            using (var window = ShoutSession.Start())
+            {
+                services.Add(new Post { Service = "rss", Account = "news", Id = "1", Text = "typo" });
+                var app = window.Controller.ApplicationController;
+                var page = TabMaker.AddTab(window, "Edit", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
+                // The window is shown, as a user sees it, so the list has a selection to edit.
+                window.Size = new System.Drawing.Size(1200, 900);
+                window.Show();
+                var item = TabMaker.Input(page, "typo");
+                item.Selected = true;
+
+                TabMaker.Settle(page, () => ShoutSession.WithDialog<EditPostDialog>(() => page.Controller.EditPost(item.ListView.SelectedItems), d =>
+                {
+                    TabMaker.Find<TextBox>(d, "postBox").Text = "fixed";
+                    TabMaker.Find<Button>(d, "toOutput").PerformClick();
+                }));
+                Assert.Equal(new[] { "fixed" }, TabMaker.Output(app, page).Select(p => p.Text));
+
+                ShoutSession.WithDialog<EditModeratorPostDialog>(page.Controller.AddNewModeratorMessage, d =>
+                {
+                    TabMaker.Find<RichTextBoxWithToolStrip>(d).PostText = "Studio message";
+                    TabMaker.Find<Button>(d, "okButton").PerformClick();
+                });
+                Assert.Contains("Studio message", File.ReadAllText(FileIo.FormatAppDataPath("app.xml")));
+
+                // Approved twice, the message goes to output twice, each time as a copy with an
+                // id of its own.
+                var message = TabMaker.Input(page, "Studio message");
+                TabMaker.Settle(page, () => page.Controller.MoveToOutput(new[] { message }, 1));
+                TabMaker.Settle(page, () => page.Controller.MoveToOutput(new[] { message }, 2));
+                var copies = TabMaker.Output(app, page).Where(p => p.Text == "Studio message").ToList();
+                Assert.Equal(2, copies.Select(p => p.Id).Distinct().Count());
+            }
+        }
+
+        // The output throttle refuses approvals once output holds that many posts.
+        [Fact]
+        public void ApprovalStopsAtOutputThrottle()
+        {
+            using (var services = TabMaker.StartServices())
+            using (var window = ShoutSession.Start())
+            {
+                services.Add(new Post { Service = "rss", Account = "news", Id = "1", Text = "one" });
+                services.Add(new Post { Service = "rss", Account = "news", Id = "2", Text = "two" });
+                var app = window.Controller.ApplicationController;
+                var page = TabMaker.AddTab(window, "Throttle", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
+                page.Controller.UserTab.GeneralOptions.OutputThrottle = 1;
+
+                TabMaker.Settle(page, () => page.Controller.MoveToOutput(new[] { TabMaker.Input(page, "one") }, 0));
+                TabMaker.Settle(page, () => page.Controller.MoveToOutput(new[] { TabMaker.Input(page, "two") }, 1));
+                Assert.Equal(new[] { "one" }, TabMaker.Output(app, page).Select(p => p.Text));
+                Assert.Equal(new[] { "two" }, page.InputPosts.Select(i => i.Text));
+            }
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MivaTro.Enterprise.Infrastructure.Options;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
+using Renlerix.Enterprise.SocialMedia.Factories;
+using Renlerix.Enterprise.SocialMedia.Objects;
+using Renlerix.Enterprise.SocialMedia.UserInterface;
+using Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions;
+using Xunit;
+
+namespace Shout.Tests.SocialMedia
+{
+    /// <summary>
+    /// Preferences (OptionsEditorForm and GlobalOptionsEditorFormController): filters imported
+    /// from a .txt file, find/replace, offline mode and the tab font, applied on OK.
+    /// </summary>
+    public class PreferencesTests
+    {
+        // Each page's edit reaches the workers on OK: the imported words filter posts, the pair
+        // rewrites post text, offline mode stops authentication and the tab font is set.
+        [Fact]
+        public void PreferencesAppliedOnOk()
+        {
+            var window = ShoutSession.Start();
+            var app = window.Controller.ApplicationController;
+            var words = Path.Combine(Path.GetTempPath(), "appdata-filters.txt");
+            File.WriteAllLines(words, new[] {"spoiler", "", "rumour"});
+            app.AccountAuthenticationManager.Add(AuthenticatedAccountFactory.Create("anchor", SocialMediaDataSourceType.TwitterAccount),
+                new AuthenticationTokens {Token = "tok", TokenSecret = "sec"});
+
+            Preferences(window, form =>
+            {
+                Page<FiltersOptionsControl>(form, p => ImportFile(words, () => Find<ToolStrip>(p).Items["importButton"].PerformClick()));
+                Page<FindReplaceOptionsControl>(form, p =>
+                {
+                    Find<ToolStrip>(p).Items["addButton"].PerformClick();
+                    var pair = (FindReplacePair)Find<ListView>(p).Items[0].Tag;
+                    pair.Find = "colour";
+                    pair.Replace = "color";
+                });
+                Page<InternetOptionsControl>(form, p =>
+                {
+                    Assert.Equal(1, ShoutSession.WithDialog<MessageBoxOptionForm>(() => Find<CheckBox>(p).Checked = true, f => f.Close()));
+                    form.Enabled = true; // as Edit does, for the next page
+                });
+                Page<AppearanceOptionsControl>(form, p => ShoutSession.WithDialog<Form>(() => Find<Button>(Find<FontPickerControl>(p)).PerformClick(), f =>
+                {
+                    if (f == form) return;
+                    var sizes = Find<ListBox>(f, null, l => l.Items.Cast<object>().Any(i => i.ToString() == "14"));
+                    sizes.SelectedIndex = sizes.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "14");
+                    Find<Button>(f, null, b => b.Text.Replace("&", "") == "OK").PerformClick();
+                }));
+            }, "okButton");
+
+            Assert.Equal(new[] {"spoiler", "rumour"}, app.FilterManager.GetCopyOfAll().Select(w => w.Word));
+            Assert.True(app.FilterManager.FilterThis(new UserPost {Text = "No SPOILERS please", User = "fan"}));
+            var post = new UserPost {Text = "Colour me"};
+            app.FindReplaceManager.FindAndReplaceInPost(post);
+            Assert.Equal("color me", post.Text);
+            Assert.True(app.OfflineMode);
+            Assert.Null(app.AccountController.GetAuthenticator("anchor", false, SocialMediaDataSourceType.TwitterAccount));
+            Assert.Equal(14f, window.Controller.GlobalOptions.Appearance.TabAppearance.Font.Size);
+            Assert.Equal(14f, Find<TabControl>(window).Font.Size);
+            window.Dispose();
+        }
+
+        // Cancel drops every edit: the pages worked on copies, so the filter list stays empty.
+        [Fact]
+        public void CancelLeavesFiltersUnchanged()
+        {
+            var window = ShoutSession.Start();
+            var words = Path.Combine(Path.GetTempPath(), "appdata-filters.txt");
+            File.WriteAllLines(words, new[] {"spoiler"});
+
+            Preferences(window, form => Page<FiltersOptionsControl>(form,
+                p => ImportFile(words, () => Find<ToolStrip>(p).Items["importButton"].PerformClick())), "cancelButton");
+
+            Assert.Empty(window.Controller.ApplicationController.FilterManager.GetCopyOfAll());
+            Assert.Empty(window.Controller.GlobalOptions.Filters.Words);
+            window.Dispose();
+        }
+
+        private static void Preferences(MainWindow window, Action<OptionsEditorForm> work, string button)
+        {
+            TabsTests.Edit(() => window.Controller.ShowPreferences(), work, button);
+        }
+
+        /// <summary>
+        /// Shows the page as its entry in the menu list does, then works it.
+        /// </summary>
+        private static void Page<T>(OptionsEditorForm form, Action<T> work) where T : Control
+        {
+            var page = Find<T>(form);
+            form.SelectOption(((IOptionsEditor)page).Options.Name);
+            work(page);
+        }
+
+        /// <summary>
+        /// Runs the action and picks the file in the open-file dialog it shows.
+        /// </summary>
+        private static void ImportFile(string file, Action action)
+        {
+            ShoutSession.WithDialog<Form>(action, form =>
+            {
+                var name = Find<ComboBox>(form, null, c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name == null) return;
+                name.Text = file;
+                Find<Button>(form, null, b => b.Text.Replace("&", "") == "Open").PerformClick();
+            });
+        }
+
+        private static T Find<T>(Control parent, string name = null, Func<T, bool> test = null) where T : Control
+        {
+            return parent.Controls.Cast<Control>()
+                         .SelectMany(c => new[] {c as T, Find(c, name, test)})
+                         .FirstOrDefault(c => c != null && (name == null || c.Name == name) && (test == null || test(c)));
+        }
+    }
+}
