@@ -29,8 +29,10 @@ namespace Shout.Tests.SocialMedia
             var pageA = first.Controller.ApplicationController.UserTabManager.GetPage(tabA).Controller;
             ShoutSession.WithDialog<EditModeratorPostDialog>(pageA.AddNewModeratorMessage,
                 form => TabsTests.Find<Button>(form, "okButton").PerformClick());
-            var item = first.Controller.ApplicationController.UserTabManager.GetPage(tabA).InputPosts.First();
-            pageA.MoveToOutput(new[] {item}, 0);
+            var viewA = first.Controller.ApplicationController.UserTabManager.GetPage(tabA);
+            // Moves are ignored while the tab writes its files.
+            Assert.True(ShoutSession.WaitFor(() => !viewA.Updating && !viewA.LockMove));
+            pageA.MoveToOutput(new[] {viewA.InputPosts.First()}, 0);
 
             Assert.True(ShoutSession.WaitFor(() => appB.TabController.PostsManager.GetCopyOfOutput(tabB).Count == 1, 20000));
             // The control file names copy A: A ignores its own write, B takes it.
