@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -24,7 +25,14 @@ namespace Shout.Tests.SocialMedia
             var second = ShoutSession.Start(clearData: false);
             var appB = second.Controller.ApplicationController;
             var tabB = appB.UserTabManager.FindTab("Shared");
-            Assert.True(ShoutSession.WaitFor(() => !appB.UserTabManager.GetPage(tabB).Updating));
+            // Copy B is left to finish loading: a copy that writes holds its own watchers off.
+            var viewB = appB.UserTabManager.GetPage(tabB);
+            var idleSince = DateTime.Now;
+            Assert.True(ShoutSession.WaitFor(() =>
+            {
+                if (viewB.Updating || viewB.LockMove) idleSince = DateTime.Now;
+                return DateTime.Now - idleSince > TimeSpan.FromSeconds(1);
+            }, 30000));
 
             var pageA = first.Controller.ApplicationController.UserTabManager.GetPage(tabA).Controller;
             ShoutSession.WithDialog<EditModeratorPostDialog>(pageA.AddNewModeratorMessage,
