@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,8 +17,24 @@ namespace Shout.Tests.SocialMedia
     /// </summary>
     public static class ShoutSession
     {
+        private static readonly List<MainWindow> Windows = new List<MainWindow>();
+
         public static MainWindow Start(LicenseType licenseType = LicenseType.Full, bool clearData = true)
         {
+            // Each tab page holds file watchers, and each is an inotify instance under Mono (128 per
+            // user by default): those of the windows that earlier tests disposed are released.
+            foreach (var disposed in Windows.Where(w => w.IsDisposed).ToList())
+            {
+                foreach (var page in disposed.Controller.ApplicationController.UserTabManager.Pages)
+                {
+                    foreach (var field in typeof(UserTabPage).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(FileSystemWatcher)))
+                    {
+                        ((FileSystemWatcher) field.GetValue(page)).Dispose();
+                    }
+                }
+                Windows.Remove(disposed);
+            }
+
             if (clearData)
             {
                 ClearData();
@@ -25,6 +42,7 @@ namespace Shout.Tests.SocialMedia
 
             MainWindow window = null;
             WithDialog<LicenseForm>(() => window = new MainWindow(), form => form.Close());
+            Windows.Add(window);
 
             var manager = LicenseManager.Instance;
             typeof(LicenseManager).GetProperty("Validated").SetValue(manager, true);

@@ -97,7 +97,14 @@ namespace Shout.Tests.SocialMedia
             });
             var tabs = window.Controller.ApplicationController.UserTabManager;
             var tab = tabs.FindTab(name);
-            Assert.True(ShoutSession.WaitFor(() => !tabs.GetPage(tab).Updating));
+            // The tab is left to finish its first refresh and writes.
+            var page = tabs.GetPage(tab);
+            var idleSince = DateTime.Now;
+            Assert.True(ShoutSession.WaitFor(() =>
+            {
+                if (page.Updating || page.LockMove) idleSince = DateTime.Now;
+                return DateTime.Now - idleSince > TimeSpan.FromSeconds(1);
+            }, 30000));
             return tab;
         }
 
