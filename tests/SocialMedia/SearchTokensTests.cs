@@ -107,6 +107,8 @@ namespace Shout.Tests.SocialMedia
         /// </summary>
         internal static void Type(TextBox box, string text)
         {
+            // The edit box may open a moment after the click.
+            ShoutSession.WaitFor(() => box.Visible, 2000);
             box.Text = text;
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
                            .Invoke(box, new object[] {new KeyEventArgs(Keys.Return)});
