@@ -10,28 +10,6 @@ namespace Shout.Tests.SocialMedia
 {
     public class LicensingTests
     {
-        /// <summary>
-        /// Runs the action while a timer hands each open form of type T to the handler once.
-        /// </summary>
-        private static int WithDialog<T>(Action action, Action<T> handler) where T : Form
-        {
-            var seen = 0;
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (var form in Application.OpenForms.OfType<T>().ToList())
-                    {
-                        seen++;
-                        handler(form);
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return seen;
-        }
-
         private static Control Find(Form form, string name)
         {
             return form.Controls.Find(name, true).Single();
@@ -44,7 +22,7 @@ namespace Shout.Tests.SocialMedia
         {
             MainWindow window = null;
 
-            var offered = WithDialog<LicenseForm>(() => window = new MainWindow(), form => form.Close());
+            var offered = ShoutSession.WithDialog<LicenseForm>(() => window = new MainWindow(), form => form.Close());
 
             Assert.NotNull(window);
             Assert.Equal(1, offered);
@@ -52,7 +30,7 @@ namespace Shout.Tests.SocialMedia
             Assert.False(LicenseManager.Instance.IsFullLicense);
 
             // Help > Deactivate opens the deactivation dialog; leaving it deactivates nothing.
-            var deactivation = WithDialog<DeactivationDialog>(
+            var deactivation = ShoutSession.WithDialog<DeactivationDialog>(
                 () => window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripItem>())
                             .Single(item => item.Name == "deactivateToolStripMenuItem").PerformClick(),
                 form => form.Close());
@@ -70,7 +48,7 @@ namespace Shout.Tests.SocialMedia
             var activateEnabled = true;
             var result = DialogResult.None;
 
-            WithDialog<LicenseForm>(() => result = new LicenseForm().ShowActivation(license), form =>
+            ShoutSession.WithDialog<LicenseForm>(() => result = new LicenseForm().ShowActivation(license), form =>
             {
                 machineCode = Find(form, "lockingCodeTextBox").Text;
                 Find(form, "licenseTextBox").Text = "AAAA-BBBB-CCCC-DDDD";

@@ -79,15 +79,15 @@ namespace Shout.Tests.SocialMedia
 
                 TabMaker.Settle(page, () => ShoutSession.WithDialog<EditPostDialog>(() => page.Controller.EditPost(item.ListView.SelectedItems), d =>
                 {
-                    TabMaker.Find<TextBox>(d, "postBox").Text = "fixed";
-                    TabMaker.Find<Button>(d, "toOutput").PerformClick();
+                    ShoutSession.Find<TextBox>(d, "postBox").Text = "fixed";
+                    ShoutSession.Find<Button>(d, "toOutput").PerformClick();
                 }));
                 Assert.Equal(new[] { "fixed" }, TabMaker.Output(app, page).Select(p => p.Text));
 
                 ShoutSession.WithDialog<EditModeratorPostDialog>(page.Controller.AddNewModeratorMessage, d =>
                 {
-                    TabMaker.Find<RichTextBoxWithToolStrip>(d).PostText = "Studio message";
-                    TabMaker.Find<Button>(d, "okButton").PerformClick();
+                    ShoutSession.Find<RichTextBoxWithToolStrip>(d).PostText = "Studio message";
+                    ShoutSession.Find<Button>(d, "okButton").PerformClick();
                 });
                 Assert.Contains("Studio message", File.ReadAllText(FileIo.FormatAppDataPath("app.xml")));
 

@@ -63,13 +63,6 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        private static T Find<T>(Control parent, string name = null) where T : Control
-        {
-            return parent.Controls.Cast<Control>()
-                         .SelectMany(c => new[] {c as T, Find<T>(c, name)})
-                         .FirstOrDefault(c => c != null && (name == null || c.Name == name));
-        }
-
         // Preferences › Logos: the page named in the call is shown, a custom data source added
         // there reaches the global options on OK.
         [Fact]
@@ -80,10 +73,10 @@ namespace Shout.Tests.SocialMedia
 
             RunWithDialog<OptionsEditorForm>(form =>
             {
-                var page = Find<LogosOptionsControl>(form);
+                var page = ShoutSession.Find<LogosOptionsControl>(form);
                 pageShown = page.Visible;
-                Find<ToolStrip>(page, "autoFocusToolStrip1").Items["newButton"].PerformClick();
-                Find<Button>(form, "okButton").PerformClick();
+                ShoutSession.Find<ToolStrip>(page, "autoFocusToolStrip1").Items["newButton"].PerformClick();
+                ShoutSession.Find<Button>(form, "okButton").PerformClick();
             }, () => Controller.ShowPreferences(Renlerix.Enterprise.SocialMedia.Properties.Resources.LogosTitle.ToUpper()));
 
             Assert.True(pageShown);
@@ -100,9 +93,9 @@ namespace Shout.Tests.SocialMedia
 
             RunWithDialog<Renlerix.Enterprise.SocialMedia.UserInterface.NewTab.NewTabWizardForm>(form =>
             {
-                Find<TextBox>(form, "nameTextBox").Text = name;
-                for (int i = 0; i < 3; i++) Find<Button>(form, "nextButton").PerformClick();
-                Find<Button>(form, "finishButton").PerformClick();
+                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name;
+                for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();
+                ShoutSession.Find<Button>(form, "finishButton").PerformClick();
             }, Controller.AddNewTab);
 
             var tab = tabs.FindTab(name);
@@ -111,9 +104,9 @@ namespace Shout.Tests.SocialMedia
 
             RunWithDialog<OptionsEditorForm>(form =>
             {
-                Find<TextBox>(form, "nameTextBox").Text = name + " renamed";
+                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name + " renamed";
                 form.ValidateChildren();
-                Find<Button>(form, "okButton").PerformClick();
+                ShoutSession.Find<Button>(form, "okButton").PerformClick();
             }, tabs.GetPage(tab).Controller.EditSettings);
 
             Assert.Same(tab, tabs.FindTab(name + " renamed"));
@@ -122,9 +115,9 @@ namespace Shout.Tests.SocialMedia
             // Cancel drops the edits, which were made on a copy of the tab.
             RunWithDialog<OptionsEditorForm>(form =>
             {
-                Find<TextBox>(form, "nameTextBox").Text = name + " cancelled";
+                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name + " cancelled";
                 form.ValidateChildren();
-                Find<Button>(form, "cancelButton").PerformClick();
+                ShoutSession.Find<Button>(form, "cancelButton").PerformClick();
             }, tabs.GetPage(tab).Controller.EditSettings);
 
             Assert.Equal(name + " renamed", tab.GeneralOptions.Username);
@@ -141,11 +134,11 @@ namespace Shout.Tests.SocialMedia
 
             RunWithDialog<MassRelevanceStreamDialog>(form =>
             {
-                Find<TextBox>(form, "nameTextBox").Text = "news";
-                Find<Button>(form, "okButton").PerformClick();
+                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = "news";
+                ShoutSession.Find<Button>(form, "okButton").PerformClick();
                 refused = form.Visible && form.DialogResult == DialogResult.None;
-                Find<TextBox>(form, "ownerTextBox").Text = owner;
-                Find<Button>(form, "okButton").PerformClick();
+                ShoutSession.Find<TextBox>(form, "ownerTextBox").Text = owner;
+                ShoutSession.Find<Button>(form, "okButton").PerformClick();
             }, () => account = Controller.ApplicationController.AccountController.AddNewAccount(SocialMediaDataSourceType.MassRelevance));
 
             Assert.True(refused);

@@ -86,15 +86,6 @@ namespace Shout.Tests.SocialMedia
         }
 
         /// <summary>
-        /// The control of type T (with this name, if one is given) inside parent.
-        /// </summary>
-        public static T Find<T>(Control parent, string name = null) where T : Control
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c as T, Find<T>(c, name) })
-                         .FirstOrDefault(c => c != null && (name == null || c.Name == name));
-        }
-
-        /// <summary>
         /// The tab's output posts, in order.
         /// </summary>
         public static List<UserPost> Output(ApplicationController app, UserTabPage page)

@@ -86,19 +86,19 @@ namespace Shout.Tests.SocialMedia
         {
             TabsTests.Edit(() => window.Controller.ShowPreferences(window.Controller.GlobalOptions.Search.Name), form =>
             {
-                var view = TabsTests.Find<SearchTokenView>(form);
-                work(view, TabsTests.Find<SearchTokenListViewEditTextBox>(view));
+                var view = ShoutSession.Find<SearchTokenView>(form);
+                work(view, ShoutSession.Find<SearchTokenListViewEditTextBox>(view));
             });
         }
 
         private static void Click(SearchTokenView view, string button)
         {
-            TabsTests.Find<ToolStrip>(view).Items[button].PerformClick();
+            ShoutSession.Find<ToolStrip>(view).Items[button].PerformClick();
         }
 
         private static SearchTokenListViewItem Item(SearchTokenView view, string name = null)
         {
-            return TabsTests.Find<SearchTokenListView>(view).Items.Cast<SearchTokenListViewItem>()
+            return ShoutSession.Find<SearchTokenListView>(view).Items.Cast<SearchTokenListViewItem>()
                             .First(i => name == null || i.SearchToken.Name == name);
         }
 

@@ -96,6 +96,29 @@ namespace Shout.Tests.SocialMedia
         }
 
         /// <summary>
+        /// The control of type T (with this name, if one is given) inside parent.
+        /// </summary>
+        public static T Find<T>(Control parent, string name = null) where T : Control
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c as T, Find<T>(c, name) })
+                         .FirstOrDefault(c => c != null && (name == null || c.Name == name));
+        }
+
+        /// <summary>
+        /// Waits until the tab page has been neither updating nor writing for a second: moves are
+        /// ignored while a tab writes, and a writing tab holds its own file watchers off.
+        /// </summary>
+        public static void WaitForIdle(UserTabPage page)
+        {
+            var idleSince = DateTime.Now;
+            Xunit.Assert.True(WaitFor(() =>
+            {
+                if (page.Updating || page.LockMove) idleSince = DateTime.Now;
+                return DateTime.Now - idleSince > TimeSpan.FromSeconds(1);
+            }, 30000));
+        }
+
+        /// <summary>
         /// Pumps window messages until the condition holds or the time runs out.
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)

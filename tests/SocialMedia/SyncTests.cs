@@ -26,17 +26,11 @@ namespace Shout.Tests.SocialMedia
             var appB = second.Controller.ApplicationController;
             var tabB = appB.UserTabManager.FindTab("Shared");
             // Copy B is left to finish loading: a copy that writes holds its own watchers off.
-            var viewB = appB.UserTabManager.GetPage(tabB);
-            var idleSince = DateTime.Now;
-            Assert.True(ShoutSession.WaitFor(() =>
-            {
-                if (viewB.Updating || viewB.LockMove) idleSince = DateTime.Now;
-                return DateTime.Now - idleSince > TimeSpan.FromSeconds(1);
-            }, 30000));
+            ShoutSession.WaitForIdle(appB.UserTabManager.GetPage(tabB));
 
             var pageA = first.Controller.ApplicationController.UserTabManager.GetPage(tabA).Controller;
             ShoutSession.WithDialog<EditModeratorPostDialog>(pageA.AddNewModeratorMessage,
-                form => TabsTests.Find<Button>(form, "okButton").PerformClick());
+                form => ShoutSession.Find<Button>(form, "okButton").PerformClick());
             var viewA = first.Controller.ApplicationController.UserTabManager.GetPage(tabA);
             // Moves are ignored while the tab writes its files.
             Assert.True(ShoutSession.WaitFor(() => !viewA.Updating && !viewA.LockMove));

@@ -69,9 +69,9 @@ namespace Shout.Tests.SocialMedia
             Edit(app.UserTabManager.GetPage(tab).Controller.EditSettings, form =>
             {
                 form.SelectOption(tab.InputOptions.Name);
-                var view = Find<SearchTokenView>(form);
-                Find<ToolStrip>(view).Items["hashtagButton"].PerformClick();
-                SearchTokensTests.Type(Find<SearchTokenListViewEditTextBox>(view), "#live");
+                var view = ShoutSession.Find<SearchTokenView>(form);
+                ShoutSession.Find<ToolStrip>(view).Items["hashtagButton"].PerformClick();
+                SearchTokensTests.Type(ShoutSession.Find<SearchTokenListViewEditTextBox>(view), "#live");
             });
 
             var token = tab.InputOptions.SearchTokens.Single();
@@ -91,20 +91,14 @@ namespace Shout.Tests.SocialMedia
             Environment.SetEnvironmentVariable("SHOUT_SERVICE_BASE_URL", "http://127.0.0.1:9");
             ShoutSession.WithDialog<NewTabWizardForm>(window.Controller.AddNewTab, form =>
             {
-                Find<TextBox>(form, "nameTextBox").Text = name;
-                for (int i = 0; i < 3; i++) Find<Button>(form, "nextButton").PerformClick();
-                Find<Button>(form, "finishButton").PerformClick();
+                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name;
+                for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();
+                ShoutSession.Find<Button>(form, "finishButton").PerformClick();
             });
             var tabs = window.Controller.ApplicationController.UserTabManager;
             var tab = tabs.FindTab(name);
             // The tab is left to finish its first refresh and writes.
-            var page = tabs.GetPage(tab);
-            var idleSince = DateTime.Now;
-            Assert.True(ShoutSession.WaitFor(() =>
-            {
-                if (page.Updating || page.LockMove) idleSince = DateTime.Now;
-                return DateTime.Now - idleSince > TimeSpan.FromSeconds(1);
-            }, 30000));
+            ShoutSession.WaitForIdle(tabs.GetPage(tab));
             return tab;
         }
 
@@ -125,7 +119,7 @@ namespace Shout.Tests.SocialMedia
                 try { work(form); }
                 catch (Exception e) { error = e; button = "cancelButton"; }
                 form.Enabled = true;
-                Find<Button>(form, button).PerformClick();
+                ShoutSession.Find<Button>(form, button).PerformClick();
             });
             if (error != null) throw new InvalidOperationException("In the editor", error);
         }
@@ -143,13 +137,6 @@ namespace Shout.Tests.SocialMedia
                 form.DialogResult = answer;
             });
             return shown;
-        }
-
-        internal static T Find<T>(Control parent, string name = null) where T : Control
-        {
-            return parent.Controls.Cast<Control>()
-                         .SelectMany(c => new[] {c as T, Find<T>(c, name)})
-                         .FirstOrDefault(c => c != null && (name == null || c.Name == name));
         }
     }
 }
