@@ -22,6 +22,7 @@ namespace Shout.Tests.SceneModel
         private static Renlerix.ChannelBox.Scene.Objects.Scene BuildScene()
         {
             var scene = new Renlerix.ChannelBox.Scene.Objects.Scene { Name = "Lower third" };
+            scene.Canvas.Resolution.FrameRate = FrameRate._25p;
             var text = new _2dTemplateObject { Name = "Title", Text = "Hello" };
             scene.Canvas.AddSceneObject(text);
             scene.Canvas.AddSceneObject(new ImageObject { Name = "Logo" });
@@ -33,6 +34,7 @@ namespace Shout.Tests.SceneModel
             var action = text.CreateAction("In");
             action.AddKeyframe(Frame(10)).SetValue(PropertyType.X, 100);
             action.AddKeyframe(Frame(20)).SetValue(PropertyType.X, 200);
+            action.AddKeyframe(Frame(30)).SetValue(PropertyType.X, 350);
 
             var textBox = new TextBoxObject { Name = "TitleBox" };
             scene.ControlPanel.AddControl(textBox);
@@ -56,8 +58,8 @@ namespace Shout.Tests.SceneModel
             var title = (_2dTemplateObject) loaded.FindSceneObject("Title");
             Assert.Equal("Hello", title.Text);
             var action = title.FindAction("In");
-            Assert.Equal(new[] { 10, 20 }, action.Keyframes.Select(k => k.Frame.TotalFrames));
-            Assert.Equal(150, action.GetInterpolatedValue<int>(Frame(15), PropertyType.X));
+            Assert.Equal(new[] { 10, 20, 30 }, action.Keyframes.Select(k => k.Frame.TotalFrames));
+            Assert.Equal(275, action.GetInterpolatedValue<int>(Frame(25), PropertyType.X));
             var textBox = (TextBoxObject) loaded.FindSceneObject("TitleBox");
             Assert.Same(title, textBox.TargetSceneObject);
             Assert.Same(action.Keyframes.Last(), textBox.Keyframe);
@@ -85,7 +87,7 @@ namespace Shout.Tests.SceneModel
             var action = title.FindAction("In");
             action.AddKeyframe(Frame(5)).SetValue(PropertyType.X, 50);
 
-            Assert.Equal(200, action.GetPreviousValue<int>(Frame(30), PropertyType.X));
+            Assert.Equal(200, action.GetPreviousValue<int>(Frame(25), PropertyType.X));
             Assert.Equal(50, action.GetPreviousValue<int>(Frame(7), PropertyType.X));
         }
 

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.SocialMedia.Common.Factories;
 using Renlerix.Enterprise.SocialMedia.Factories;
@@ -131,6 +133,7 @@ namespace Shout.Tests.SocialMedia
                 services.Add(new Post { Service = "rss", Account = "news", Id = "2", Text = "buy spam now" });
                 services.Add(new Post { Service = "twitter", Account = "fan", Id = "21", Text = "what a goal" });
                 services.Add(new Post { Service = "facebook", Account = "fbfan", Id = "31", Text = "facebook hello" });
+                services.Add(new Post { Service = "facebook", Account = "fbpage", Id = "32", Text = "page news" });
                 services.Add(new Post { Service = "instagram", Account = "instafan", Id = "41", Text = "insta picture", ImageUrl = "http://media.example.com/pic.png" });
                 var app = window.Controller.ApplicationController;
                 app.FilterManager.Add(new FilterWord { Word = "spam" });
@@ -140,8 +143,12 @@ namespace Shout.Tests.SocialMedia
                 app.SearchTokenManager.Add(goal);
                 var page = TabMaker.AddTab(window, "Refresh", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"), goal,
                     TabMaker.AddAccount(app, "fbfan", SocialMediaDataSourceType.FacebookAccount, FilterType.FacebookAccount, "facebook"),
+                    app.AccountController.AuthenticateAndAddAccount("fbpage", true, SocialMediaDataSourceType.FacebookPage, FilterType.FacebookPage),
                     TabMaker.AddAccount(app, "instafan", SocialMediaDataSourceType.Instagram, FilterType.InstagramAccount, "instagram"));
-                Assert.Equal(new[] { "facebook hello", "hello there", "insta picture", "what a goal" }, page.InputPosts.Select(i => i.Text).OrderBy(t => t));
+                Assert.Equal(new[] { "facebook hello", "hello there", "insta picture", "page news", "what a goal" }, page.InputPosts.Select(i => i.Text).OrderBy(t => t));
+                // A Facebook account's and a page's posts are their lists in the tab's list selector.
+                var lists = (ImageComboBox)typeof(UserTabPage).GetField("filterComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.Subset(new HashSet<string>(lists.Items.Cast<object>().Select(l => l.ToString())), new HashSet<string> { "facebook hello", "page news" });
                 var tab = page.Controller.UserTab;
                 string posts = FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, "Refresh", FileIo.InputPostsFilename, FileIo.XmlExtension);
                 Assert.Contains("hello there", File.ReadAllText(posts));

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
+using MivaTro.Enterprise.Infrastructure.Xml;
 using Renlerix.ChannelBox.Scene.Actions;
 using Renlerix.ChannelBox.Scene.Attributes;
 using Renlerix.ChannelBox.Scene.Properties;
@@ -108,6 +109,7 @@ namespace Renlerix.ChannelBox.Scene.Objects
 		
 		#region Properties
 
+		[XmlFirst]
 		public ResolutionObject Resolution
 		{
 			get { return resolution; }

@@ -38,7 +38,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.QuaveZa
 
         public override CommandResult Execute(string command, int numResponses)
         {
-            // Always returns Timeout; the command is sent and no response is awaited, whatever
+            // Always returns NoResponse; the command is sent and no response is awaited, whatever
             // numResponses is.
             var result = CommandResult.NoResponse;
             Connection.SendCommand(command);

@@ -87,7 +87,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Facebook
                 return new List<UserList>();
             }
 
-            var requestUrl = BuildRequestUrl(id, type, account.AccessToken, maxPosts);
+            var requestUrl = BuildRequestUrl(id.ToLower(), type.ToLower(), account.AccessToken, maxPosts);
             var response = ResponseFetcher.Fetch(requestUrl);
 
             // Parse and fail-reason errors are swallowed so every failure ends in the same status

@@ -1,3 +1,4 @@
+
 namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 {
     /// <summary>
