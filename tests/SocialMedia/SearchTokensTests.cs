@@ -59,7 +59,7 @@ namespace Shout.Tests.SocialMedia
         }
 
         // A name another token already has (in any case) is refused: the edit stays open and
-        // the token keeps its name.
+        // the token keeps its name. The page shows the three tokens and settles: its paints end.
         [Fact]
         public void RenameToAnExistingNameIsRefused()
         {
@@ -67,15 +67,23 @@ namespace Shout.Tests.SocialMedia
             var app = window.Controller.ApplicationController;
             app.SearchTokenManager.Add(new SearchToken {Name = "#news"});
             app.SearchTokenManager.Add(new SearchToken {Name = "#sport"});
+            app.SearchTokenManager.Add(new SearchToken {Name = "#vote"});
 
             Search(window, (view, box) =>
             {
+                var list = ShoutSession.Find<SearchTokenListView>(view);
+                var paints = 0;
+                // Hidden after many paints, so a list that paints without end can't hold the test.
+                list.DrawSubItem += (sender, e) => { if (++paints == 200) list.Hide(); };
                 Item(view, "#sport").Selected = true;
+                Application.DoEvents();
+                Assert.InRange(paints, 1, 199);
+                Assert.Equal(3, list.Items.Count);
                 Click(view, "editButton");
                 Type(box, "#NEWS");
                 Assert.True(box.Visible);
             });
-            Assert.Equal(new[] {"#news", "#sport"}, app.SearchTokenManager.GetAll().Select(t => t.Name));
+            Assert.Equal(new[] {"#news", "#sport", "#vote"}, app.SearchTokenManager.GetAll().Select(t => t.Name));
             window.Dispose();
         }
 

@@ -99,9 +99,15 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens
         return;
       }
 
-      // Colours are set on the item so the edit box and later paints see the same selection state.
-      this.BackColor = Selected ? SystemColors.Highlight : SystemColors.Window;
-      this.ForeColor = Selected ? SystemColors.HighlightText : SystemColors.WindowText;
+      // Colours are set on the item so the edit box and later paints see the same selection state;
+      // only a change is set, since each set invalidates the item (Mono) and would paint it again.
+      var backColor = Selected ? SystemColors.Highlight : SystemColors.Window;
+      var foreColor = Selected ? SystemColors.HighlightText : SystemColors.WindowText;
+      if (this.BackColor != backColor || this.ForeColor != foreColor)
+      {
+        this.BackColor = backColor;
+        this.ForeColor = foreColor;
+      }
 
       e.Graphics.FillRectangle(new SolidBrush(this.BackColor), e.Bounds);
       var textSize = TextRenderer.MeasureText(e.Graphics, this.SearchToken.Name, this.Font);
