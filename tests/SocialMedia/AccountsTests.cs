@@ -270,6 +270,24 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
+        // P4: an account whose sign-in expired is named in the banner that slides over the main
+        // window (without the animation under Mono); the banner's close button hides it.
+        [Fact]
+        public void ExpiredAccountShowsTheBannerUntilClosed()
+        {
+            var window = ShoutSession.Start();
+            window.Show();
+            var banner = ShoutSession.Find<ToolStrip>(window, "reauthenticateStatusToolStrip");
+
+            window.Controller.PromptNeedsAuthentication(new Account {Name = "anchor", SocialMediaDataSourceType = SocialMediaDataSourceType.TwitterAccount});
+            Assert.True(banner.Visible);
+            Assert.Contains("anchor", banner.Items["reauthenticateStatusLabel"].Text);
+
+            banner.Items["reauthenticateStatusCloseButton"].PerformClick();
+            Assert.False(banner.Visible);
+            window.Dispose();
+        }
+
         // P4: removing the last signed-in Twitter account asks first, then drops it from the
         // list, the accounts and the stored tokens.
         [Fact]

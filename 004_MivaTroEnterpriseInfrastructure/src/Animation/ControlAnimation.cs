@@ -24,8 +24,15 @@ namespace MivaTro.Enterprise.Infrastructure.Animation
             flag |= control.Visible ? AnimationConstants.AW_HIDE : AnimationConstants.AW_ACTIVATE;
             flag |= (int)direction;
             // Reading Handle creates the window handle if it does not exist yet. The call returns
-            // only after the animation runs for the given number of milliseconds.
-            User32.AnimateWindow(control.Handle, time, flag);
+            // only after the animation runs for the given number of milliseconds. Where it is
+            // missing (Mono), the control is shown or hidden without the animation.
+            try
+            {
+                User32.AnimateWindow(control.Handle, time, flag);
+            }
+            catch (System.EntryPointNotFoundException)
+            {
+            }
             // Visible is flipped afterwards, so the Windows Forms state matches what the animation
             // left on screen.
             control.Visible = !control.Visible;
