@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using MivaTro.Enterprise.Logging;
 using MivaTro.Enterprise.Logging.Logger;
@@ -62,12 +64,16 @@ namespace Shout.Tests.Logging
             LogManager.Log("MainWindow", "Starting SHOUT", LogLevel.Default);
             LogManager.Log("Secret", "hidden", LogLevel.Debug);
             LogManager.Log("Player", "cue", LogLevel.All);
+            LogManager.LogMachineMetrics();
 
-            var text = string.Concat(WaitForLogs(Path.Combine(folder, "Logs"), logs => string.Concat(logs).Contains("cue")));
+            var text = string.Concat(WaitForLogs(Path.Combine(folder, "Logs"), logs => string.Concat(logs).Contains("Machine Metrics")));
             Assert.Contains("Default\t", text);
             Assert.Contains("MainWindow\tStarting SHOUT", text);
             Assert.Contains("All\t", text);
             Assert.DoesNotContain("hidden", text);
+            // The machine has been up at least as long as this process.
+            var uptime = TimeSpan.Parse(Regex.Match(text, "Uptime: (\\S+)").Groups[1].Value);
+            Assert.True(uptime >= DateTime.Now - Process.GetCurrentProcess().StartTime, uptime.ToString());
         }
 
         [Fact]

@@ -16,8 +16,16 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Machine
             if (ignore)
                 return;
 
-            // The 64-bit count, e.g. 90000000 ms gives 1.01:00:00.
-            this.uptime = TimeSpan.FromMilliseconds(Kernel32.GetTickCount64());
+            // The 64-bit count, e.g. 90000000 ms gives 1.01:00:00. Where it is missing (Mono), the
+            // 32-bit count since the system started, which wraps after 49.7 days.
+            try
+            {
+                this.uptime = TimeSpan.FromMilliseconds(Kernel32.GetTickCount64());
+            }
+            catch (EntryPointNotFoundException)
+            {
+                this.uptime = TimeSpan.FromMilliseconds((uint)Environment.TickCount);
+            }
         }
 
         public string Value
