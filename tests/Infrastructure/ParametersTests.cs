@@ -88,6 +88,42 @@ namespace Shout.Tests.Infrastructure
             Assert.Equal(2, targetChanges);
         }
 
+        private class ShowSettings : SettingsBase
+        {
+            public override string Name { get { return "General"; } }
+        }
+
+        private class ShowSettingsList : SettingsListBase
+        {
+            private readonly ISettings[] list = { new ShowSettings() };
+            public ShowSettingsList() { Initialize(); }
+            public override string Name { get { return "Show"; } }
+            public override IEnumerable<ISettings> List { get { return list; } }
+            public string Title { get; set; }
+        }
+
+        // A settings list is made (its file in the folder of the company and product at the
+        // system drive's root, "/" under Mono), saved when one of its settings asks and loaded.
+        [Fact]
+        public void SettingsListIsMadeAndSavedOnRequest()
+        {
+            var list = new ShowSettingsList { Title = "Finals" };
+            var folder = Directory.CreateDirectory(Path.GetDirectoryName(list.SettingsFile));
+            try
+            {
+                ((SettingsBase)list.List.Single()).RequestSave();
+                var loaded = new ShowSettingsList();
+                loaded.LoadSettings();
+                Assert.Equal("Finals", loaded.Title);
+            }
+            finally
+            {
+                File.Delete(list.SettingsFile);
+                if (!folder.EnumerateFileSystemInfos().Any()) folder.Delete();
+                if (!folder.Parent.EnumerateFileSystemInfos().Any()) folder.Parent.Delete();
+            }
+        }
+
         [Fact]
         public void SettingsFileSavesAndLoadsASettingsList()
         {

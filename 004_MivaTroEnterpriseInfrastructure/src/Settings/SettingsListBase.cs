@@ -98,7 +98,8 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
 
         /// <summary>
         /// Produces a path such as C:\Company\Product\Name.xml. If no C: drive exists, the root of
-        /// the system directory is used. The extension field is used here, not the Extension
+        /// the system directory is used; Mono has none (it is empty), and the separator added
+        /// then gives the file system's root. The extension field is used here, not the Extension
         /// property.
         /// </summary>
         protected void SetFileLocation()
@@ -107,7 +108,7 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
             bool c_drive = DriveInfo.GetDrives().Any(item => item.Name == root);
             if (c_drive == false)
             {
-                root = Path.GetPathRoot(Environment.SystemDirectory);
+                root = Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar);
             }
             string folder = Path.Combine(root, Application.CompanyName);
             folder = Path.Combine(folder, ProductName);
