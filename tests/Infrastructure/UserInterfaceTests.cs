@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.UserInterface;
@@ -10,6 +11,8 @@ using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
 using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors;
 using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
 using MivaTro.Enterprise.Infrastructure.UserInterface.ObjectEditor;
+using MivaTro.Enterprise.Infrastructure.Windows;
+using MivaTro.Enterprise.Infrastructure.Windows.FontManager;
 using Xunit;
 
 namespace Shout.Tests.Infrastructure
@@ -81,6 +84,25 @@ namespace Shout.Tests.Infrastructure
                 Assert.Equal(DockStyle.Left, rows[1].Side);
                 Assert.Equal(DockStyle.None, rows[0].Side);
                 Assert.Equal(new[] { "Side" }, changed.Distinct());
+            }
+        }
+
+        // L7: the font classes start without a system folder (Mono), and the progress bar paints
+        // its value without visual styles: 40 of 100 fills the left of the bar only.
+        [Fact]
+        public void FontClassesStartAndProgressBarPaintsItsValue()
+        {
+            Assert.Null(FontManager.GetFont("No such font"));
+#pragma warning disable 618
+            Assert.Equal(Path.Combine(FontManager.WindowsFontDirectory, "No such font.ttf"), new FontInstaller().FetchFilename("No such font"));
+#pragma warning restore 618
+
+            using (var bar = new ProgressBarWithText { Size = new Size(100, 10), Maximum = 100, Value = 40 })
+            using (var bitmap = new Bitmap(100, 10))
+            {
+                bar.DrawToBitmap(bitmap, new Rectangle(0, 0, 100, 10));
+                Assert.NotEqual(bitmap.GetPixel(60, 5), bitmap.GetPixel(20, 5));
+                Assert.Equal(bitmap.GetPixel(60, 5), bitmap.GetPixel(90, 5));
             }
         }
 

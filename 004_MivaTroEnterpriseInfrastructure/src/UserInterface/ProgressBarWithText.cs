@@ -201,9 +201,9 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             // it was invalidated, as Value and Text changes do.
             Graphics graphics = e.Graphics;
             SizeF textSize = graphics.MeasureString(Text, Font);
-            // The constructor needs visual styles to be enabled for the chunk element; otherwise
-            // it throws.
-            VisualStyleRenderer renderer = new VisualStyleRenderer(VisualStyleElement.ProgressBar.Chunk.Normal);
+            // The chunk element needs visual styles; without them (Mono) the bar is filled with
+            // the highlight colour.
+            VisualStyleRenderer renderer = VisualStyleRenderer.IsSupported ? new VisualStyleRenderer(VisualStyleElement.ProgressBar.Chunk.Normal) : null;
             // The bar starts at x and scales to textSpace. Width 200, range 0..50, Value 20: 80
             // pixels from x = 0. Right-aligned text 40 wide: textSpace 43, x 157, 17 pixels.
             float textSpace = IsTextAlignedRight ? textSize.Width + 3 : e.ClipRectangle.Width;
@@ -217,7 +217,14 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             if (Minimum != Maximum)
             {
                 var blockBounds = new Rectangle((int)x, 0, (int)noOfBlocks, e.ClipRectangle.Height);
-                renderer.DrawBackground(graphics, blockBounds, blockBounds);
+                if (renderer == null)
+                {
+                    graphics.FillRectangle(SystemBrushes.Highlight, blockBounds);
+                }
+                else
+                {
+                    renderer.DrawBackground(graphics, blockBounds, blockBounds);
+                }
             }
 
             if (!DrawText || String.IsNullOrEmpty(Text))

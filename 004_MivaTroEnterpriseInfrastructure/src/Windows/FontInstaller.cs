@@ -22,9 +22,9 @@ namespace MivaTro.Enterprise.Infrastructure.Windows
 
 		static FontInstaller()
 		{
-			// Taken as the parent of the system folder plus "Fonts"; C:\Windows\System32 gives
-			// C:\Windows\Fonts.
-			WindowsFontDirectory = Path.Combine(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName, "Fonts");
+			// The system's Fonts folder, C:\Windows\Fonts; under Mono, which has no system folder,
+			// ~/.fonts.
+			WindowsFontDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
 			FontCollection = new System.Collections.Generic.Dictionary<string, string>();
 			// Runs once per AppDomain, reading every .ttf and .otf file in the Fonts directory.
 			PopulateFonts();

@@ -13,7 +13,8 @@ namespace MivaTro.Enterprise.Infrastructure.Windows.FontManager
     {
         internal delegate int EnumFontExDelegate(ref EnumLogFontEx logFont, ref NewTextMetricEx textMetric, int fontType, int lParam);
 
-        public static readonly string WindowsFontDirectory = Path.Combine(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName, "Fonts");
+        // C:\Windows\Fonts; under Mono, which has no system folder, ~/.fonts.
+        public static readonly string WindowsFontDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
 
         private const string FontsKeyLocation = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts";
 
