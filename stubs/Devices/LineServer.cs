@@ -31,9 +31,6 @@ namespace DeviceStandIns
         /// <summary>Every line received, in order.</summary>
         public List<string> Commands { get; private set; }
 
-        /// <summary>When set, every line is answered with this text instead; an empty string answers nothing.</summary>
-        public string Reply { get; set; }
-
         public TextWriter Log { get; set; }
 
         public void Dispose()
@@ -81,7 +78,7 @@ namespace DeviceStandIns
                     {
                         Commands.Add(line);
                         if (Log != null) Log.WriteLine(line);
-                        answers = Reply == null ? Answer(line) : Reply == string.Empty ? new string[0] : new[] { Reply };
+                        answers = Answer(line);
                     }
                     foreach (var answer in answers)
                     {

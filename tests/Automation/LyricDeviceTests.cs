@@ -74,7 +74,7 @@ namespace Shout.Tests.Automation
         }
 
         [Fact]
-        public void SilentDeviceGivesNoResponseAndWrongAnswerInvalidResponse()
+        public void RefusedLineGivesInvalidResponseAndAMissingReplyNoResponse()
         {
             using (var lyric = new LyricStandIn(0))
             {
@@ -82,12 +82,10 @@ namespace Shout.Tests.Automation
                 Assert.Equal(CommandResult.AutomationNotConnected, device.Execute(ClearOutputCommand.Format()));
 
                 AutomationTestHelper.Connect(device, lyric.Port);
-                lyric.Reply = "?";
-                Assert.Equal(CommandResult.InvalidResponse, device.Execute(ClearOutputCommand.Format()));
-                lyric.Reply = string.Empty;
-                Assert.Equal(CommandResult.NoResponse, device.Execute(ClearOutputCommand.Format()));
+                Assert.Equal(CommandResult.InvalidResponse, device.Execute("X\\\\"));
+                // A refused line gets one reply, so a command that waits for two times out.
+                Assert.Equal(CommandResult.NoResponse, device.Execute("X\\\\", 2));
                 // The timed-out command has left the queue, so the next reply goes to the next command.
-                lyric.Reply = null;
                 Assert.Equal(CommandResult.Success, device.Execute(ClearOutputCommand.Format()));
                 device.Disconnect();
             }
