@@ -53,8 +53,8 @@ namespace Shout.Tests.SocialMedia
         /// <summary>Clicks Add › type in the accounts list and answers the dialogs with the handler.</summary>
         public Account Add(SocialMediaDataSourceType type, string name, Action<Form> answer)
         {
-            var item = Find<ToolStrip>(Accounts).SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
-                                                .SelectMany(b => b.DropDownItems.OfType<ToolStripItem>()).Single(i => Equals(i.Tag, type));
+            var item = ShoutSession.Find<ToolStrip>(Accounts).Items.OfType<ToolStripDropDownButton>()
+                                   .SelectMany(b => b.DropDownItems.OfType<ToolStripItem>()).Single(i => Equals(i.Tag, type));
             ShoutSession.WithDialog<Form>(item.PerformClick, answer);
             return App.AccountManager.GetAccount(name, type);
         }
@@ -66,7 +66,7 @@ namespace Shout.Tests.SocialMedia
             {
                 if (form is TwitterAuthenticator)
                 {
-                    string page = Browse(Find<TextBox>(form).Single(b => b.ReadOnly).Text);
+                    string page = Browse(ShoutSession.Find<TextBox>(form, null, b => b.ReadOnly).Text);
                     Enter(form, (pin ?? (p => p))(Regex.Match(page, "oauth_pin\">(\\d+)<").Groups[1].Value));
                 }
                 else if (form is AccountCredentialsDialog)
@@ -83,7 +83,7 @@ namespace Shout.Tests.SocialMedia
             {
                 if (form is TokenAuthenticator)
                 {
-                    string page = Browse(Find<TextBox>(form).Single(b => b.ReadOnly).Text);
+                    string page = Browse(ShoutSession.Find<TextBox>(form, null, b => b.ReadOnly).Text);
                     Enter(form, System.Net.WebUtility.HtmlDecode(Regex.Match(page, "href=\"([^\"]*)\">" + name + "<").Groups[1].Value));
                 }
                 else if (form is AccountCredentialsDialog)
@@ -103,14 +103,9 @@ namespace Shout.Tests.SocialMedia
             return Api.GetApi(account.SocialMediaDataSourceType).GetPostsForAccount(account, 10, null);
         }
 
-        public static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => (c is T ? new[] { (T)c } : new T[0]).Concat(Find<T>(c)));
-        }
-
         public static void Click(Form form, string text)
         {
-            Find<Button>(form).Single(b => b.Text.Replace("&", string.Empty) == text).PerformClick();
+            ShoutSession.Find<Button>(form, null, b => b.Text.Replace("&", string.Empty) == text).PerformClick();
         }
 
         public void Dispose()
@@ -132,7 +127,7 @@ namespace Shout.Tests.SocialMedia
 
         private static void Enter(Form form, string text)
         {
-            Find<TextBox>(form).Single(b => !b.ReadOnly).Text = text;
+            ShoutSession.Find<TextBox>(form, null, b => !b.ReadOnly).Text = text;
             Click(form, "OK");
         }
     }
@@ -168,7 +163,7 @@ namespace Shout.Tests.SocialMedia
                 {
                     if (form is EntryDialog)
                     {
-                        ServiceSession.Find<TextBox>(form).Single(b => !b.ReadOnly).Text = form is TwitterAuthenticator ? "0000000" : "shoutdemo";
+                        ShoutSession.Find<TextBox>(form, null, b => !b.ReadOnly).Text = form is TwitterAuthenticator ? "0000000" : "shoutdemo";
                         ServiceSession.Click(form, "OK");
                     }
                     else if (form is MessageBoxOptionForm)
@@ -213,7 +208,7 @@ namespace Shout.Tests.SocialMedia
                 {
                     if (form is RssInformationDialog)
                     {
-                        ServiceSession.Find<TextBox>(form).Single(b => b.Name == "urlBox").Text = "http://feeds.example.com/news.rss";
+                        ShoutSession.Find<TextBox>(form, "urlBox").Text = "http://feeds.example.com/news.rss";
                         form.ValidateChildren();
                         ((Button)form.AcceptButton).PerformClick();
                     }
@@ -235,8 +230,8 @@ namespace Shout.Tests.SocialMedia
                 {
                     if (form is MassRelevanceStreamDialog)
                     {
-                        ServiceSession.Find<TextBox>(form).Single(b => b.Name == "ownerTextBox").Text = "acme";
-                        ServiceSession.Find<TextBox>(form).Single(b => b.Name == "nameTextBox").Text = "finals";
+                        ShoutSession.Find<TextBox>(form, "ownerTextBox").Text = "acme";
+                        ShoutSession.Find<TextBox>(form, "nameTextBox").Text = "finals";
                         ServiceSession.Click(form, "OK");
                     }
                 });
@@ -258,8 +253,8 @@ namespace Shout.Tests.SocialMedia
                 {
                     if (form is TwitterListNameDialog)
                     {
-                        ServiceSession.Find<TextBox>(form).Single(b => b.Name == "listOwnerTextBox").Text = "news";
-                        ServiceSession.Find<TextBox>(form).Single(b => b.Name == "listNameTextBox").Text = "breaking";
+                        ShoutSession.Find<TextBox>(form, "listOwnerTextBox").Text = "news";
+                        ShoutSession.Find<TextBox>(form, "listNameTextBox").Text = "breaking";
                         ((Button)form.AcceptButton).PerformClick();
                     }
                 });
@@ -279,7 +274,7 @@ namespace Shout.Tests.SocialMedia
             {
                 var account = session.AddTwitterAccount("shoutdemo");
                 session.Row(account).Selected = true;
-                var removeButton = ServiceSession.Find<ToolStrip>(session.Accounts).SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Name == "removeButton");
+                var removeButton = ShoutSession.Find<ToolStrip>(session.Accounts).Items["removeButton"];
 
                 var asked = ShoutSession.WithDialog<Form>(removeButton.PerformClick, form => ServiceSession.Click(form, "Yes"));
 

@@ -10,11 +10,6 @@ namespace Shout.Tests.SocialMedia
 {
     public class LicensingTests
     {
-        private static Control Find(Form form, string name)
-        {
-            return form.Controls.Find(name, true).Single();
-        }
-
         // P1 as Main runs it: building MainWindow runs the licence check, the activation dialog is
         // offered, and when it is left the licence is refused, so Main would not run the window.
         [Fact]
@@ -50,10 +45,10 @@ namespace Shout.Tests.SocialMedia
 
             ShoutSession.WithDialog<LicenseForm>(() => result = new LicenseForm().ShowActivation(license), form =>
             {
-                machineCode = Find(form, "lockingCodeTextBox").Text;
-                Find(form, "licenseTextBox").Text = "AAAA-BBBB-CCCC-DDDD";
-                activateEnabled = Find(form, "activateButton").Enabled;
-                ((Button) Find(form, "exitButton")).PerformClick();
+                machineCode = ShoutSession.Find<TextBox>(form, "lockingCodeTextBox").Text;
+                ShoutSession.Find<TextBox>(form, "licenseTextBox").Text = "AAAA-BBBB-CCCC-DDDD";
+                activateEnabled = ShoutSession.Find<Button>(form, "activateButton").Enabled;
+                ShoutSession.Find<Button>(form, "exitButton").PerformClick();
             });
 
             Assert.Equal(license.GetLocalMachineCodeAsString(), machineCode);

@@ -9,6 +9,7 @@ using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions;
 using Xunit;
+using static Shout.Tests.SocialMedia.ShoutSession;
 
 namespace Shout.Tests.SocialMedia
 {
@@ -109,13 +110,6 @@ namespace Shout.Tests.SocialMedia
                 name.Text = file;
                 Find<Button>(form, null, b => b.Text.Replace("&", "") == "Open").PerformClick();
             });
-        }
-
-        private static T Find<T>(Control parent, string name = null, Func<T, bool> test = null) where T : Control
-        {
-            return parent.Controls.Cast<Control>()
-                         .SelectMany(c => new[] {c as T, Find(c, name, test)})
-                         .FirstOrDefault(c => c != null && (name == null || c.Name == name) && (test == null || test(c)));
         }
     }
 }

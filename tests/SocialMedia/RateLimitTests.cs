@@ -26,7 +26,7 @@ namespace Shout.Tests.SocialMedia
                        .Single(item => item.Name == "refreshLimitToolStripMenuItem").PerformClick();
 
                 var view = Application.OpenForms.OfType<RateLimitStatisticsView>().Single();
-                var row = ServiceSession.Find<DataGridView>(view).Single().Rows.Cast<DataGridViewRow>().Single();
+                var row = ShoutSession.Find<DataGridView>(view).Rows.Cast<DataGridViewRow>().Single();
                 Assert.Equal(new object[] { "shoutdemo", "179", "178", "N/A" }, row.Cells.Cast<DataGridViewCell>().Select(c => c.Value));
                 view.Hide();
             }

@@ -96,12 +96,12 @@ namespace Shout.Tests.SocialMedia
         }
 
         /// <summary>
-        /// The control of type T (with this name, if one is given) inside parent.
+        /// The control of type T (with this name and passing this test, if they are given) inside parent.
         /// </summary>
-        public static T Find<T>(Control parent, string name = null) where T : Control
+        public static T Find<T>(Control parent, string name = null, Func<T, bool> test = null) where T : Control
         {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c as T, Find<T>(c, name) })
-                         .FirstOrDefault(c => c != null && (name == null || c.Name == name));
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c as T, Find(c, name, test) })
+                         .FirstOrDefault(c => c != null && (name == null || c.Name == name) && (test == null || test(c)));
         }
 
         /// <summary>
