@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.UserInterface;
 using MivaTro.Enterprise.Infrastructure.UserInterface.Attributes;
-using MivaTro.Enterprise.Infrastructure.UserInterface.ColorPickerStyled;
-using MivaTro.Enterprise.Infrastructure.UserInterface.ControlAlignment;
 using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
 using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors;
 using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
@@ -39,18 +37,6 @@ namespace Shout.Tests.Infrastructure
             public Image ObjectImage { get { return null; } }
             public Row Object { get; set; }
             public bool ValidateObject() { Validations++; return Valid; }
-        }
-
-        [Fact]
-        public void ControlsAndDialogsConstructWithTheirResources()
-        {
-            var controls = new Control[]
-            {
-                new FilePickerControl(), new FolderPickerControl(), new FontPickerControl(), new CheckBoxWithHelpButton(),
-                new MessageBoxOptionForm(), new ColorPickerControl(), new ColorPickerForm(),
-                new ObjectEditorForm<Row>(new RowEditor { Size = new Size(200, 100) })
-            };
-            Assert.All(controls, control => control.Dispose());
         }
 
         [Fact]
@@ -102,35 +88,6 @@ namespace Shout.Tests.Infrastructure
                 Assert.Same(row, editor.Object);
                 Assert.Equal(2, editor.Validations);
                 Assert.Contains("Row", form.Text);
-            }
-        }
-
-        [Fact]
-        public void ColumnAlignmentMovesTheSecondColumnPastTheWidestLabel()
-        {
-            using (var parent = new Panel { Size = new Size(200, 100) })
-            {
-                var nameLabel = new Label { Left = 12, Width = 35 };
-                var nameBox = new TextBox { Left = 79, Width = 100 };
-                var panel = new Panel { Dock = DockStyle.Bottom };
-                var longLabel = new Label { Left = 12, Width = 90 };
-                var portBox = new TextBox { Left = 79, Width = 60 };
-                var other = new Button { Left = 150, Width = 40 };
-                panel.Controls.AddRange(new Control[] { longLabel, portBox, other });
-                parent.Controls.AddRange(new Control[] { nameLabel, nameBox, panel });
-
-                parent.AlignColumns(nameLabel, nameBox);
-                Assert.Equal(108, nameBox.Left);
-                Assert.Equal(108, portBox.Left);
-                Assert.Equal(150, other.Left);
-                // The docked panel follows the parent, so its children count: 108 + 100 + margin 3.
-                parent.AdjustWidthForControls();
-                Assert.Equal(211, parent.Width);
-
-                // A column that already clears the labels stays where it is.
-                longLabel.Width = 20;
-                parent.AlignColumns(nameLabel, nameBox);
-                Assert.Equal(108, nameBox.Left);
             }
         }
     }

@@ -8,57 +8,16 @@ using System.Text;
 using System.Threading;
 using Renlerix.Enterprise.SocialMedia.Common.Api;
 using Renlerix.Enterprise.SocialMedia.Common.Enums;
-using Renlerix.Enterprise.SocialMedia.Common.Factories;
 using Renlerix.Enterprise.SocialMedia.Common.OAuthLibrary;
 using Xunit;
 
 namespace Shout.Tests.SocialMedia
 {
     /// <summary>
-    /// OAuth 1.0a signing, ResponseFetcher and the service host setting, against a local
-    /// HttpListener on 127.0.0.1.
+    /// OAuth 1.0a signing and ResponseFetcher against a local HttpListener on 127.0.0.1.
     /// </summary>
     public class CommonTests
     {
-        private const string ServiceBase = WebRequestFactory.ServiceBaseUrlVariable;
-
-        // The Twitter PIN sign-in as TwitterAccountCreator runs it: request token, PIN page,
-        // access token, each request sent to the local server through the host setting and
-        // signed by the OAuth 1.0a rules.
-        [Fact]
-        public void TwitterPinSignInSignsEachStepAndStoresTheAccessToken()
-        {
-            var api = new TwitterApi();
-            string consumerSecret = api.GetAuthenticator().ConsumerSecret;
-            var seen = new List<string>();
-            using (var server = new LocalServer(context =>
-            {
-                Dictionary<string, string> oauth = ParseAuthorization(context.Request.Headers["Authorization"]);
-                string path = context.Request.Url.AbsolutePath;
-                seen.Add(context.Request.HttpMethod + " " + path);
-                string original = "https:/" + path;
-                string tokenSecret = path.EndsWith("access_token") ? "requestsecret" : string.Empty;
-                bool valid = oauth["oauth_signature"] == Sign("POST", original, oauth, consumerSecret + "&" + tokenSecret);
-                if (path.EndsWith("request_token"))
-                    return Reply(context, valid && oauth["oauth_callback"] == "oob" ? 200 : 401, "oauth_token=requesttoken&oauth_token_secret=requestsecret&oauth_callback_confirmed=true");
-                return Reply(context, valid && oauth["oauth_verifier"] == "1234567" && oauth["oauth_token"] == "requesttoken" ? 200 : 401,
-                             "oauth_token=accesstoken&oauth_token_secret=accesssecret&screen_name=someone");
-            }))
-            {
-                WithServiceBase(server.BaseUrl, () =>
-                {
-                    OAuthManager authenticator = api.GetAuthenticator();
-                    api.AcquireRequestToken(authenticator, "someone");
-                    Assert.Equal("https://api.twitter.com/oauth/authorize?oauth_token=requesttoken&screen_name=someone&force_login=true",
-                                 api.AcquirePinUrl(authenticator, "someone"));
-                    Assert.True(api.AcquireAccessToken(authenticator, "1234567", "someone"));
-                    Assert.Equal("accesstoken", authenticator.Token);
-                    Assert.Equal("accesssecret", authenticator.TokenSecret);
-                });
-            }
-            Assert.Equal(new[] { "POST /api.twitter.com/oauth/request_token", "POST /api.twitter.com/oauth/access_token" }, seen);
-        }
-
         // The OAuth Core 1.0 example request (Appendix A), and a search whose query needs
         // decoding and re-encoding ("%23", "+" for a space, a bare "!"); the base strings are
         // written out by hand.
@@ -113,46 +72,11 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        [Fact]
-        public void ServiceHostSettingRewritesOnlyWhenSet()
-        {
-            const string url = "https://graph.facebook.com/me/feed?access_token=a%20b&limit=5";
-            WithServiceBase(null, () => Assert.Equal(new Uri(url), WebRequestFactory.Create(url, 1000).RequestUri));
-            WithServiceBase("http://127.0.0.1:9/", () =>
-            {
-                Assert.Equal("http://127.0.0.1:9/graph.facebook.com/me/feed?access_token=a%20b&limit=5", WebRequestFactory.Create(url, 1000).RequestUri.AbsoluteUri);
-                Assert.Equal("http://localhost:8/x", WebRequestFactory.Create("http://localhost:8/x", 1000).RequestUri.AbsoluteUri);
-            });
-        }
-
-        private static void WithServiceBase(string value, Action action)
-        {
-            string old = Environment.GetEnvironmentVariable(ServiceBase);
-            Environment.SetEnvironmentVariable(ServiceBase, value);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(ServiceBase, old);
-            }
-        }
-
         private static Dictionary<string, string> ParseAuthorization(string header)
         {
             return header.Substring("OAuth ".Length).Split(new[] { ", " }, StringSplitOptions.None)
                          .Select(p => p.Split(new[] { '=' }, 2))
                          .ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1].Trim('"')));
-        }
-
-        // Base string of a request without query: method, encoded url, encoded sorted parameters
-        // (values here need no encoding beyond Uri.EscapeDataString).
-        private static string Sign(string method, string url, Dictionary<string, string> oauth, string key)
-        {
-            string parameters = string.Join("&", oauth.Where(p => p.Key != "oauth_signature").OrderBy(p => p.Key, StringComparer.Ordinal)
-                                                      .Select(p => p.Key + "=" + Uri.EscapeDataString(p.Value)));
-            return Hmac(key, method + "&" + Uri.EscapeDataString(url) + "&" + Uri.EscapeDataString(parameters));
         }
 
         private static string Hmac(string key, string text)

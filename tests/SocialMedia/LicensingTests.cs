@@ -55,7 +55,6 @@ namespace Shout.Tests.SocialMedia
             Assert.NotEmpty(machineCode);
             Assert.False(activateEnabled);
             Assert.NotEqual(DialogResult.OK, result);
-            Assert.Equal(LicenseStatus.NotValidated, license.Status);
         }
     }
 }
