@@ -20,6 +20,9 @@ namespace Shout.Tests.Infrastructure
         public void EvaluatesArithmeticComparisonAndLogicWithVariables()
         {
             Assert.True(Eval<bool>("(${a} + 2) * 3 >= 18 and not (${b} == 2)"));
+            Assert.Equal(7, Eval<int>("1 + 2 * 3"));
+            Assert.Equal(512, Eval<int>("2 ^ 3 ^ 2"));
+            Assert.Equal(-1.5, Eval<double>("-(3 - 1.5)"));
         }
 
         [Fact]
@@ -34,14 +37,6 @@ namespace Shout.Tests.Infrastructure
         public void OperatorsInsideQuotesAreText()
         {
             Assert.True(Eval<bool>("\"x or y\" == ${s}"));
-        }
-
-        [Fact]
-        public void MultiplicationBindsBeforeAdditionAndExponentGroupsRight()
-        {
-            Assert.Equal(7, Eval<int>("1 + 2 * 3"));
-            Assert.Equal(512, Eval<int>("2 ^ 3 ^ 2"));
-            Assert.Equal(-1.5, Eval<double>("-(3 - 1.5)"));
         }
 
         [Theory]

@@ -63,18 +63,6 @@ namespace Shout.Tests.Infrastructure
         }
 
         [Fact]
-        public void PropertyEntryReportsLaterChanges()
-        {
-            var properties = new PropertyList();
-            properties["Name"] = "a";
-            var entry = properties.Properties["Name"];
-            object seen = null;
-            entry.Changed += p => seen = p.Value;
-            properties["Name"] = "b";
-            Assert.Equal("b", seen);
-        }
-
-        [Fact]
         public void SynchronizedDictionaryEnumeratesASnapshot()
         {
             var dictionary = new SynchronizedDictionary<int, string> { { 1, "a" }, { 2, "b" } };

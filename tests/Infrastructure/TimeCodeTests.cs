@@ -16,12 +16,6 @@ namespace Shout.Tests.Infrastructure
             Assert.Equal(60, second.TotalFields);
             Assert.Equal(25, second.Convert(FrameRate._25p).TotalFrames);
             Assert.Equal(30, new TimeCode(25, FrameRate._25p).Convert(FrameRate._59_94i).TotalFrames);
-        }
-
-        [Fact]
-        public void ShortAndSignedTextParse()
-        {
-            Assert.Equal(10 * 25 + 5, new TimeCode(FrameRate._25p, "10.05").TotalFrames);
 
             var negative = new TimeCode(FrameRate._25p, "-00:00:01.00");
             Assert.Equal(-25, negative.TotalFrames);

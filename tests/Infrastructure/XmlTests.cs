@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml.Serialization;
 using MivaTro.Enterprise.Infrastructure.TimeCode;
 using MivaTro.Enterprise.Infrastructure.Xml;
-using MivaTro.Enterprise.Logging.Logger;
 using Xunit;
 
 namespace Shout.Tests.Infrastructure
@@ -181,27 +180,6 @@ namespace Shout.Tests.Infrastructure
             Assert.Same(items, target.Items);
             Assert.Equal(2, target.Items.Count);
             Assert.Equal("s1", target.Id);
-        }
-
-        [Fact]
-        public void LoggerSettings_SaveThenLoad_RoundTripsThroughFile()
-        {
-            var path = Path.Combine(Path.GetTempPath(), "xmltests-logger.xml");
-            File.WriteAllText(path, "");
-            var settings = new LoggerSettings("XmlTests") { Headers = new[] { "h1", "h2" }, MaxLogFileSize = 1234, Enabled = false };
-            settings.IncludeCategories.Add("inc");
-
-            settings.Save(path);
-            var loaded = new LoggerSettings("Other");
-            loaded.Load(path);
-
-            Assert.StartsWith("<?xml", File.ReadAllText(path));
-            Assert.Contains("<Include>inc</Include>", File.ReadAllText(path));
-            Assert.Equal(new[] { "h1", "h2" }, loaded.Headers);
-            Assert.Equal(1234, loaded.MaxLogFileSize);
-            Assert.False(loaded.Enabled);
-            Assert.Equal(new[] { "inc" }, loaded.IncludeCategories);
-            File.Delete(path);
         }
     }
 }

@@ -220,22 +220,27 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        // P4: a MassRelevance stream is named by its owner and name and reads the stream.
+        // P4: a MassRelevance stream is named by its owner and name, refused while the owner is
+        // blank, and reads the stream.
         [Fact]
         public void MassRelevanceStreamIsAdded()
         {
             using (var session = new ServiceSession())
             {
+                var refused = false;
                 var account = session.Add(SocialMediaDataSourceType.MassRelevance, "acme: finals", form =>
                 {
                     if (form is MassRelevanceStreamDialog)
                     {
-                        ShoutSession.Find<TextBox>(form, "ownerTextBox").Text = "acme";
                         ShoutSession.Find<TextBox>(form, "nameTextBox").Text = "finals";
+                        ServiceSession.Click(form, "OK");
+                        refused = form.Visible && form.DialogResult == DialogResult.None;
+                        ShoutSession.Find<TextBox>(form, "ownerTextBox").Text = "acme";
                         ServiceSession.Click(form, "OK");
                     }
                 });
 
+                Assert.True(refused);
                 var post = session.Posts(account).Single();
                 Assert.Equal(new[] { "Stream post", "fan3" }, new[] { post.Text, post.User });
                 Assert.Contains("GET /tweetriver.com/acme/finals.json?limit=10", session.Server.Requests);

@@ -3,10 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Renlerix.Enterprise.SocialMedia.Licensing;
-using Renlerix.Enterprise.SocialMedia.Objects;
-using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
-using Renlerix.Enterprise.SocialMedia.UserInterface.AccountAuthentication;
 using Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions;
 using Xunit;
 
@@ -121,30 +118,6 @@ namespace Shout.Tests.SocialMedia
             }, tabs.GetPage(tab).Controller.EditSettings);
 
             Assert.Equal(name + " renamed", tab.GeneralOptions.Username);
-        }
-
-        // Preferences › Accounts › MassRelevance: OK is refused while the owner is blank, then the
-        // stream is added under "owner: name" with its owner and name kept for the feed address.
-        [Fact]
-        public void MassRelevanceStreamNeedsOwnerAndNameBeforeItIsAdded()
-        {
-            string owner = "owner" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            bool refused = false;
-            Account account = null;
-
-            RunWithDialog<MassRelevanceStreamDialog>(form =>
-            {
-                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = "news";
-                ShoutSession.Find<Button>(form, "okButton").PerformClick();
-                refused = form.Visible && form.DialogResult == DialogResult.None;
-                ShoutSession.Find<TextBox>(form, "ownerTextBox").Text = owner;
-                ShoutSession.Find<Button>(form, "okButton").PerformClick();
-            }, () => account = Controller.ApplicationController.AccountController.AddNewAccount(SocialMediaDataSourceType.MassRelevance));
-
-            Assert.True(refused);
-            Assert.Equal(owner + ": news", account.Name);
-            Assert.Equal(owner, account.DataSourceStreamInfo.Owner);
-            Assert.Equal("news", account.DataSourceStreamInfo.Name);
         }
     }
 }
