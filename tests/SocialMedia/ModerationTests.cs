@@ -71,17 +71,22 @@ namespace Shout.Tests.SocialMedia
                 services.Add(new Post { Service = "rss", Account = "news", Id = "1", Text = "typo" });
                 var app = window.Controller.ApplicationController;
                 var page = TabMaker.AddTab(window, "Edit", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
-                // The window is shown, as a user sees it, so the list has a selection to edit.
-                window.Size = new System.Drawing.Size(1200, 900);
+                // The window is shown at its first start's size, as a user sees it, so the list has
+                // a selection to edit; both post lists have room for posts.
                 window.Show();
+                Assert.All(new[] { "inputView", "outputView" }, n => Assert.True(ShoutSession.Find<ListView>(page.Tab, n).Height > 100));
                 var item = TabMaker.Input(page, "typo");
                 item.Selected = true;
 
+                var postBoxShown = false;
                 TabMaker.Settle(page, () => ShoutSession.WithDialog<EditPostDialog>(() => page.Controller.EditPost(item.ListView.SelectedItems), d =>
                 {
-                    ShoutSession.Find<TextBox>(d, "postBox").Text = "fixed";
+                    var box = ShoutSession.Find<TextBox>(d, "postBox");
+                    postBoxShown = d.RectangleToScreen(d.ClientRectangle).Contains(box.RectangleToScreen(box.ClientRectangle));
+                    box.Text = "fixed";
                     ShoutSession.Find<Button>(d, "toOutput").PerformClick();
                 }));
+                Assert.True(postBoxShown);
                 Assert.Equal(new[] { "fixed" }, TabMaker.Output(app, page).Select(p => p.Text));
 
                 ShoutSession.WithDialog<EditModeratorPostDialog>(page.Controller.AddNewModeratorMessage, d =>
