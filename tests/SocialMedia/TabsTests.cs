@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ using Texts = Renlerix.Enterprise.SocialMedia.Properties.Resources;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens;
 using Renlerix.Enterprise.SocialMedia.UserInterface.NewTab;
+using Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions;
 using Renlerix.Enterprise.SocialMedia.Workers.Io;
 using Xunit;
 
@@ -89,12 +91,19 @@ namespace Shout.Tests.SocialMedia
         {
             // A tab's refreshes may ask a service: a closed local port keeps them on this machine.
             Environment.SetEnvironmentVariable("SHOUT_SERVICE_BASE_URL", "http://127.0.0.1:9");
+            var deviceListReached = false;
             ShoutSession.WithDialog<NewTabWizardForm>(window.Controller.AddNewTab, form =>
             {
                 ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name;
                 for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();
+                // The playback page's device list is in view or within its scrolled area.
+                var playback = ShoutSession.Find<PlaybackOptionsControl>(form);
+                var device = ShoutSession.Find<ComboBox>(playback, "deviceComboBox");
+                var bottom = playback.PointToClient(device.PointToScreen(new Point(0, device.Height))).Y;
+                deviceListReached = bottom <= playback.ClientSize.Height || playback.AutoScroll && bottom <= playback.DisplayRectangle.Bottom;
                 ShoutSession.Find<Button>(form, "finishButton").PerformClick();
             });
+            Assert.True(deviceListReached);
             var tabs = window.Controller.ApplicationController.UserTabManager;
             var tab = tabs.FindTab(name);
             // The tab is left to finish its first refresh and writes.
