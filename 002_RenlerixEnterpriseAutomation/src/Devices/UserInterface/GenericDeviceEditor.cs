@@ -137,7 +137,7 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface
             var name = this.nameTextBox.Text;
             if (DeviceManager.Instance.FindDevice(name) != null && name != this.originalName)
             {
-                this.errorProvider.SetError(this.nameTextBox, Resources.NameAlreadyInUse);
+                this.errorProvider.SetError(this.nameTextBox, string.Format(Resources.NameAlreadyInUse, name));
                 return false;
             }
 

@@ -257,7 +257,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
             // name is always allowed, even though FindDevice returns this same device.
             if (DeviceManager.Instance.FindDevice(originalName) != null && originalName != this.originalName)
             {
-                this.errorProvider1.SetError(this.nameTextBox, Properties.Resources.NameAlreadyInUse);
+                this.errorProvider1.SetError(this.nameTextBox, string.Format(Properties.Resources.NameAlreadyInUse, originalName));
                 // Cancelling keeps focus in the text box and suppresses Validated, so a duplicate
                 // name never reaches the device.
                 e.Cancel = true;
