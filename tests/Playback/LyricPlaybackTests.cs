@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using DeviceStandIns;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Commands;
 using Renlerix.Enterprise.Automation.Lyric.Devices;
 using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;
+using Renlerix.Enterprise.SocialMedia.UserInterface.NewTab;
 using Shout.Tests.SocialMedia;
 using Xunit;
 
@@ -53,6 +55,68 @@ namespace Shout.Tests.Playback
                     device.Disconnect();
                 }
             }
+        }
+
+        /// <summary>
+        /// File › Add tab with the Lyric device, a page scene and scene 7 typed on the playback
+        /// page, then three posts taken on air one by one with the wizard's other defaults
+        /// (preview before take: the first Play cues, each Play after takes the cued post).
+        /// </summary>
+        [Fact]
+        public void WizardLyricPageTabKeepsItsSceneAndEachTakePutsTheNextPostOnAir()
+        {
+            using (var lyric = new LyricStandIn(0))
+            {
+                var device = new LyricDevice { Name = "Lyric" };
+                using (var window = PlaybackSession.Start(LicenseType.Full, Tuple.Create((Device)device, lyric.Port)))
+                {
+                    Environment.SetEnvironmentVariable("SHOUT_SERVICE_BASE_URL", "http://127.0.0.1:9");
+                    ShoutSession.WithDialog<NewTabWizardForm>(window.Controller.AddNewTab, form =>
+                    {
+                        for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();
+                        ShoutSession.Find<RadioButton>(form, "pageRadioButton").Checked = true;
+                        ShoutSession.Find<TextBox>(form, "sceneIdBox").Text = "7";
+                        ShoutSession.Find<Button>(form, "finishButton").PerformClick();
+                    });
+                    var tabs = window.Controller.ApplicationController.UserTabManager;
+                    var tab = tabs.Tabs.Single();
+                    Assert.Equal("7", tab.PlaybackOptions.SceneId);
+                    var page = tabs.GetPage(tab);
+                    ShoutSession.WaitForIdle(page);
+                    var texts = new[] { "first post", "second post", "third post" };
+                    PlaybackSession.AddPosts(window, page, texts);
+
+                    page.Controller.LoadPlayback();
+                    Assert.True(ShoutSession.WaitFor(page.CanPlay));
+                    for (int take = 0; take <= texts.Length; take++)
+                    {
+                        page.Controller.StartPlayback();
+                        var cued = take < texts.Length ? UpdateTemplateOrNodeCommand.Format("7", "Message", texts[take]) : null;
+                        Assert.True(ShoutSession.WaitFor(() => Aired(lyric, texts).Count == take && (cued == null || lyric.Commands.Contains(cued)) && page.CanPlay()));
+                    }
+                    Assert.Equal(texts, Aired(lyric, texts));
+                    device.Disconnect();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The post each play command put on air: the last of the texts written to the Message
+        /// field before it.
+        /// </summary>
+        internal static List<string> Aired(LyricStandIn lyric, params string[] texts)
+        {
+            var aired = new List<string>();
+            string message = null;
+            lock (lyric.Commands)
+            {
+                foreach (var command in lyric.Commands)
+                {
+                    message = texts.FirstOrDefault(text => command == UpdateTemplateOrNodeCommand.Format("7", "Message", text)) ?? message;
+                    if (command == PlaySpecificMessageCommand.Format("7")) aired.Add(message);
+                }
+            }
+            return aired;
         }
 
         [Fact]

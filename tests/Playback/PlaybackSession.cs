@@ -80,7 +80,16 @@ namespace Shout.Tests.Playback
             var tab = application.UserTabManager.CreateAndAdd(page, result);
             application.TabController.DeviceManager.Add(tab, device);
             application.TabController.TogglePlaybackControls(page);
+            return AddPosts(window, page, texts);
+        }
 
+        /// <summary>
+        /// Puts the posts into the tab's input through a search token and approves them to output.
+        /// </summary>
+        public static UserTabPage AddPosts(MainWindow window, UserTabPage page, params string[] texts)
+        {
+            var application = window.Controller.ApplicationController;
+            var tab = application.UserTabManager.Get(page);
             var token = new SearchToken { Name = "shout" };
             var now = DateTime.Now;
             token.Posts.AddRange(texts.Select((text, i) => new UserPost

@@ -619,8 +619,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
 
             // Validated fires on every loss of focus. Returning early when nothing changed avoids
             // calling SelectScene, which would rebuild the action lists and could reset the chosen
-            // actions.
-            if (sceneId.Equals(options.SceneId))
+            // actions. A Lyric device takes its scene from the scene id box; Mono validates this
+            // hidden list too.
+            if (options.Device is LyricDevice || sceneId.Equals(options.SceneId))
             {
                 return;
             }
