@@ -36,7 +36,7 @@ namespace Shout.Tests.Playback
 
                     var pins = new SerialPins();
                     PinChanged(pins, "Dsr", SerialPinChange.DsrChanged);
-                    Assert.True(ShoutSession.WaitFor(() => lyric.Commands.Contains(UpdateTemplateOrNodeCommand.Format("7", "Message", "second post"))));
+                    Assert.True(ShoutSession.WaitFor(() => LyricPlaybackTests.Aired(lyric, "first post", "second post").Count == 2));
                     Assert.True(ShoutSession.WaitFor(page.CanStop));
                     PinChanged(pins, "Cts", SerialPinChange.CtsChanged);
                     Assert.True(ShoutSession.WaitFor(() => lyric.Commands.Contains(StopMessageCommand.Format("7"))));

@@ -39,10 +39,10 @@ namespace Shout.Tests.Playback
                     Assert.Contains(UpdateTemplateOrNodeCommand.Format("7", "Username", "user0"), lyric.Commands);
                     Assert.Contains(UpdateTemplateOrNodeCommand.Format("7", "Message", "first post"), lyric.Commands);
 
-                    // Manual advance: the next play takes the next post.
+                    // Manual advance: the next play takes the next post on air.
                     Assert.True(ShoutSession.WaitFor(page.CanPlay));
                     controller.StartPlayback();
-                    Assert.True(sent(UpdateTemplateOrNodeCommand.Format("7", "Message", "second post")));
+                    Assert.True(ShoutSession.WaitFor(() => Aired(lyric, "first post", "second post").Count == 2));
 
                     controller.CuePlayback();
                     Assert.True(sent(EraseSceneFromCanvasCommand.Format("7")));
