@@ -76,7 +76,10 @@ namespace Shout.Tests.SocialMedia
                 // Hidden after many paints, so a list that paints without end can't hold the test.
                 list.DrawSubItem += (sender, e) => { if (++paints == 200) list.Hide(); };
                 Item(view, "#sport").Selected = true;
-                Application.DoEvents();
+                // Once the list has painted, a second of messages: a list that repaints itself
+                // without end reaches 200 paints in that time.
+                Assert.True(ShoutSession.WaitFor(() => paints > 0));
+                ShoutSession.WaitFor(() => false, 1000);
                 Assert.InRange(paints, 1, 199);
                 Assert.Equal(3, list.Items.Count);
                 Click(view, "editButton");
