@@ -63,9 +63,10 @@ namespace Shout.Tests.Playback
 
                 // The editor of other devices refuses a name in use the same way.
                 var generic = new GenericDeviceEditor { Object = new ChannelBoxDevice { Name = "ChannelBox" } };
-                ((TextBox)typeof(GenericDeviceEditor).GetField("nameTextBox", Private).GetValue(generic)).Text = "Studio Lyric";
+                var genericName = (TextBox)typeof(GenericDeviceEditor).GetField("nameTextBox", Private).GetValue(generic);
+                genericName.Text = "Studio Lyric";
                 Assert.False(generic.ValidateObject());
-                Assert.Equal("The name Studio Lyric is already in use.", ((ErrorProvider)typeof(GenericDeviceEditor).GetField("errorProvider", Private).GetValue(generic)).GetError((Control)typeof(GenericDeviceEditor).GetField("nameTextBox", Private).GetValue(generic)));
+                Assert.Equal("The name Studio Lyric is already in use.", ((ErrorProvider)typeof(GenericDeviceEditor).GetField("errorProvider", Private).GetValue(generic)).GetError(genericName));
 
                 ((ToolStripButton)typeof(DeviceManagerControl).GetField("connectButton", Private).GetValue(control)).PerformClick();
                 Assert.True(ShoutSession.WaitFor(() => device.Connected));

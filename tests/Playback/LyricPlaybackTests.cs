@@ -7,6 +7,7 @@ using DeviceStandIns;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Commands;
 using Renlerix.Enterprise.Automation.Lyric.Devices;
+using Renlerix.Enterprise.SocialMedia.Common.Factories;
 using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;
 using Renlerix.Enterprise.SocialMedia.UserInterface.NewTab;
@@ -70,7 +71,7 @@ namespace Shout.Tests.Playback
                 var device = new LyricDevice { Name = "Lyric" };
                 using (var window = PlaybackSession.Start(LicenseType.Full, Tuple.Create((Device)device, lyric.Port)))
                 {
-                    Environment.SetEnvironmentVariable("SHOUT_SERVICE_BASE_URL", "http://127.0.0.1:9");
+                    Environment.SetEnvironmentVariable(WebRequestFactory.ServiceBaseUrlVariable, "http://127.0.0.1:9");
                     ShoutSession.WithDialog<NewTabWizardForm>(window.Controller.AddNewTab, form =>
                     {
                         for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();

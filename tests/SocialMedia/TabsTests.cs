@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Renlerix.Enterprise.SocialMedia.Common.Factories;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Texts = Renlerix.Enterprise.SocialMedia.Properties.Resources;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
@@ -90,7 +91,7 @@ namespace Shout.Tests.SocialMedia
         internal static UserTab AddTab(MainWindow window, string name)
         {
             // A tab's refreshes may ask a service: a closed local port keeps them on this machine.
-            Environment.SetEnvironmentVariable("SHOUT_SERVICE_BASE_URL", "http://127.0.0.1:9");
+            Environment.SetEnvironmentVariable(WebRequestFactory.ServiceBaseUrlVariable, "http://127.0.0.1:9");
             var deviceListReached = false;
             ShoutSession.WithDialog<NewTabWizardForm>(window.Controller.AddNewTab, form =>
             {
