@@ -134,7 +134,8 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens
 
         private void OnClientSizeChanged(object sender, EventArgs e)
         {
-            resizeTimer.Start();
+            // Until the handle exists the timer's Elapsed runs on a pool thread, not the UI thread.
+            if (IsHandleCreated) resizeTimer.Start(); else ResetColumnWidths();
         }
 
         private void OnColumnWidthChanged(object sender, ColumnWidthChangedEventArgs e)
