@@ -194,9 +194,12 @@ namespace MivaTro.Enterprise.Infrastructure.Xml
         /// </summary>
         public static void WriteObject(this object value, string path, string rootElementName = null, bool indent = false)
         {
-            using (FileStream stream = File.Create(path))
+            // The document is written to the file in one piece, so a reader that a file watcher
+            // wakes never finds half of it.
+            using (var stream = new MemoryStream())
             {
                 WriteObject(stream, value, rootElementName, null, indent);
+                File.WriteAllBytes(path, stream.ToArray());
             }
         }
 
