@@ -7,10 +7,8 @@ using DeviceStandIns;
 using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.Automation.Lyric.Commands;
 using Renlerix.Enterprise.Automation.Lyric.Devices;
-using Renlerix.Enterprise.SocialMedia.Common.Factories;
 using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;
-using Renlerix.Enterprise.SocialMedia.UserInterface.NewTab;
 using Shout.Tests.SocialMedia;
 using Xunit;
 
@@ -71,19 +69,13 @@ namespace Shout.Tests.Playback
                 var device = new LyricDevice { Name = "Lyric" };
                 using (var window = PlaybackSession.Start(LicenseType.Full, Tuple.Create((Device)device, lyric.Port)))
                 {
-                    Environment.SetEnvironmentVariable(WebRequestFactory.ServiceBaseUrlVariable, "http://127.0.0.1:9");
-                    ShoutSession.WithDialog<NewTabWizardForm>(window.Controller.AddNewTab, form =>
+                    var tab = TabsTests.AddTab(window, "Lyric page", playback =>
                     {
-                        for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();
-                        ShoutSession.Find<RadioButton>(form, "pageRadioButton").Checked = true;
-                        ShoutSession.Find<TextBox>(form, "sceneIdBox").Text = "7";
-                        ShoutSession.Find<Button>(form, "finishButton").PerformClick();
+                        ShoutSession.Find<RadioButton>(playback, "pageRadioButton").Checked = true;
+                        ShoutSession.Find<TextBox>(playback, "sceneIdBox").Text = "7";
                     });
-                    var tabs = window.Controller.ApplicationController.UserTabManager;
-                    var tab = tabs.Tabs.Single();
                     Assert.Equal("7", tab.PlaybackOptions.SceneId);
-                    var page = tabs.GetPage(tab);
-                    ShoutSession.WaitForIdle(page);
+                    var page = window.Controller.ApplicationController.UserTabManager.GetPage(tab);
                     var texts = new[] { "first post", "second post", "third post" };
                     PlaybackSession.AddPosts(window, page, texts);
 

@@ -86,9 +86,10 @@ namespace Shout.Tests.SocialMedia
 
         /// <summary>
         /// File › Add tab as a user runs it: the wizard's name is typed, Next through the pages,
-        /// Finish. Returns the new tab once its first refresh is over.
+        /// the playback page worked if an action is given, Finish. Returns the new tab once its
+        /// first refresh is over.
         /// </summary>
-        internal static UserTab AddTab(MainWindow window, string name)
+        internal static UserTab AddTab(MainWindow window, string name, Action<PlaybackOptionsControl> playbackPage = null)
         {
             // A tab's refreshes may ask a service: a closed local port keeps them on this machine.
             Environment.SetEnvironmentVariable(WebRequestFactory.ServiceBaseUrlVariable, "http://127.0.0.1:9");
@@ -102,6 +103,7 @@ namespace Shout.Tests.SocialMedia
                 var device = ShoutSession.Find<ComboBox>(playback, "deviceComboBox");
                 var bottom = playback.PointToClient(device.PointToScreen(new Point(0, device.Height))).Y;
                 deviceListReached = bottom <= playback.ClientSize.Height || playback.AutoScroll && bottom <= playback.DisplayRectangle.Bottom;
+                playbackPage?.Invoke(playback);
                 ShoutSession.Find<Button>(form, "finishButton").PerformClick();
             });
             Assert.True(deviceListReached);
