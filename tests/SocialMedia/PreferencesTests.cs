@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.Options;
 using MivaTro.Enterprise.Infrastructure.UserInterface;
@@ -46,6 +47,7 @@ namespace Shout.Tests.SocialMedia
                     Assert.Equal(1, ShoutSession.WithDialog<MessageBoxOptionForm>(() => Find<CheckBox>(p).Checked = true, f => f.Close()));
                     form.Enabled = true; // as Edit does, for the next page
                 });
+                Page<GlobalPlaybackOptionsControl>(form, p => Find<ComboBox>(p, "tabLayoutComboBox").SelectedItem = TabLayout.ModeratorOnly);
                 Page<AppearanceOptionsControl>(form, p => ShoutSession.WithDialog<Form>(() => Find<Button>(Find<FontPickerControl>(p)).PerformClick(), f =>
                 {
                     if (f == form) return;
@@ -64,6 +66,25 @@ namespace Shout.Tests.SocialMedia
             Assert.Null(app.AccountController.GetAuthenticator("anchor", false, SocialMediaDataSourceType.TwitterAccount));
             Assert.Equal(14f, window.Controller.GlobalOptions.Appearance.TabAppearance.Font.Size);
             Assert.Equal(14f, Find<TabControl>(window).Font.Size);
+            Assert.Equal(TabLayout.ModeratorOnly, window.Controller.GlobalOptions.Playback.TabLayout);
+
+            // A second showing shows what OK kept. The folder checks that each showing starts
+            // answer on pool threads, also while the page has no handle (the form closed): the
+            // answer is taken and nothing is thrown, which would end the program (the test host
+            // only swallows it).
+            GlobalPlaybackOptionsControl playback = null;
+            Preferences(window, form =>
+            {
+                Page<GlobalPlaybackOptionsControl>(form, p => Assert.Equal(TabLayout.ModeratorOnly, Find<ComboBox>(p, "tabLayoutComboBox").SelectedItem));
+                Page<FiltersOptionsControl>(form, p => Assert.Equal(2, Find<ListView>(p).Items.Count));
+                playback = Find<GlobalPlaybackOptionsControl>(form);
+            }, "okButton");
+            var answer = (Action<string, bool, bool>)Delegate.CreateDelegate(typeof(Action<string, bool, bool>), playback, "TryAccessCallback");
+            var folder = Path.Combine(Path.GetTempPath(), "checked-images");
+            var check = Task.Run(() => answer(folder, true, true));
+            Assert.True(WaitFor(() => check.IsCompleted));
+            Assert.Null(check.Exception);
+            Assert.Equal(folder, ((GlobalPlaybackOptions)playback.Options).OutputImageLocation);
             window.Dispose();
         }
 

@@ -134,10 +134,12 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions
         /// <summary>
         /// Called by FileIo.TryAccessing, possibly off the UI thread, so it marshals onto the
         /// control's thread before touching options or error providers.
+        /// Without a handle (the page not shown yet, or its form closed) it runs where it is
+        /// called, as on Windows: under Mono InvokeRequired stays true once a handle is destroyed.
         /// </summary>
         private void TryAccessCallback(string path, bool result, bool outputImage)
         {
-            if (InvokeRequired)
+            if (InvokeRequired && IsHandleCreated)
             {
                 Invoke(new Action<string, bool, bool>(TryAccessCallback), path, result, outputImage);
             }

@@ -387,7 +387,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
 
         private void TryAccessCallback(string path, bool result, bool unused)
         {
-            if (InvokeRequired)
+            // Without a handle the callback runs where it is called, as on Windows (see
+            // GlobalPlaybackOptionsControl.TryAccessCallback).
+            if (InvokeRequired && IsHandleCreated)
             {
                 var action = new Action<string, bool, bool>(TryAccessCallback);
                 this.Invoke(action, new object[] { path, result, unused });
