@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -24,8 +25,20 @@ namespace Shout.Tests.SocialMedia
             return page.GetOutputItemForPost(TabMaker.Output(app, page).First(p => p.Text == text));
         }
 
+        /// <summary>
+        /// The part of the control on screen that the panels around it leave in view.
+        /// </summary>
+        private static Rectangle InView(Control control)
+        {
+            var shown = control.RectangleToScreen(control.ClientRectangle);
+            for (var parent = control.Parent; parent != null; parent = parent.Parent)
+                shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
+            return shown;
+        }
+
         // Approve, reorder, move back, delete (blacklisted), blacklist a user, favourite; the next
-        // refresh brings back none of the removed posts.
+        // refresh brings back none of the removed posts. The tab lays its lists out side by side
+        // in the moderator-only layout, at the window's first size, with room for a post in each.
         [Fact]
         public void ModerationActionsHoldThroughRefresh()
         {
@@ -38,8 +51,23 @@ namespace Shout.Tests.SocialMedia
                     services.Add(new Post { Service = "rss", Account = "news", Id = (i + 1).ToString(), Text = texts[i], Created = DateTime.UtcNow.AddMinutes(i) });
                 }
                 var app = window.Controller.ApplicationController;
+                window.Controller.GlobalOptions.Playback.TabLayout = TabLayout.ModeratorOnly;
+                window.Show();
                 var page = TabMaker.AddTab(window, "Moderate", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
                 var controller = page.Controller;
+                Assert.All(new[] { "inputView", "outputView" }, n => Assert.True(InView(ShoutSession.Find<ListView>(page.Tab, n)).Height > 100));
+                // The tool strips above them are drawn in their panels' colour, where their black
+                // text can be read, and each item on a strip has a place of its own.
+                foreach (var strip in new[] { "inputToolStrip", "outputToolStrip" }.Select(n => ShoutSession.Find<ToolStrip>(page.Tab, n)))
+                {
+                    using (var drawn = new Bitmap(strip.Width, strip.Height))
+                    {
+                        strip.DrawToBitmap(drawn, new Rectangle(Point.Empty, strip.Size));
+                        Assert.True(Enumerable.Range(0, strip.Width).Count(x => drawn.GetPixel(x, strip.Height / 2).ToArgb() == strip.Parent.BackColor.ToArgb()) > strip.Width / 2);
+                    }
+                    var placed = strip.Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main && i.Available).ToList();
+                    Assert.All(placed, i => Assert.Single(placed, o => o.Bounds.IntersectsWith(i.Bounds)));
+                }
 
                 TabMaker.Settle(page, () => controller.MoveToOutput(new[] { TabMaker.Input(page, "one"), TabMaker.Input(page, "two") }, page.NextOutputIndex()));
                 Assert.Equal(new[] { "two", "one" }, TabMaker.Output(app, page).Select(p => p.Text));
@@ -74,7 +102,19 @@ namespace Shout.Tests.SocialMedia
                 // The window is shown at its first start's size, as a user sees it, so the list has
                 // a selection to edit; both post lists have room for posts.
                 window.Show();
-                Assert.All(new[] { "inputView", "outputView" }, n => Assert.True(ShoutSession.Find<ListView>(page.Tab, n).Height > 100));
+                Assert.All(new[] { "inputView", "outputView" }, n => Assert.True(InView(ShoutSession.Find<ListView>(page.Tab, n)).Height > 100));
+                // The tool strips above them are drawn in their panels' colour, where their black
+                // text can be read, and each item on a strip has a place of its own.
+                foreach (var strip in new[] { "inputToolStrip", "outputToolStrip" }.Select(n => ShoutSession.Find<ToolStrip>(page.Tab, n)))
+                {
+                    using (var drawn = new Bitmap(strip.Width, strip.Height))
+                    {
+                        strip.DrawToBitmap(drawn, new Rectangle(Point.Empty, strip.Size));
+                        Assert.True(Enumerable.Range(0, strip.Width).Count(x => drawn.GetPixel(x, strip.Height / 2).ToArgb() == strip.Parent.BackColor.ToArgb()) > strip.Width / 2);
+                    }
+                    var placed = strip.Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main && i.Available).ToList();
+                    Assert.All(placed, i => Assert.Single(placed, o => o.Bounds.IntersectsWith(i.Bounds)));
+                }
                 var item = TabMaker.Input(page, "typo");
                 item.Selected = true;
 

@@ -86,6 +86,16 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             Tab.Font = ApplicationFont.Font;
             incomingPostsLabel.Font = ApplicationFont.BoldFont;
             outputLabel.Font = ApplicationFont.BoldFont;
+            // Mono's system tool strip renderer clears a transparent strip to black, where the
+            // enabled buttons' black text can't be read: there the strips take their panels' colour.
+            // Mono also leaves a button that comes back from the overflow at its place in the
+            // overflow menu, over the strip's first item, until the strip is laid out again.
+            if (Type.GetType("Mono.Runtime") != null) {
+                inputToolStrip.BackColor = inputListPanel.BackColor;
+                outputToolStrip.BackColor = splitContainer1.Panel2.BackColor;
+                inputToolStrip.LayoutCompleted += OnToolStripLayoutCompleted;
+                outputToolStrip.LayoutCompleted += OnToolStripLayoutCompleted;
+            }
             editPostToolStripMenuItem.Font = ApplicationFont.BoldFont;
             lastView = TabLayout.ModeratorAndPlayback;
             lastFocused = inputView;
@@ -1398,6 +1408,17 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             // Column 0 takes the remaining width, leaving room for two scrollbar widths. Example:
             // 400 - 120 - 2 × 17 = 246.
             list.Columns[0].Width = list.Width - list.Columns[1].Width - SystemInformation.VerticalScrollBarWidth * 2;
+        }
+
+        private void OnToolStripLayoutCompleted(object sender, EventArgs e) {
+            var strip = (ToolStrip)sender;
+            if (strip.IsHandleCreated) {
+                strip.BeginInvoke(new Action(() => {
+                    strip.LayoutCompleted -= OnToolStripLayoutCompleted;
+                    strip.PerformLayout();
+                    strip.LayoutCompleted += OnToolStripLayoutCompleted;
+                }));
+            }
         }
 
         private void OnLoadButtonClick(object sender, EventArgs e) {
