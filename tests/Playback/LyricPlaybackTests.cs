@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using DeviceStandIns;
 using Renlerix.Enterprise.Automation.Devices;
@@ -51,6 +53,19 @@ namespace Shout.Tests.Playback
                     Assert.True(sent(StopMessageCommand.Format("7")));
                     controller.ClearCanvas();
                     Assert.True(sent(ClearCanvasCommand.Format()));
+
+                    // The device manager has never been shown: a command that a worker sends
+                    // reaches its log on the UI thread, so the worker waits while this thread
+                    // pumps no messages, and the log holds the command once the window opens.
+                    var worker = new Thread(() => device.Execute(ClearCanvasCommand.Format()));
+                    worker.Start();
+                    Assert.False(worker.Join(1000));
+                    Assert.True(ShoutSession.WaitFor(() => !worker.IsAlive));
+                    ((ToolStripMenuItem)window.GetType().GetField("deviceManagerToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).PerformClick();
+                    var log = ShoutSession.Find<ListView>(DeviceManager.Instance.ManagerForm, "commandListView");
+                    Assert.Equal(lyric.Commands, log.Items.Cast<ListViewItem>().Select(item => item.SubItems[2].Text).Where(text => text != string.Empty));
+                    Assert.Equal("*", log.Items[log.Items.Count - 1].SubItems[3].Text);
+                    DeviceManager.Instance.ManagerForm.Hide();
                     device.Disconnect();
                 }
             }

@@ -370,28 +370,37 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
     }
 
     /// <summary>
+    /// Until the window is first shown this control has no handle, and under Mono InvokeRequired
+    /// is then false on every thread: the manager's events go through the form, whose handle
+    /// DeviceManager.Startup creates, as Windows marshals through the nearest parent with a handle.
+    /// </summary>
+    private Control EventTarget {
+      get { return this.IsHandleCreated ? this : this.FindForm() ?? (Control)this; }
+    }
+
+    /// <summary>
     /// Manager events may be raised on worker threads. Invoke runs the update on the UI thread and
     /// waits for it to finish.
     /// </summary>
     private void ManagerCommandSent(Device device, CommandData command) {
-      if(this.InvokeRequired) {
-        this.Invoke(new Action<CommandData>(this.AddCommand), command);
+      if(this.EventTarget.InvokeRequired) {
+        this.EventTarget.Invoke(new Action<CommandData>(this.AddCommand), command);
         return;
       }
       this.AddCommand(command);
     }
 
     private void ManagerResponseReceived(Device device, CommandData command) {
-      if(this.InvokeRequired) {
-        this.Invoke(new Action<CommandData>(this.UpdateResponse), command);
+      if(this.EventTarget.InvokeRequired) {
+        this.EventTarget.Invoke(new Action<CommandData>(this.UpdateResponse), command);
         return;
       }
       this.UpdateResponse(command);
     }
 
     private void ManagerStatusChanged(Device device) {
-      if(this.InvokeRequired) {
-        this.Invoke(new Action<Device>(this.UpdateStatus), device);
+      if(this.EventTarget.InvokeRequired) {
+        this.EventTarget.Invoke(new Action<Device>(this.UpdateStatus), device);
         return;
       }
       this.UpdateStatus(device);
