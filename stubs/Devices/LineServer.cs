@@ -15,11 +15,11 @@ namespace DeviceStandIns
     {
         private readonly TcpListener listener;
         private readonly List<TcpClient> clients = new List<TcpClient>();
+        private readonly List<string> commands = new List<string>();
 
         /// <summary>Port 0 takes a free port; Port then tells which.</summary>
         protected LineServer(int port)
         {
-            Commands = new List<string>();
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -28,8 +28,11 @@ namespace DeviceStandIns
 
         public int Port { get; private set; }
 
-        /// <summary>Every line received, in order.</summary>
-        public List<string> Commands { get; private set; }
+        /// <summary>A copy of every line received so far, in order.</summary>
+        public List<string> Commands
+        {
+            get { lock (commands) return new List<string>(commands); }
+        }
 
         public TextWriter Log { get; set; }
 
@@ -74,9 +77,9 @@ namespace DeviceStandIns
                 while ((line = reader.ReadLine()) != null)
                 {
                     IEnumerable<string> answers;
-                    lock (Commands)
+                    lock (commands)
                     {
-                        Commands.Add(line);
+                        commands.Add(line);
                         if (Log != null) Log.WriteLine(line);
                         answers = Answer(line);
                     }

@@ -40,8 +40,8 @@ namespace Shout.Tests.Playback
                     Assert.True(ShoutSession.WaitFor(() => channelBox.GetState("Lower Third") == "Loaded" && page.CanPlay()));
                     controller.StartPlayback();
                     Assert.True(shows("Message", "first post"));
-                    Assert.Equal("user0", channelBox.Controls["Lower Third\\Username"]);
-                    Assert.Equal("Playing", channelBox.GetState("Lower Third"));
+                    Assert.True(shows("Username", "user0"));
+                    Assert.True(ShoutSession.WaitFor(() => channelBox.GetState("Lower Third") == "Playing"));
                     Assert.True(shows("B Text", "1"));
 
                     // Manual advance: the next play takes the next post.
@@ -53,7 +53,7 @@ namespace Shout.Tests.Playback
                     Assert.True(ShoutSession.WaitFor(() => channelBox.Commands.Contains(StopCommand.Format("Lower Third"))));
                     controller.ClearCanvas();
                     Assert.True(shows("Message", string.Empty));
-                    device.Disconnect();
+                    PlaybackSession.Disconnect(device);
                 }
             }
         }

@@ -75,7 +75,7 @@ namespace Shout.Tests.Playback
                 var log = (ListView)typeof(DeviceManagerControl).GetField("commandListView", Private).GetValue(control);
                 Assert.True(ShoutSession.WaitFor(() => log.Items.Cast<ListViewItem>().Any(item => item.SubItems[2].Text == ClearCanvasCommand.Format() && item.SubItems[3].Text == "*")));
                 Assert.Equal(new[] { ClearCanvasCommand.Format() }, lyric.Commands);
-                device.Disconnect();
+                PlaybackSession.Disconnect(device);
                 form.Hide();
             }
         }

@@ -40,7 +40,7 @@ namespace Shout.Tests.Playback
                     Assert.True(ShoutSession.WaitFor(page.CanStop));
                     PinChanged(pins, "Cts", SerialPinChange.CtsChanged);
                     Assert.True(ShoutSession.WaitFor(() => lyric.Commands.Contains(StopMessageCommand.Format("7"))));
-                    device.Disconnect();
+                    PlaybackSession.Disconnect(device);
                 }
             }
         }

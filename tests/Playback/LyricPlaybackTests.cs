@@ -63,10 +63,10 @@ namespace Shout.Tests.Playback
                     Assert.True(ShoutSession.WaitFor(() => !worker.IsAlive));
                     ((ToolStripMenuItem)window.GetType().GetField("deviceManagerToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).PerformClick();
                     var log = ShoutSession.Find<ListView>(DeviceManager.Instance.ManagerForm, "commandListView");
-                    Assert.Equal(lyric.Commands, log.Items.Cast<ListViewItem>().Select(item => item.SubItems[2].Text).Where(text => text != string.Empty));
-                    Assert.Equal("*", log.Items[log.Items.Count - 1].SubItems[3].Text);
+                    Assert.True(ShoutSession.WaitFor(() => lyric.Commands.SequenceEqual(log.Items.Cast<ListViewItem>().Select(item => item.SubItems[2].Text).Where(text => text != string.Empty))));
+                    Assert.True(ShoutSession.WaitFor(() => log.Items[log.Items.Count - 1].SubItems[3].Text == "*"));
                     DeviceManager.Instance.ManagerForm.Hide();
-                    device.Disconnect();
+                    PlaybackSession.Disconnect(device);
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace Shout.Tests.Playback
                         Assert.True(ShoutSession.WaitFor(() => Aired(lyric, texts).Count == take && (cued == null || lyric.Commands.Contains(cued)) && page.CanPlay()));
                     }
                     Assert.Equal(texts, Aired(lyric, texts));
-                    device.Disconnect();
+                    PlaybackSession.Disconnect(device);
                 }
             }
         }
@@ -116,13 +116,10 @@ namespace Shout.Tests.Playback
         {
             var aired = new List<string>();
             string message = null;
-            lock (lyric.Commands)
+            foreach (var command in lyric.Commands)
             {
-                foreach (var command in lyric.Commands)
-                {
-                    message = texts.FirstOrDefault(text => command == UpdateTemplateOrNodeCommand.Format("7", "Message", text)) ?? message;
-                    if (command == PlaySpecificMessageCommand.Format("7")) aired.Add(message);
-                }
+                message = texts.FirstOrDefault(text => command == UpdateTemplateOrNodeCommand.Format("7", "Message", text)) ?? message;
+                if (command == PlaySpecificMessageCommand.Format("7")) aired.Add(message);
             }
             return aired;
         }
@@ -145,10 +142,10 @@ namespace Shout.Tests.Playback
                     var second = UpdateTemplateOrNodeCommand.Format("7", "Message", "second post");
                     Assert.True(ShoutSession.WaitFor(() => lyric.Commands.Contains(second)));
                     Assert.True(lyric.Commands.IndexOf(UpdateTemplateOrNodeCommand.Format("7", "Message", "first post")) < lyric.Commands.IndexOf(second));
-                    Assert.Equal(2, lyric.Commands.Count(command => command == PlaySpecificMessageCommand.Format("7")));
+                    Assert.True(ShoutSession.WaitFor(() => lyric.Commands.Count(command => command == PlaySpecificMessageCommand.Format("7")) == 2));
                     page.Controller.StopPlayback();
                     Assert.True(ShoutSession.WaitFor(() => lyric.Commands.Contains(StopMessageCommand.Format("7"))));
-                    device.Disconnect();
+                    PlaybackSession.Disconnect(device);
                 }
             }
         }
@@ -175,7 +172,7 @@ namespace Shout.Tests.Playback
                     Assert.Contains(" +++ ", lyric.Fields["7\\Crawl"]);
                     page.Controller.StopPlayback();
                     Assert.True(ShoutSession.WaitFor(() => lyric.Commands.Contains(StopMessageCommand.Format("7"))));
-                    device.Disconnect();
+                    PlaybackSession.Disconnect(device);
                 }
             }
         }

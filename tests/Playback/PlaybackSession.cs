@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Renlerix.Enterprise.Automation.Automation.Connections;
 using Renlerix.Enterprise.Automation.ChannelBox.Devices;
 using Renlerix.Enterprise.Automation.Devices;
@@ -107,6 +108,18 @@ namespace Shout.Tests.Playback
             var items = page.InputPosts.Reverse().ToList();
             page.Controller.MoveToOutput(items, page.NextOutputIndex());
             return page;
+        }
+
+        /// <summary>
+        /// Disconnects the device as the device manager's Disconnect does, on a pool thread, while
+        /// this thread goes on pumping messages: a playback thread may still be handing a command
+        /// to the device manager's log on the UI thread, holding the connection's command queue.
+        /// </summary>
+        public static void Disconnect(Device device)
+        {
+            var done = false;
+            ThreadPool.QueueUserWorkItem(state => { device.Disconnect(); done = true; });
+            Xunit.Assert.True(ShoutSession.WaitFor(() => done));
         }
 
         public static PlaybackOptions Options(string scene, AdvanceType advance)

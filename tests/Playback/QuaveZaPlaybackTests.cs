@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using DeviceStandIns;
 using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Objects.Playback;
 using Renlerix.Enterprise.SocialMedia.Playback.QuaveZa;
+using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions;
 using Shout.Tests.SocialMedia;
 using Xunit;
@@ -43,6 +46,9 @@ namespace Shout.Tests.Playback
                 Assert.True(ShoutSession.WaitFor(() => !device.Connected));
                 page.Controller.LoadPlayback();
                 Assert.True(ShoutSession.WaitFor(() => quaveZa.Commands.Count(command => command == @"\PH\0\\") == 2));
+                // The load ends by disconnecting and enabling its button again.
+                var button = (ToolStripItem)typeof(UserTabPage).GetField("quaveZaButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+                Assert.True(ShoutSession.WaitFor(() => button.Enabled));
             }
         }
     }

@@ -36,6 +36,26 @@ namespace Shout.Tests.SocialMedia
             return shown;
         }
 
+        /// <summary>
+        /// Both post lists have room for posts in view; the tool strips above them are drawn in
+        /// their panels' colour, where their black text can be read, and each item on a strip has
+        /// a place of its own.
+        /// </summary>
+        private static void AssertListsAndStripsCanBeRead(UserTabPage page)
+        {
+            Assert.All(new[] { "inputView", "outputView" }, n => Assert.True(InView(ShoutSession.Find<ListView>(page.Tab, n)).Height > 100));
+            foreach (var strip in new[] { "inputToolStrip", "outputToolStrip" }.Select(n => ShoutSession.Find<ToolStrip>(page.Tab, n)))
+            {
+                using (var drawn = new Bitmap(strip.Width, strip.Height))
+                {
+                    strip.DrawToBitmap(drawn, new Rectangle(Point.Empty, strip.Size));
+                    Assert.True(Enumerable.Range(0, strip.Width).Count(x => drawn.GetPixel(x, strip.Height / 2).ToArgb() == strip.Parent.BackColor.ToArgb()) > strip.Width / 2);
+                }
+                var placed = strip.Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main && i.Available).ToList();
+                Assert.All(placed, i => Assert.Single(placed, o => o.Bounds.IntersectsWith(i.Bounds)));
+            }
+        }
+
         // Approve, reorder, move back, delete (blacklisted), blacklist a user, favourite; the next
         // refresh brings back none of the removed posts. The tab lays its lists out side by side
         // in the moderator-only layout, at the window's first size, with room for a post in each.
@@ -55,19 +75,7 @@ namespace Shout.Tests.SocialMedia
                 window.Show();
                 var page = TabMaker.AddTab(window, "Moderate", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
                 var controller = page.Controller;
-                Assert.All(new[] { "inputView", "outputView" }, n => Assert.True(InView(ShoutSession.Find<ListView>(page.Tab, n)).Height > 100));
-                // The tool strips above them are drawn in their panels' colour, where their black
-                // text can be read, and each item on a strip has a place of its own.
-                foreach (var strip in new[] { "inputToolStrip", "outputToolStrip" }.Select(n => ShoutSession.Find<ToolStrip>(page.Tab, n)))
-                {
-                    using (var drawn = new Bitmap(strip.Width, strip.Height))
-                    {
-                        strip.DrawToBitmap(drawn, new Rectangle(Point.Empty, strip.Size));
-                        Assert.True(Enumerable.Range(0, strip.Width).Count(x => drawn.GetPixel(x, strip.Height / 2).ToArgb() == strip.Parent.BackColor.ToArgb()) > strip.Width / 2);
-                    }
-                    var placed = strip.Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main && i.Available).ToList();
-                    Assert.All(placed, i => Assert.Single(placed, o => o.Bounds.IntersectsWith(i.Bounds)));
-                }
+                AssertListsAndStripsCanBeRead(page);
 
                 TabMaker.Settle(page, () => controller.MoveToOutput(new[] { TabMaker.Input(page, "one"), TabMaker.Input(page, "two") }, page.NextOutputIndex()));
                 Assert.Equal(new[] { "two", "one" }, TabMaker.Output(app, page).Select(p => p.Text));
@@ -100,21 +108,9 @@ namespace Shout.Tests.SocialMedia
                 var app = window.Controller.ApplicationController;
                 var page = TabMaker.AddTab(window, "Edit", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
                 // The window is shown at its first start's size, as a user sees it, so the list has
-                // a selection to edit; both post lists have room for posts.
+                // a selection to edit.
                 window.Show();
-                Assert.All(new[] { "inputView", "outputView" }, n => Assert.True(InView(ShoutSession.Find<ListView>(page.Tab, n)).Height > 100));
-                // The tool strips above them are drawn in their panels' colour, where their black
-                // text can be read, and each item on a strip has a place of its own.
-                foreach (var strip in new[] { "inputToolStrip", "outputToolStrip" }.Select(n => ShoutSession.Find<ToolStrip>(page.Tab, n)))
-                {
-                    using (var drawn = new Bitmap(strip.Width, strip.Height))
-                    {
-                        strip.DrawToBitmap(drawn, new Rectangle(Point.Empty, strip.Size));
-                        Assert.True(Enumerable.Range(0, strip.Width).Count(x => drawn.GetPixel(x, strip.Height / 2).ToArgb() == strip.Parent.BackColor.ToArgb()) > strip.Width / 2);
-                    }
-                    var placed = strip.Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main && i.Available).ToList();
-                    Assert.All(placed, i => Assert.Single(placed, o => o.Bounds.IntersectsWith(i.Bounds)));
-                }
+                AssertListsAndStripsCanBeRead(page);
                 var item = TabMaker.Input(page, "typo");
                 item.Selected = true;
 
