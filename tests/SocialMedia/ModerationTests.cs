@@ -56,6 +56,31 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
+        /// <summary>
+        /// Each row of the input list, read back from the screen, shows its post's user line and
+        /// text: the first column's two bands within the row's bounds hold dark pixels. The
+        /// screen is read until the closed dialog is gone and the list has painted.
+        /// </summary>
+        private static void AssertRowsDrawn(UserTabPage page)
+        {
+            var list = ShoutSession.Find<ListView>(page.Tab, "inputView");
+            page.ClearInputSelection();
+            Assert.True(ShoutSession.WaitFor(() =>
+            {
+                var shown = list.RectangleToScreen(list.ClientRectangle);
+                using (var screen = new Bitmap(shown.Width, shown.Height))
+                {
+                    using (var graphics = Graphics.FromImage(screen))
+                    {
+                        graphics.CopyFromScreen(shown.Location, Point.Empty, shown.Size);
+                    }
+                    Func<Rectangle, int, int, bool> dark = (row, top, bottom) => Enumerable.Range(row.Y + top, bottom - top)
+                        .Any(y => Enumerable.Range(row.X + 40, list.Columns[0].Width - 40).Any(x => screen.GetPixel(x, y).GetBrightness() < 0.5f));
+                    return list.Items.Cast<ListViewItem>().All(i => dark(i.Bounds, 1, 16) && dark(i.Bounds, 17, i.Bounds.Height - 2));
+                }
+            }, 5000));
+        }
+
         // Approve, reorder, move back, delete (blacklisted), blacklist a user, favourite; the next
         // refresh brings back none of the removed posts. The tab lays its lists out side by side
         // in the moderator-only layout, at the window's first size, with room for a post in each.
@@ -125,12 +150,18 @@ namespace Shout.Tests.SocialMedia
                 Assert.True(postBoxShown);
                 Assert.Equal(new[] { "fixed" }, TabMaker.Output(app, page).Select(p => p.Text));
 
-                ShoutSession.WithDialog<EditModeratorPostDialog>(page.Controller.AddNewModeratorMessage, d =>
+                var messages = new[] { "Studio message", "Second message", "Third message" };
+                foreach (var text in messages)
                 {
-                    ShoutSession.Find<RichTextBoxWithToolStrip>(d).PostText = "Studio message";
-                    ShoutSession.Find<Button>(d, "okButton").PerformClick();
-                });
+                    ShoutSession.WithDialog<EditModeratorPostDialog>(page.Controller.AddNewModeratorMessage, d =>
+                    {
+                        ShoutSession.Find<RichTextBoxWithToolStrip>(d).PostText = text;
+                        ShoutSession.Find<Button>(d, "okButton").PerformClick();
+                    });
+                }
                 Assert.Contains("Studio message", File.ReadAllText(FileIo.FormatAppDataPath("app.xml")));
+                Assert.Equal(Enumerable.Reverse(messages), page.InputPosts.Select(i => i.Text));
+                AssertRowsDrawn(page);
 
                 // Approved twice, the message goes to output twice, each time as a copy with an
                 // id of its own.
@@ -139,6 +170,7 @@ namespace Shout.Tests.SocialMedia
                 TabMaker.Settle(page, () => page.Controller.MoveToOutput(new[] { message }, 2));
                 var copies = TabMaker.Output(app, page).Where(p => p.Text == "Studio message").ToList();
                 Assert.Equal(2, copies.Select(p => p.Id).Distinct().Count());
+                AssertRowsDrawn(page);
             }
         }
 

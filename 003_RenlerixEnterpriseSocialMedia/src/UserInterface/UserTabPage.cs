@@ -342,11 +342,11 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
         }
 
         /// <summary>
-        /// A ListViewItem cannot sit in a list twice, so a clone is inserted and then the original
+        /// A ListViewItem cannot sit in a list twice, so a copy is inserted and then the original
         /// is removed. The index is taken relative to the list while the original is still in it.
         /// </summary>
         public void InsertItemToInput(int index, ListViewItem item) {
-            var clone = (ListViewItem)item.Clone();
+            var clone = CopyOf(item);
             clone.Selected = true;
             inputView.Items.Insert(index, clone);
             inputView.Items.Remove(item);
@@ -354,16 +354,24 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
         }
 
         /// <summary>
-        /// Same clone-then-remove order as the input list, but the clone's Tag is replaced with the
+        /// Same copy-then-remove order as the input list, but the copy's Tag is replaced with the
         /// given post.
         /// </summary>
         public void InsertItemToOutput(int index, ListViewItem item, UserPost post) {
-            var clone = (ListViewItem)item.Clone();
+            var clone = CopyOf(item);
             clone.Tag = post;
             clone.Selected = true;
             outputView.Items.Insert(index, clone);
             outputView.Items.Remove(item);
             clone.EnsureVisible();
+        }
+
+        /// <summary>
+        /// A copy of the item, made from its texts and post: Mono's Clone leaves the copy's
+        /// sub-items with the original, so the copy was drawn where the original is.
+        /// </summary>
+        private static ListViewItem CopyOf(ListViewItem item) {
+            return new ListViewItem(item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()) { Tag = item.Tag };
         }
 
         /// <summary>
