@@ -59,11 +59,13 @@ namespace Shout.Tests.SocialMedia
         /// <summary>
         /// Each row of the input list, read back from the screen, shows its post's user line and
         /// text: the first column's two bands within the row's bounds hold dark pixels. The
-        /// screen is read until the closed dialog is gone and the list has painted.
+        /// window is moved to the screen's corner, where the list is on screen, and the screen is
+        /// read until the closed dialog is gone and the list has painted.
         /// </summary>
         private static void AssertRowsDrawn(UserTabPage page)
         {
             var list = ShoutSession.Find<ListView>(page.Tab, "inputView");
+            list.FindForm().Location = Point.Empty;
             page.ClearInputSelection();
             Assert.True(ShoutSession.WaitFor(() =>
             {
