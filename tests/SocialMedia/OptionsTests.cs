@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.UserInterface.GlobalOptions;
 using Xunit;
@@ -11,35 +9,11 @@ namespace Shout.Tests.SocialMedia
 {
     /// <summary>
     /// Preferences (OptionsEditorForm), the new-tab wizard and tab settings, driven through the
-    /// main window's controller as the menus run them. Dialogs are worked by a timer.
+    /// main window's controller as the menus run them, each test in a window of its own behind
+    /// the licence. Dialogs are worked by a timer.
     /// </summary>
     public class OptionsTests
     {
-        private static MainWindowController controller;
-
-        /// <summary>
-        /// The main window as Main builds it; the refused licence's dialog is closed, and the
-        /// device manager and application data are then loaded as the splash screen does behind a
-        /// valid licence.
-        /// </summary>
-        private static MainWindowController Controller
-        {
-            get
-            {
-                if (controller != null) return controller;
-                // Mono's invariant culture (no LANG) names itself "iv", which GetCultureInfo
-                // refuses; the languages page asks for it.
-                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
-                MainWindow window = null;
-                RunWithDialog<LicenseForm>(form => form.Close(), () => window = new MainWindow());
-                controller = (MainWindowController)typeof(MainWindow)
-                    .GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-                controller.ApplicationController.LoadDeviceManager();
-                controller.ApplicationController.LoadApplicationInformationData();
-                return controller;
-            }
-        }
-
         /// <summary>
         /// Runs action while a timer hands the first visible dialog of type T to work.
         /// </summary>
@@ -65,19 +39,23 @@ namespace Shout.Tests.SocialMedia
         [Fact]
         public void PreferencesLogosPageAddsCustomDataSourceOnOk()
         {
-            int before = Controller.GlobalOptions.Logos.CustomDataSources.Count;
-            bool pageShown = false;
-
-            RunWithDialog<OptionsEditorForm>(form =>
+            using (var window = ShoutSession.Start())
             {
-                var page = ShoutSession.Find<LogosOptionsControl>(form);
-                pageShown = page.Visible;
-                ShoutSession.Find<ToolStrip>(page, "autoFocusToolStrip1").Items["newButton"].PerformClick();
-                ShoutSession.Find<Button>(form, "okButton").PerformClick();
-            }, () => Controller.ShowPreferences(Renlerix.Enterprise.SocialMedia.Properties.Resources.LogosTitle.ToUpper()));
+                var controller = window.Controller;
+                int before = controller.GlobalOptions.Logos.CustomDataSources.Count;
+                bool pageShown = false;
 
-            Assert.True(pageShown);
-            Assert.Equal(before + 1, Controller.GlobalOptions.Logos.CustomDataSources.Count);
+                RunWithDialog<OptionsEditorForm>(form =>
+                {
+                    var page = ShoutSession.Find<LogosOptionsControl>(form);
+                    pageShown = page.Visible;
+                    ShoutSession.Find<ToolStrip>(page, "autoFocusToolStrip1").Items["newButton"].PerformClick();
+                    ShoutSession.Find<Button>(form, "okButton").PerformClick();
+                }, () => controller.ShowPreferences(Renlerix.Enterprise.SocialMedia.Properties.Resources.LogosTitle.ToUpper()));
+
+                Assert.True(pageShown);
+                Assert.Equal(before + 1, controller.GlobalOptions.Logos.CustomDataSources.Count);
+            }
         }
 
         // File › Add tab, then Tools › Tab settings: the wizard's name reaches the new tab and
@@ -85,39 +63,43 @@ namespace Shout.Tests.SocialMedia
         [Fact]
         public void NewTabWizardCreatesTabAndTabSettingsRenamesIt()
         {
-            var tabs = Controller.ApplicationController.UserTabManager;
-            string name = "Wizard " + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-            RunWithDialog<Renlerix.Enterprise.SocialMedia.UserInterface.NewTab.NewTabWizardForm>(form =>
+            using (var window = ShoutSession.Start())
             {
-                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name;
-                for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();
-                ShoutSession.Find<Button>(form, "finishButton").PerformClick();
-            }, Controller.AddNewTab);
+                var controller = window.Controller;
+                var tabs = controller.ApplicationController.UserTabManager;
+                string name = "Wizard " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-            var tab = tabs.FindTab(name);
-            Assert.NotNull(tab);
-            Assert.EndsWith(name, tab.GeneralOptions.WorkingDirectory);
+                RunWithDialog<Renlerix.Enterprise.SocialMedia.UserInterface.NewTab.NewTabWizardForm>(form =>
+                {
+                    ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name;
+                    for (int i = 0; i < 3; i++) ShoutSession.Find<Button>(form, "nextButton").PerformClick();
+                    ShoutSession.Find<Button>(form, "finishButton").PerformClick();
+                }, controller.AddNewTab);
 
-            RunWithDialog<OptionsEditorForm>(form =>
-            {
-                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name + " renamed";
-                form.ValidateChildren();
-                ShoutSession.Find<Button>(form, "okButton").PerformClick();
-            }, tabs.GetPage(tab).Controller.EditSettings);
+                var tab = tabs.FindTab(name);
+                Assert.NotNull(tab);
+                Assert.EndsWith(name, tab.GeneralOptions.WorkingDirectory);
 
-            Assert.Same(tab, tabs.FindTab(name + " renamed"));
-            Assert.Null(tabs.FindTab(name));
+                RunWithDialog<OptionsEditorForm>(form =>
+                {
+                    ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name + " renamed";
+                    form.ValidateChildren();
+                    ShoutSession.Find<Button>(form, "okButton").PerformClick();
+                }, tabs.GetPage(tab).Controller.EditSettings);
 
-            // Cancel drops the edits, which were made on a copy of the tab.
-            RunWithDialog<OptionsEditorForm>(form =>
-            {
-                ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name + " cancelled";
-                form.ValidateChildren();
-                ShoutSession.Find<Button>(form, "cancelButton").PerformClick();
-            }, tabs.GetPage(tab).Controller.EditSettings);
+                Assert.Same(tab, tabs.FindTab(name + " renamed"));
+                Assert.Null(tabs.FindTab(name));
 
-            Assert.Equal(name + " renamed", tab.GeneralOptions.Username);
+                // Cancel drops the edits, which were made on a copy of the tab.
+                RunWithDialog<OptionsEditorForm>(form =>
+                {
+                    ShoutSession.Find<TextBox>(form, "nameTextBox").Text = name + " cancelled";
+                    form.ValidateChildren();
+                    ShoutSession.Find<Button>(form, "cancelButton").PerformClick();
+                }, tabs.GetPage(tab).Controller.EditSettings);
+
+                Assert.Equal(name + " renamed", tab.GeneralOptions.Username);
+            }
         }
     }
 }

@@ -21,20 +21,6 @@ namespace Shout.Tests.SocialMedia
 
         public static MainWindow Start(LicenseType licenseType = LicenseType.Full, bool clearData = true)
         {
-            // Each tab page holds file watchers, and each is an inotify instance under Mono (128 per
-            // user by default): those of the windows that earlier tests disposed are released.
-            foreach (var disposed in Windows.Where(w => w.IsDisposed).ToList())
-            {
-                foreach (var page in disposed.Controller.ApplicationController.UserTabManager.Pages)
-                {
-                    foreach (var field in typeof(UserTabPage).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(FileSystemWatcher)))
-                    {
-                        ((FileSystemWatcher) field.GetValue(page)).Dispose();
-                    }
-                }
-                Windows.Remove(disposed);
-            }
-
             if (clearData)
             {
                 ClearData();
@@ -60,9 +46,24 @@ namespace Shout.Tests.SocialMedia
 
         /// <summary>
         /// Removes the application data and documents folders, so a start finds nothing saved.
+        /// The windows of earlier tests go first: one that a failed test left open is disposed,
+        /// and the file watchers of each are released (each is an inotify instance under Mono,
+        /// 128 per user by default), so none of them answers what the next test writes.
         /// </summary>
         public static void ClearData()
         {
+            foreach (var window in Windows.ToList())
+            {
+                window.Dispose();
+                foreach (var page in window.Controller.ApplicationController.UserTabManager.Pages)
+                {
+                    foreach (var field in typeof(UserTabPage).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(FileSystemWatcher)))
+                    {
+                        ((FileSystemWatcher) field.GetValue(page)).Dispose();
+                    }
+                }
+                Windows.Remove(window);
+            }
             foreach (var path in new[] { FileIo.GetAppDataPath(), FileIo.GetMyDocumentsPath() }.Select(p => p.Replace('\\', '/')))
             {
                 if (Directory.Exists(path))

@@ -36,7 +36,10 @@ namespace Shout.Tests.SocialMedia
 
             var page = tabs.GetPage(tab).Tab;
             Assert.Equal(new[] {Texts.AreYouSureTitle}, Answer(DialogResult.Yes, () => controller.CloseTab(page)));
-            Assert.True(ShoutSession.WaitFor(() => tabs.FindTab("Morning") == null));
+            // The close runs on a pool thread, which saves the application data last, once the
+            // tab has left the tab list: the saved data no longer names the tab.
+            var appData = FileIo.FormatAppDataPath("app.xml");
+            Assert.True(ShoutSession.WaitFor(() => tabs.FindTab("Morning") == null && !File.ReadAllText(appData).Contains("Morning")));
             Assert.Equal(-1, controller.GetTabIndex(page));
 
             controller.ImportTab(file);

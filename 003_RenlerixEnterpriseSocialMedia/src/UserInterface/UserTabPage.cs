@@ -1929,10 +1929,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             this.outputToolStrip.SuspendLayout();
             this.tabPage.SuspendLayout();
             this.topPanel.SuspendLayout();
-            ((global::System.ComponentModel.ISupportInitialize)(this.postWatcher)).BeginInit();
             this.connectionStatusMenu.SuspendLayout();
-            ((global::System.ComponentModel.ISupportInitialize)(this.tabSettingsWatcher)).BeginInit();
-            ((global::System.ComponentModel.ISupportInitialize)(this.playbackPostsWatcher)).BeginInit();
             this.SuspendLayout();
             // 
             // splitContainer1
@@ -2516,7 +2513,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             // 
             // postWatcher
             // 
-            this.postWatcher.EnableRaisingEvents = true;
+            // The watchers start once the tab gives them its folder (SetWatchEvent): under Mono a
+            // watcher initialised or started without a folder holds an inotify instance for good.
+            this.postWatcher.EnableRaisingEvents = false;
             this.postWatcher.Filter = "*control.xml";
             this.postWatcher.NotifyFilter = global::System.IO.NotifyFilters.LastWrite;
             this.postWatcher.SynchronizingObject = this;
@@ -2544,7 +2543,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             // 
             // tabSettingsWatcher
             // 
-            this.tabSettingsWatcher.EnableRaisingEvents = true;
+            this.tabSettingsWatcher.EnableRaisingEvents = false;
             this.tabSettingsWatcher.Filter = "*tab-details.xml";
             this.tabSettingsWatcher.NotifyFilter = global::System.IO.NotifyFilters.LastWrite;
             this.tabSettingsWatcher.SynchronizingObject = this;
@@ -2552,7 +2551,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             // 
             // playbackPostsWatcher
             // 
-            this.playbackPostsWatcher.EnableRaisingEvents = true;
+            this.playbackPostsWatcher.EnableRaisingEvents = false;
             this.playbackPostsWatcher.Filter = "*playbackposts.xml";
             this.playbackPostsWatcher.NotifyFilter = global::System.IO.NotifyFilters.LastWrite;
             this.playbackPostsWatcher.SynchronizingObject = this;
@@ -2581,10 +2580,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             this.tabPage.ResumeLayout(false);
             this.topPanel.ResumeLayout(false);
             this.topPanel.PerformLayout();
-            ((global::System.ComponentModel.ISupportInitialize)(this.postWatcher)).EndInit();
             this.connectionStatusMenu.ResumeLayout(false);
-            ((global::System.ComponentModel.ISupportInitialize)(this.tabSettingsWatcher)).EndInit();
-            ((global::System.ComponentModel.ISupportInitialize)(this.playbackPostsWatcher)).EndInit();
             this.ResumeLayout(false);
 
         }
