@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using MivaTro.Enterprise.Infrastructure.Options;
@@ -102,6 +104,95 @@ namespace Shout.Tests.SocialMedia
             Assert.Empty(window.Controller.ApplicationController.FilterManager.GetCopyOfAll());
             Assert.Empty(window.Controller.GlobalOptions.Filters.Words);
             window.Dispose();
+        }
+
+        // Appearance: every part can be reached at the dialog's size, also after the page was left
+        // scrolled and shown again; the Output list's font, text colour and line count are shown
+        // again on the next showing, and the tab's output list is drawn with them.
+        [Fact]
+        public void AppearancePartsCanBeReachedAndOutputListSettingsAreKept()
+        {
+            using (var services = TabMaker.StartServices())
+            using (var window = ShoutSession.Start())
+            {
+                services.Add(new SocialServices.Post { Service = "rss", Account = "news", Id = "1", Text = "Tonight", Created = DateTime.UtcNow });
+                var app = window.Controller.ApplicationController;
+                var page = TabMaker.AddTab(window, "Looks", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.rss"));
+                TabMaker.Settle(page, () => page.Controller.MoveToOutput(new[] { TabMaker.Input(page, "Tonight") }, page.NextOutputIndex()));
+
+                Preferences(window, form => Page<AppearanceOptionsControl>(form, p =>
+                {
+                    AssertPartsCanBeReached(p);
+                    Page<GpiOptionsControl>(form, g => { });
+                    Page<AppearanceOptionsControl>(form, AssertPartsCanBeReached);
+                    var output = Find<ListAppearanceControl>(p, "outputAppearance");
+                    WithDialog<Form>(() => Find<Button>(Find<FontPickerControl>(output)).PerformClick(), f =>
+                    {
+                        var sizes = Find<ListBox>(f, null, l => l.Items.Cast<object>().Any(i => i.ToString() == "14"));
+                        if (sizes == null) return;
+                        sizes.SelectedIndex = sizes.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "14");
+                        Find<Button>(f, null, b => b.Text.Replace("&", "") == "OK").PerformClick();
+                    });
+                    var textColor = Find<ColorPickerControl>(output, "textColorPicker");
+                    WithDialog<Form>(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Label>(textColor), new object[] { EventArgs.Empty }), f =>
+                    {
+                        if (f == form) return;
+                        ((ColorDialog)typeof(ColorPickerControl).GetField("colorDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(textColor)).Color = Color.Red;
+                        Find<Button>(f, null, b => b.Text == "OK").PerformClick();
+                    });
+                    Find<NumericUpDown>(output).Value = 4;
+                }), "okButton");
+
+                Preferences(window, form => Page<AppearanceOptionsControl>(form, p =>
+                {
+                    var output = Find<ListAppearanceControl>(p, "outputAppearance");
+                    Assert.Equal(14f, Find<FontPickerControl>(output).FontValue.Size);
+                    Assert.Equal(Color.Red.ToArgb(), Find<ColorPickerControl>(output, "textColorPicker").Color.ToArgb());
+                    Assert.Equal(4, output.LineCount);
+                }), "cancelButton");
+
+                var list = Find<ListView>(page.Tab, "outputView");
+                Assert.Equal(14f, list.Font.Size);
+                Assert.True(list.Items[0].Bounds.Height > 4 * list.Font.Height);
+                window.Show();
+                window.Location = Point.Empty;
+                Assert.True(WaitFor(() =>
+                {
+                    var row = list.RectangleToScreen(list.Items[0].Bounds);
+                    using (var screen = new Bitmap(row.Width, row.Height))
+                    {
+                        using (var graphics = Graphics.FromImage(screen)) graphics.CopyFromScreen(row.Location, Point.Empty, row.Size);
+                        return Enumerable.Range(0, row.Width).Any(x => Enumerable.Range(0, row.Height).Any(y => screen.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()));
+                    }
+                }, 5000));
+            }
+        }
+
+        /// <summary>
+        /// Each part of the Appearance page, scrolled into view, lies whole in the page with its
+        /// Reset button: its heading at its top, each label at the left of the box of its name
+        /// (backColorLabel beside backColorPicker), and no control over another.
+        /// </summary>
+        private static void AssertPartsCanBeReached(AppearanceOptionsControl page)
+        {
+            var parts = page.Controls.Cast<Control>().ToList();
+            Assert.All(parts, part => Assert.Single(parts, o => o.Bounds.IntersectsWith(part.Bounds)));
+            foreach (var part in parts)
+            {
+                page.ScrollControlIntoView(part);
+                var shown = page.RectangleToScreen(page.DisplayRectangle);
+                shown.Intersect(page.RectangleToScreen(page.ClientRectangle));
+                var controls = part.Controls.Cast<Control>().ToList();
+                Assert.All(controls, c => Assert.True(shown.Contains(part.RectangleToScreen(c.Bounds)), part.Name + "." + c.Name));
+                Assert.All(controls, c => Assert.Single(controls, o => o.Bounds.IntersectsWith(c.Bounds)));
+                var heading = Find<EdgeLabel>(part);
+                Assert.All(controls.Where(c => c != heading), c => Assert.True(c.Top >= heading.Bottom));
+                foreach (var label in controls.OfType<Label>().Where(l => l.Name != "previewValueLabel"))
+                {
+                    var box = controls.Where(c => c.Left >= label.Right && c.Top < label.Bottom && c.Bottom > label.Top).OrderBy(c => c.Left).First();
+                    Assert.StartsWith(label.Name.Replace("Label", ""), box.Name);
+                }
+            }
         }
 
         private static void Preferences(MainWindow window, Action<OptionsEditorForm> work, string button)

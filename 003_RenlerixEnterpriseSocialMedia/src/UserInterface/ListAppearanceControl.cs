@@ -149,44 +149,46 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
             appearanceLabel.Location = new Point(3, 3);
             appearanceLabel.Name = "appearanceLabel";
-            appearanceLabel.Size = new Size(450, 20);
+            appearanceLabel.Size = new Size(454, 20);
+            appearanceLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
             fontLabel.AutoSize = true;
-            fontLabel.Location = new Point(12, 32);
+            fontLabel.Location = new Point(12, 25);
             fontLabel.Name = "fontLabel";
             fontLabel.Text = "Font:";
 
-            fontPickerControl.Location = new Point(90, 28);
+            fontPickerControl.Location = new Point(100, 22);
             fontPickerControl.Name = "fontPickerControl";
-            fontPickerControl.Size = new Size(230, 22);
+            fontPickerControl.Size = new Size(357, 22);
+            fontPickerControl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             fontPickerControl.FontChanged += FontPickerControlFontChanged;
 
             textColorLabel.AutoSize = true;
-            textColorLabel.Location = new Point(12, 60);
+            textColorLabel.Location = new Point(12, 51);
             textColorLabel.Name = "textColorLabel";
             textColorLabel.Text = "Text color:";
 
-            textColorPicker.Location = new Point(90, 56);
+            textColorPicker.Location = new Point(100, 48);
             textColorPicker.Name = "textColorPicker";
             textColorPicker.Size = new Size(80, 22);
             textColorPicker.ColorChanged += TextColorPickerColorChanged;
 
             backColorLabel.AutoSize = true;
-            backColorLabel.Location = new Point(180, 60);
+            backColorLabel.Location = new Point(190, 51);
             backColorLabel.Name = "backColorLabel";
             backColorLabel.Text = "Back color:";
 
-            backColorPicker.Location = new Point(250, 56);
+            backColorPicker.Location = new Point(270, 48);
             backColorPicker.Name = "backColorPicker";
             backColorPicker.Size = new Size(80, 22);
             backColorPicker.ColorChanged += BackColorPickerColorChanged;
 
             lineCountLabel.AutoSize = true;
-            lineCountLabel.Location = new Point(12, 88);
+            lineCountLabel.Location = new Point(12, 77);
             lineCountLabel.Name = "lineCountLabel";
             lineCountLabel.Text = "Lines:";
 
-            lineCountNumeric.Location = new Point(90, 85);
+            lineCountNumeric.Location = new Point(100, 74);
             lineCountNumeric.Minimum = 1;
             lineCountNumeric.Maximum = 10;
             lineCountNumeric.Name = "lineCountNumeric";
@@ -195,13 +197,14 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             lineCountNumeric.ValueChanged += LineCountNumericValueChanged;
 
             previewValueLabel.BorderStyle = BorderStyle.Fixed3D;
-            previewValueLabel.Location = new Point(340, 28);
+            previewValueLabel.Location = new Point(100, 100);
             previewValueLabel.Name = "previewValueLabel";
-            previewValueLabel.Size = new Size(110, 50);
+            previewValueLabel.Size = new Size(110, 40);
             previewValueLabel.Text = "AaBbCc";
             previewValueLabel.TextAlign = ContentAlignment.MiddleCenter;
 
-            resetToDefaultButton.Location = new Point(340, 83);
+            resetToDefaultButton.Location = new Point(347, 117);
+            resetToDefaultButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             resetToDefaultButton.Name = "resetToDefaultButton";
             resetToDefaultButton.Size = new Size(110, 23);
             resetToDefaultButton.Text = "Reset to Default";
@@ -221,7 +224,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             Controls.Add(fontLabel);
             Controls.Add(appearanceLabel);
             Name = "ListAppearanceControl";
-            Size = new Size(460, 112);
+            Size = new Size(460, 143);
             ((ISupportInitialize)lineCountNumeric).EndInit();
             ResumeLayout(false);
             PerformLayout();

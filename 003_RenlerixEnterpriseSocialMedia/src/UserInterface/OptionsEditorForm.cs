@@ -159,6 +159,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             {
                 editor.Value.Visible = editor.Key == option.Name;
             }
+            // Under Mono a page that was scrolled when it was hidden comes back at its top without
+            // its scroll bars; one more layout gives them back.
+            editors[option.Name].PerformLayout();
         }
 
         private void ApplyButtonClick(object sender, EventArgs e)
