@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using Renlerix.Enterprise.Automation.Automation.Connections;
 using Renlerix.Enterprise.Automation.ChannelBox.Devices;
@@ -28,9 +27,6 @@ namespace Shout.Tests.Playback
         public static MainWindow Start(LicenseType licenseType, params Tuple<Device, int>[] devices)
         {
             ShoutSession.ClearData();
-            // DeviceManager.Instance is the first manager made in the process; the program's must be it.
-            var instance = typeof(DeviceManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
-            instance.SetValue(null, null);
             if (devices.Length > 0)
             {
                 Directory.CreateDirectory(FileIo.GetAppDataPath().Replace('\\', '/'));
@@ -44,7 +40,6 @@ namespace Shout.Tests.Playback
                     saved.Devices.Add(device.Item1);
                 }
                 saved.SaveSettings();
-                instance.SetValue(null, null);
             }
             var window = ShoutSession.Start(licenseType, false);
             foreach (var device in devices)

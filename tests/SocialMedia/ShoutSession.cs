@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Renlerix.Enterprise.Automation.Devices;
 using Renlerix.Enterprise.SocialMedia.Licensing;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Workers.Io;
@@ -25,6 +26,10 @@ namespace Shout.Tests.SocialMedia
             {
                 ClearData();
             }
+            // DeviceManager.Instance is the first manager made in the process; in the program that
+            // is the one the start makes, so a manager of an earlier test (a device test's has no
+            // window, and closing the main window hides the Instance's) goes first.
+            typeof(DeviceManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
             MainWindow window = null;
             WithDialog<LicenseForm>(() => window = new MainWindow(), form => form.Close());
