@@ -50,13 +50,7 @@ namespace Shout.Tests.SocialMedia
                     form.Enabled = true; // as Edit does, for the next page
                 });
                 Page<GlobalPlaybackOptionsControl>(form, p => Find<ComboBox>(p, "tabLayoutComboBox").SelectedItem = TabLayout.ModeratorOnly);
-                Page<AppearanceOptionsControl>(form, p => ShoutSession.WithDialog<Form>(() => Find<Button>(Find<FontPickerControl>(p)).PerformClick(), f =>
-                {
-                    if (f == form) return;
-                    var sizes = Find<ListBox>(f, null, l => l.Items.Cast<object>().Any(i => i.ToString() == "14"));
-                    sizes.SelectedIndex = sizes.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "14");
-                    Find<Button>(f, null, b => b.Text.Replace("&", "") == "OK").PerformClick();
-                }));
+                Page<AppearanceOptionsControl>(form, p => PickFontSize14(Find<FontPickerControl>(p)));
             }, "okButton");
 
             Assert.Equal(new[] {"spoiler", "rumour"}, app.FilterManager.GetCopyOfAll().Select(w => w.Word));
@@ -126,13 +120,7 @@ namespace Shout.Tests.SocialMedia
                     Page<GpiOptionsControl>(form, g => { });
                     Page<AppearanceOptionsControl>(form, AssertPartsCanBeReached);
                     var output = Find<ListAppearanceControl>(p, "outputAppearance");
-                    WithDialog<Form>(() => Find<Button>(Find<FontPickerControl>(output)).PerformClick(), f =>
-                    {
-                        var sizes = Find<ListBox>(f, null, l => l.Items.Cast<object>().Any(i => i.ToString() == "14"));
-                        if (sizes == null) return;
-                        sizes.SelectedIndex = sizes.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "14");
-                        Find<Button>(f, null, b => b.Text.Replace("&", "") == "OK").PerformClick();
-                    });
+                    PickFontSize14(Find<FontPickerControl>(output));
                     var textColor = Find<ColorPickerControl>(output, "textColorPicker");
                     WithDialog<Form>(() => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Label>(textColor), new object[] { EventArgs.Empty }), f =>
                     {
@@ -193,6 +181,20 @@ namespace Shout.Tests.SocialMedia
                     Assert.StartsWith(label.Name.Replace("Label", ""), box.Name);
                 }
             }
+        }
+
+        /// <summary>
+        /// Opens the picker's font dialog with its button and chooses size 14 there.
+        /// </summary>
+        private static void PickFontSize14(FontPickerControl picker)
+        {
+            WithDialog<Form>(() => Find<Button>(picker).PerformClick(), f =>
+            {
+                var sizes = Find<ListBox>(f, null, l => l.Items.Cast<object>().Any(i => i.ToString() == "14"));
+                if (sizes == null) return;
+                sizes.SelectedIndex = sizes.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "14");
+                Find<Button>(f, null, b => b.Text.Replace("&", "") == "OK").PerformClick();
+            });
         }
 
         private static void Preferences(MainWindow window, Action<OptionsEditorForm> work, string button)
