@@ -121,6 +121,25 @@ namespace Shout.Tests.SocialMedia
 
     public class RefreshTests
     {
+        // A worker's tab status reaches the status strip only once the window has a handle: under
+        // Mono the strip was set on the worker's thread before the window was shown, while the UI
+        // thread measured text of its own (libgdiplus corrupted memory). The page keeps its status,
+        // and the window shows it once shown.
+        [Fact]
+        public void TabStatusReachesTheStatusStripOnlyOnceTheWindowIsShown()
+        {
+            using (var window = ShoutSession.Start())
+            {
+                var page = TabMaker.AddTab(window, "Status");
+                var status = ShoutSession.Find<StatusStrip>(window).Items["toolStripStatusLabel1"];
+                System.Threading.Tasks.Task.Run(() => page.UpdateStatus("From a worker", ProgressBarAction.AsIs)).Wait();
+                Assert.NotEqual("From a worker", status.Text);
+
+                window.Show();
+                Assert.True(ShoutSession.WaitFor(() => status.Text == "From a worker"));
+            }
+        }
+
         // Refresh: each source's posts reach the input list, with the blacklist, find/replace and
         // filters applied, and the tab's files are saved; the auto-refresh timer refreshes again.
         [Fact]

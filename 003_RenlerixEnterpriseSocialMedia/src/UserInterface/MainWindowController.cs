@@ -482,6 +482,11 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         /// </summary>
         public void Shown()
         {
+            if (mainWindow.CurrentTabPage != null)
+            {
+                TryUpdateStatus(mainWindow.CurrentTabPage);
+            }
+
             var testFileFolder = globalSettingsController.Options.Playback.OutputImageLocation;
 
             if (!FileIo.TryAccessing(testFileFolder, false))
@@ -513,7 +518,10 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         /// <summary>
         /// Updates the status bar only when the page is the one on screen, so background tabs do
         /// not overwrite it. Any exception is swallowed, and a status update never throws back to a
-        /// worker thread.
+        /// worker thread. Until the window is shown (and once it is closed) it has no handle, and
+        /// under Mono InvokeRequired is then false on every thread: a worker that set the status
+        /// strip measured its text while the UI thread measured its own, which libgdiplus can't do
+        /// at once, and memory was corrupted. The page keeps its status, and Shown shows it.
         /// </summary>
         public void TryUpdateStatus(UserTabPage page)
         {
@@ -526,7 +534,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                     return;
                 }
 
-                if (mainWindow.CurrentTabPage == page)
+                if (mainWindow.IsHandleCreated && mainWindow.CurrentTabPage == page)
                 {
                     mainWindow.UpdateStatus(page.TabStatus);
                 }
