@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -43,6 +44,45 @@ namespace Shout.Tests.Automation
             device.Disconnect();
             server.Join();
             Assert.Equal("HELLO\u0003", sent);
+            listener.Stop();
+        }
+
+        // Playback stops a post by aborting its thread, also while that thread waits for the
+        // device's reply; the next command (the Stop) still goes out. This device answers nothing,
+        // so the first command is still waiting when its thread is aborted.
+        [Fact]
+        public void CommandAfterAThreadAbortedWhileWaitingStillGoesOut()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var received = new StringBuilder();
+            var server = new Thread(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    int value;
+                    while ((value = stream.ReadByte()) >= 0)
+                        lock (received) received.Append((char)value);
+                }
+            }) { IsBackground = true };
+            server.Start();
+            var device = AutomationTestHelper.Connect(new GenericDevice { Name = "Router", Terminator = "<ETX>" }, ((IPEndPoint)listener.LocalEndpoint).Port);
+            Func<string, bool> got = text => { lock (received) return received.ToString().Contains(text); };
+
+            var playing = new Thread(() => device.GetResponse("PLAY"));
+            playing.Start();
+            Assert.True(SpinWait.SpinUntil(() => got("PLAY\u0003"), 5000));
+            Thread.Sleep(200);
+            playing.Abort();
+            playing.Join();
+            var stopping = new Thread(() => device.GetResponse("STOP", TimeSpan.FromMilliseconds(200))) { IsBackground = true };
+            stopping.Start();
+            Assert.True(SpinWait.SpinUntil(() => got("STOP\u0003"), 5000));
+
+            device.Disconnect();
+            stopping.Join();
+            server.Join();
             listener.Stop();
         }
 

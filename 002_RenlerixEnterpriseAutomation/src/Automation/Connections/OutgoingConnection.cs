@@ -137,8 +137,14 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 			if (!Enabled) return new byte[0];
 
 			WaitingForResponse = true;
-			responseClient.WaitForResponse(ref cancel, this);
-			WaitingForResponse = false;
+			try
+			{
+				responseClient.WaitForResponse(ref cancel, this);
+			}
+			finally
+			{
+				WaitingForResponse = false;
+			}
 
 			// WaitForResponse pads with an empty array on timeout or cancel, so Last is never
 			// called on an empty list.
