@@ -83,6 +83,26 @@ namespace Shout.Tests.SocialMedia
             }, 5000));
         }
 
+        /// <summary>
+        /// The first input row's first column past the avatar, read back from the screen: the
+        /// pixels of its header line, then those below it, where the post's text is drawn.
+        /// </summary>
+        private static int[][] ReadFirstRow(ListView list, int headerHeight)
+        {
+            var row = list.RectangleToScreen(list.Items[0].Bounds);
+            int width = list.Columns[0].Width - 40;
+            using (var screen = new Bitmap(width, row.Height))
+            {
+                using (var graphics = Graphics.FromImage(screen))
+                {
+                    graphics.CopyFromScreen(row.X + 40, row.Y, 0, 0, screen.Size);
+                }
+                Func<int, int, int[]> band = (top, bottom) => Enumerable.Range(top, bottom - top)
+                    .SelectMany(y => Enumerable.Range(0, width).Select(x => screen.GetPixel(x, y).ToArgb())).ToArray();
+                return new[] { band(1, headerHeight + 1), band(headerHeight + 1, row.Height - 2) };
+            }
+        }
+
         // Approve, reorder, move back, delete (blacklisted), blacklist a user, favourite; the next
         // refresh brings back none of the removed posts. The tab lays its lists out side by side
         // in the moderator-only layout, at the window's first size, with room for a post in each.
@@ -173,6 +193,44 @@ namespace Shout.Tests.SocialMedia
                 var copies = TabMaker.Output(app, page).Where(p => p.Text == "Studio message").ToList();
                 Assert.Equal(2, copies.Select(p => p.Id).Distinct().Count());
                 AssertRowsDrawn(page);
+            }
+        }
+
+        // An RSS post's header is its title, often longer than the Post column. Drawn without
+        // WordBreak, Mono wrapped it onto a second line over the post's text; the text, read back
+        // from the screen, is the same under the long title as under the author's short name.
+        [Fact]
+        public void ALongHeaderStaysOnItsOwnLine()
+        {
+            using (var services = TabMaker.StartServices())
+            using (var window = ShoutSession.Start())
+            {
+                services.Add(new Post { Service = "rss", Account = "news", Id = "1", Author = "Desk", Text = "Harbour lights switched on across the world, from the quays to the lighthouses" });
+                var app = window.Controller.ApplicationController;
+                window.Show();
+                var page = TabMaker.AddTab(window, "Headers", TabMaker.AddRssAccount(app, "News", "http://feeds.example.com/news.atom"));
+                var options = page.Controller.UserTab.GeneralOptions;
+                var list = ShoutSession.Find<ListView>(page.Tab, "inputView");
+                list.FindForm().Location = Point.Empty;
+                page.ClearInputSelection();
+                int headerHeight = TextRenderer.MeasureText("Username", page.Controller.InputFont).Height;
+                int[][] last = null;
+                Func<Func<int[][], bool>, bool> drawn = condition => ShoutSession.WaitFor(() =>
+                {
+                    var read = ReadFirstRow(list, headerHeight);
+                    bool settled = last != null && read[0].SequenceEqual(last[0]) && read[1].SequenceEqual(last[1]);
+                    last = read;
+                    return settled && condition(read);
+                }, 5000);
+
+                options.OwnerDisplayType = OwnerDisplayType.RealName;
+                list.Invalidate();
+                Assert.True(drawn(read => read[1].Distinct().Count() > 1));
+                var underName = last;
+                options.OwnerDisplayType = OwnerDisplayType.Username;
+                list.Invalidate();
+                Assert.True(drawn(read => !read[0].SequenceEqual(underName[0])));
+                Assert.Equal(underName[1], last[1]);
             }
         }
 

@@ -1534,12 +1534,15 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
                 var textBounds = new Rectangle(x + offset, y + headerHeight, width - offset, height - headerHeight - 2);
                 TextRenderer.DrawText(e.Graphics, FormatPostTextForDraw(post.Text), font, textBounds, textColor, backColor, textFlags);
                 string headerText = GetHeaderText(post);
-                var headerBounds = new Rectangle(x + offset, y + 1, width - offset, height - 1);
                 var headerFont = new Font(font, FontStyle.Bold);
+                Size headerSize = TextRenderer.MeasureText(headerText, headerFont);
+                // The header's bounds are as high as its own line: Windows keeps text drawn without
+                // WordBreak on one line, but Mono wraps it, over the post's text.
+                var headerBounds = new Rectangle(x + offset, y + 1, width - offset, headerSize.Height);
                 TextRenderer.DrawText(e.Graphics, headerText, headerFont, headerBounds, textColor, backColor, TextFormatFlags.EndEllipsis);
                 // Location, camera icon, character count and play count follow the header in that
                 // order. Each one advances offset so the next starts after it.
-                int headerWidth = TextRenderer.MeasureText(headerText, headerFont).Width;
+                int headerWidth = headerSize.Width;
                 if (controller.ShowPostLocation && post.HasLocation) {
                     string location = post.Location;
                     int locationX = x + headerWidth + offset;
