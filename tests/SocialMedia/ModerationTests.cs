@@ -57,6 +57,19 @@ namespace Shout.Tests.SocialMedia
         }
 
         /// <summary>
+        /// What the screen shows in this rectangle.
+        /// </summary>
+        private static Bitmap FromScreen(Rectangle shown)
+        {
+            var screen = new Bitmap(shown.Width, shown.Height);
+            using (var graphics = Graphics.FromImage(screen))
+            {
+                graphics.CopyFromScreen(shown.Location, Point.Empty, shown.Size);
+            }
+            return screen;
+        }
+
+        /// <summary>
         /// Each row of the input list, read back from the screen, shows its post's user line and
         /// text: the first column's two bands within the row's bounds hold dark pixels. The
         /// window is moved to the screen's corner, where the list is on screen, and the screen is
@@ -69,13 +82,8 @@ namespace Shout.Tests.SocialMedia
             page.ClearInputSelection();
             Assert.True(ShoutSession.WaitFor(() =>
             {
-                var shown = list.RectangleToScreen(list.ClientRectangle);
-                using (var screen = new Bitmap(shown.Width, shown.Height))
+                using (var screen = FromScreen(list.RectangleToScreen(list.ClientRectangle)))
                 {
-                    using (var graphics = Graphics.FromImage(screen))
-                    {
-                        graphics.CopyFromScreen(shown.Location, Point.Empty, shown.Size);
-                    }
                     Func<Rectangle, int, int, bool> dark = (row, top, bottom) => Enumerable.Range(row.Y + top, bottom - top)
                         .Any(y => Enumerable.Range(row.X + 40, list.Columns[0].Width - 40).Any(x => screen.GetPixel(x, y).GetBrightness() < 0.5f));
                     return list.Items.Cast<ListViewItem>().All(i => dark(i.Bounds, 1, 16) && dark(i.Bounds, 17, i.Bounds.Height - 2));
@@ -91,12 +99,8 @@ namespace Shout.Tests.SocialMedia
         {
             var row = list.RectangleToScreen(list.Items[0].Bounds);
             int width = list.Columns[0].Width - 40;
-            using (var screen = new Bitmap(width, row.Height))
+            using (var screen = FromScreen(new Rectangle(row.X + 40, row.Y, width, row.Height)))
             {
-                using (var graphics = Graphics.FromImage(screen))
-                {
-                    graphics.CopyFromScreen(row.X + 40, row.Y, 0, 0, screen.Size);
-                }
                 Func<int, int, int[]> band = (top, bottom) => Enumerable.Range(top, bottom - top)
                     .SelectMany(y => Enumerable.Range(0, width).Select(x => screen.GetPixel(x, y).ToArgb())).ToArray();
                 return new[] { band(1, headerHeight + 1), band(headerHeight + 1, row.Height - 2) };
