@@ -138,7 +138,7 @@ namespace Renlerix.ChannelBox.Scene.Keyframes
                 }
                 else
                 {
-                    if (parentAction.FindKeyframe(value) != null)
+                    if (parentAction != null && parentAction.FindKeyframe(value) != null)
                     {
                         return;
                     }
