@@ -80,8 +80,9 @@ namespace Renlerix.ChannelBox.Scene.Objects
 				thumbnailBytes = value;
 
 				using (var ms = new MemoryStream(thumbnailBytes))
+				using (var img = Image.FromStream(ms))
 				{
-					thumbnail = Image.FromStream(ms);
+					thumbnail = new Bitmap(img);
 				}
 			}
 		}
