@@ -102,7 +102,7 @@ namespace Renlerix.ChannelBox.Scene.Properties
                     double value = (double)parent[propertyType];
                     // Writes three decimal places, so 1.23456 becomes "1.235"; more precise values
                     // do not survive a write and read.
-                    writer.WriteAttribute(axisType.ToString(), value.ToString("0.000"));
+                    writer.WriteAttribute(axisType.ToString(), value.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
