@@ -289,6 +289,7 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 				if (commandQueue.Count > 0 && commandQueue.Peek().Client == client)
 				{
 					commandQueue.Dequeue();
+					UpdateNextClient();
 				}
 			}
 		}
