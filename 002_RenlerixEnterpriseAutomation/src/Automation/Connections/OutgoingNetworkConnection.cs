@@ -78,7 +78,10 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 				args.Completed += EventArgsCompleted;
 				// A receive is started at once so that unsolicited messages are caught as well as
 				// replies.
-				socket.ReceiveAsync(args);
+				if (!socket.ReceiveAsync(args))
+				{
+					ThreadPool.QueueUserWorkItem(_ => EventArgsCompleted(socket, args));
+				}
 
 				base.Enable();
 				Status = StatusType.Connected;
@@ -122,9 +125,9 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 				var check = !socket.Connected;
 				if (!check)
 				{
-					// A connected socket that polls readable before any read has been posted is
-					// treated as closed by the peer.
-					check = socket.Poll(0, SelectMode.SelectRead);
+					// A connected socket that polls readable with no data available is treated as
+					// closed by the peer.
+					check = socket.Poll(0, SelectMode.SelectRead) && socket.Available == 0;
 				}
 
 				if (check)
@@ -177,11 +180,15 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 			{
 				// Zero bytes means the peer closed; a reconnect is attempted unless this side is
 				// disconnecting on purpose.
+				var current = socket;
 				if (e.BytesTransferred == 0 && Enabled && Status != StatusType.Disconnecting)
 				{
 					CheckReconnect();
 				}
-				if (Enabled && socket.Connected) socket.ReceiveAsync(e);
+				if (Enabled && socket == current && current.Connected && !current.ReceiveAsync(e))
+				{
+					ThreadPool.QueueUserWorkItem(_ => EventArgsCompleted(current, e));
+				}
 			}
 			catch (Exception ex)
 			{
