@@ -78,6 +78,7 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 				buffer = new byte[0];
 				serialPort.PortName = Port;
 				serialPort.BaudRate = BaudRate;
+				serialPort.DataBits = DataBits;
 				// The local enums share numeric values with System.IO.Ports, so a direct cast maps
 				// them.
 				serialPort.Parity = (Parity)Parity;
@@ -123,10 +124,19 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 		/// </summary>
 		private void SerialPortDataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
-			var bytesToRead = serialPort.BytesToRead;
-			var newBuffer = new byte[buffer.Length + bytesToRead];
-			Array.Copy(buffer, newBuffer, buffer.Length);
-			serialPort.Read(newBuffer, buffer.Length, bytesToRead);
+			byte[] newBuffer;
+			try
+			{
+				var bytesToRead = serialPort.BytesToRead;
+				newBuffer = new byte[buffer.Length + bytesToRead];
+				Array.Copy(buffer, newBuffer, buffer.Length);
+				serialPort.Read(newBuffer, buffer.Length, bytesToRead);
+			}
+			catch
+			{
+				return;
+			}
+
 			buffer = newBuffer;
 
 			var delimiter = Encoding.GetBytes(Delimiter);
