@@ -148,9 +148,10 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices
                 this.ReadObject(XmlFile);
 
                 using (var stream = System.IO.File.OpenRead(ThumbnailFile))
+                using (var source = Image.FromStream(stream))
                 {
                     // Image.FromStream is built inside the using block here.
-                    Image = Image.FromStream(stream);
+                    Image = new Bitmap(source);
                 }
 
                 UpdateTemplates();
