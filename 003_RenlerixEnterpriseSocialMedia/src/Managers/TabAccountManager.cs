@@ -120,9 +120,15 @@ namespace Renlerix.Enterprise.SocialMedia.Managers
                 // A read lock is enough because only account objects change, not the dictionary.
                 locker.EnterReadLock();
 
-                foreach (var acc in from newAccounts in accounts.Values from acc in newAccounts where acc.Equals(account) select acc)
+                foreach (var newAccounts in accounts.Values)
                 {
-                    LoadAuthenticator(acc);
+                    lock (newAccounts)
+                    {
+                        foreach (var acc in newAccounts.Where(acc => acc.Equals(account)))
+                        {
+                            LoadAuthenticator(acc);
+                        }
+                    }
                 }
 
             }
@@ -221,10 +227,13 @@ namespace Renlerix.Enterprise.SocialMedia.Managers
                         account.Name = username;
                     }
                     //Post accounts
-                    foreach (var account in accountTabPair.Value.Where(account => account.Name.EqualsIgnoreCase(originalUsername)))
+                    lock (accountTabPair.Value)
                     {
-                        isChanged = true;
-                        account.Name = username;
+                        foreach (var account in accountTabPair.Value.Where(account => account.Name.EqualsIgnoreCase(originalUsername)))
+                        {
+                            isChanged = true;
+                            account.Name = username;
+                        }
                     }
                     if (isChanged)
                     {
