@@ -92,7 +92,10 @@ namespace Renlerix.Enterprise.SocialMedia.Managers
                 List<BlacklistedPost> list;
                 if (blacklists.TryGetValue(tab, out list))
                 {
-                    list.Clear();
+                    lock (list)
+                    {
+                        list.Clear();
+                    }
                 }
             }
         }
