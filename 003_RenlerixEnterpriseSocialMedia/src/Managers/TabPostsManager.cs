@@ -242,12 +242,14 @@ namespace Renlerix.Enterprise.SocialMedia.Managers
 
                 // The HashSet drops a post that appears in several tabs or in both directions.
                 HashSet<UserPost> htgs = new HashSet<UserPost>();
-                // The per-tab lists are read without their own locks, so an insert running at the
-                // same moment on a tab can break the enumeration.
-                foreach(UserPost s in this.inputPosts.Values.SelectMany(post => post))
-                    htgs.Add(s);
-                foreach(UserPost s in this.outputPosts.Values.SelectMany(post => post))
-                    htgs.Add(s);
+                // Each per-tab list is read under its own lock, so an insert running at the
+                // same moment on a tab cannot break the enumeration.
+                foreach(List<UserPost> list in this.inputPosts.Values)
+                    lock (list)
+                        htgs.UnionWith(list);
+                foreach(List<UserPost> list in this.outputPosts.Values)
+                    lock (list)
+                        htgs.UnionWith(list);
 
                 return htgs.ToList();
             
@@ -272,8 +274,9 @@ namespace Renlerix.Enterprise.SocialMedia.Managers
 
                 HashSet<UserPost> htgs = new HashSet<UserPost>();
                 
-                foreach(UserPost s in this.outputPosts.Values.SelectMany(post => post))
-                    htgs.Add(s);
+                foreach(List<UserPost> list in this.outputPosts.Values)
+                    lock (list)
+                        htgs.UnionWith(list);
 
                 return htgs.ToList();
             
