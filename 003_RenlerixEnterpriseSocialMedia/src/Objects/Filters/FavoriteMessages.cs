@@ -115,7 +115,7 @@ namespace Renlerix.Enterprise.SocialMedia.Objects.Filters
         public IFilterType Clone()
         {
             // The copy starts with an empty post list; only the filter settings are copied.
-            return new ModeratorMessages
+            return new FavoriteMessages
                        {
                            Name = Name,
                            Id = Id,
