@@ -185,11 +185,11 @@ namespace Renlerix.Enterprise.SocialMedia.Objects.Filters
 
         public override Int32 GetHashCode()
         {
-            // Overflow wraps. Name.GetHashCode is case-sensitive while Equals ignores case, so
-            // "News" and "news" are equal but can hash apart.
+            // Overflow wraps. The name hash ignores case to match Equals, so "News" and "news"
+            // hash the same.
             unchecked
             {
-                return (FilterType.GetHashCode() * 397) ^ (Name != null ? Name.GetHashCode() : 0);
+                return (FilterType.GetHashCode() * 397) ^ (Name != null ? StringComparer.OrdinalIgnoreCase.GetHashCode(Name) : 0);
             }
         }
 
