@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using DeviceStandIns;
 using MivaTro.Enterprise.Infrastructure.Xml;
 using Renlerix.ChannelBox.Scene.Objects;
@@ -53,6 +54,37 @@ namespace Shout.Tests.Playback
                     Assert.True(ShoutSession.WaitFor(() => channelBox.Commands.Contains(StopCommand.Format("Lower Third"))));
                     controller.ClearCanvas();
                     Assert.True(shows("Message", string.Empty));
+                    PlaybackSession.Disconnect(device);
+                }
+            }
+        }
+
+        [Fact]
+        public void ReloadAfterAStopDuringALoadLoadsAgain()
+        {
+            var file = Path.GetTempFileName();
+            using (var stream = File.Create(file))
+                stream.WriteObject(new List<Scene> { new Scene { Name = "Lower Third" } }, "Scenes");
+
+            using (var channelBox = new ChannelBoxStandIn(0, file) { LoadTime = TimeSpan.FromMinutes(1), StopTime = TimeSpan.Zero })
+            {
+                var device = new ChannelBoxDevice { Name = "ChannelBox" };
+                using (var window = PlaybackSession.Start(LicenseType.Full, Tuple.Create((Device)device, channelBox.Port)))
+                {
+                    device = (ChannelBoxDevice)DeviceManager.Instance.GetDeviceFromId(device.DeviceId);
+                    var page = PlaybackSession.AddTab(window, device, PlaybackSession.Options("Lower Third", AdvanceType.Manually), SceneType.Page, "first post");
+                    var controller = page.Controller;
+                    Func<int> loads = () => channelBox.Commands.ToList().Count(command => command == LoadCommand.Format("Lower Third"));
+
+                    controller.LoadPlayback();
+                    Assert.True(ShoutSession.WaitFor(() => loads() == 1));
+                    controller.StopPlayback();
+                    Assert.True(ShoutSession.WaitFor(() => channelBox.Commands.Contains(StopCommand.Format("Lower Third"))));
+
+                    // The Reload button loads again through the same controller.
+                    controller.ReloadPlayback();
+                    Assert.True(ShoutSession.WaitFor(() => loads() == 2));
+                    controller.StopPlayback();
                     PlaybackSession.Disconnect(device);
                 }
             }

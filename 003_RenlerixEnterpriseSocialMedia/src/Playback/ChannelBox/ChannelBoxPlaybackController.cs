@@ -402,6 +402,7 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.ChannelBox
                 ChannelBoxLoadSynchronizer.Instance.FinishLoading(this);
                 View.UpdateStatus(resources.LoadingSceneStoppedBecauseOfDisconnect, ProgressBarAction.Stop);
                 KillLoadThread();
+                loading = false;
             }
             else
                 View.UpdateStatus(resources.SceneStopped, ProgressBarAction.Stop);
