@@ -77,6 +77,12 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.QuaveZa
             FirstCommand = true;
         }
 
+        // Removes the protocol delimiter from text that comes from a post.
+        private static string StripDelimiters(string value)
+        {
+            return value == null ? null : value.Replace("\\", String.Empty);
+        }
+
         // Formats the post with the format provided.
         private string FormatPost(string format, UserPost post)
         {
@@ -86,11 +92,11 @@ namespace Renlerix.Enterprise.SocialMedia.Playback.QuaveZa
                 return String.Empty;
             }
 
-            return format.ReplaceAllIgnoreCase("<username>", post.User)
-                         .ReplaceAllIgnoreCase("<realname>", post.RealName)
-                         .ReplaceAllIgnoreCase("<message>", post.Text)
+            return format.ReplaceAllIgnoreCase("<username>", StripDelimiters(post.User))
+                         .ReplaceAllIgnoreCase("<realname>", StripDelimiters(post.RealName))
+                         .ReplaceAllIgnoreCase("<message>", StripDelimiters(post.Text))
                          .ReplaceAllIgnoreCase("<source>", post.GetSourceName())
-                         .ReplaceAllIgnoreCase("<location>", post.Location ?? String.Empty)
+                         .ReplaceAllIgnoreCase("<location>", StripDelimiters(post.Location) ?? String.Empty)
                          .ReplaceAllIgnoreCase("<date>", post.CreatedAt.ToShortDateString())
                          .ReplaceAllIgnoreCase("<time>", post.CreatedAt.ToShortTimeString())
                          .ReplaceAllIgnoreCase("<elapsed>", PostFormatter.FormatElapsedTime(post));
