@@ -146,7 +146,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         private void OnDefaultImagePickerValidated(object sender, EventArgs e)
         {
             // Reloads only when the picker's name differs from the stored location.
-            if (!Options.DefaultImageLocation.Equals(defaultImagePicker.FileName))
+            if (!string.Equals(Options.DefaultImageLocation, defaultImagePicker.FileName))
             {
                 UpdateDefaultImageInformation();
             }
