@@ -363,9 +363,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.Playback
                 ++fontSize;
             }
             while (measuredWidth < width);
-            // After the loop fontSize is one past the last measured size, so the decrement yields
-            // the size that first reached the available width.
-            Font = new Font(Font.FontFamily, --fontSize);
+            // After the loop fontSize is one past the last measured size, so stepping back two yields
+            // the last size that stayed within the available width, never below 8pt.
+            Font = new Font(Font.FontFamily, Math.Max(8, fontSize - 2));
 
             // Calculate the height of the items.
             var height = TextRenderer.MeasureText(HeightString, Font).Height + 20;
