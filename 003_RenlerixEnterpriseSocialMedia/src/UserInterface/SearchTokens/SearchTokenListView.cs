@@ -96,6 +96,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens
                 {
                     Columns.Remove(sourceHeader);
                 }
+                ResetColumnWidths();
             }
         }
 
