@@ -189,10 +189,13 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
         if(options.SlotsInfo.Any(item => item.Format.ToLower().Contains(availableSlot.Format)))
           continue;
 
-        // The returned object is the shared template from availableSlots, not a copy; its Start is
-        // overwritten on each reuse and the same instance goes into SlotsInfo.
-        availableSlot.Start = NextPossibleStart();
-        return availableSlot;
+        // The returned object is a new slot built from the template in availableSlots, so the
+        // template itself never goes into SlotsInfo.
+        return new SlotInfo
+               {
+                 Start = NextPossibleStart(),
+                 Format = availableSlot.Format
+               };
       }
 
       // Once all seven tags are in use, each further slot gets a generic format and the next free
