@@ -38,15 +38,22 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Accounts
             {
                 var authenticatedAccounts = _applicationController.AccountManager.GetAuthenticatedAccountsFor(ParentSocialMediaType);
                 _listInfo = authDialog.PromptForInfo(authenticatedAccounts);
-                if (_listInfo == null || _accountController.AccountExists(_listInfo.Nickname, SocialMediaType))
+                try
                 {
-                    return null;
+                    if (_listInfo == null || _accountController.AccountExists(_listInfo.Nickname, SocialMediaType))
+                    {
+                        return null;
+                    }
+                    // The stream info is attached only after the account is added; AuthenticateAccount
+                    // reads _listInfo during that call.
+                    var account = _accountController.AuthenticateAndAddAccount(_listInfo.Nickname, true, SocialMediaType, FilterType);
+                    account.DataSourceStreamInfo = _listInfo;
+                    return account;
                 }
-                // The stream info is attached only after the account is added; AuthenticateAccount
-                // reads _listInfo during that call.
-                var account = _accountController.AuthenticateAndAddAccount(_listInfo.Nickname, true, SocialMediaType, FilterType);
-                account.DataSourceStreamInfo = _listInfo;
-                return account;
+                finally
+                {
+                    _listInfo = null;
+                }
             }
         }
         
