@@ -41,8 +41,8 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Twitter.Parser
 
             var media = entities.Media;
             // Media starts with one null slot, and the JSON may set it to null, so a missing media
-            // array can throw here.
-            if (media.Length > 0)
+            // array is skipped here.
+            if (media != null && media.Length > 0)
             {
                 TwitterMedia firstItem = media[0];
                 if (firstItem != null && firstItem.Type == MediaTypePhoto)
