@@ -411,13 +411,14 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
 
         /// <summary>
         /// Copies the favourites list before starting the thread, so the worker goes through a
-        /// snapshot rather than the live list. The worker then saves application data.
+        /// snapshot rather than the live list. Application data is then saved on the calling
+        /// thread's context when one exists.
         /// </summary>
         public void MessageAddedToFavorites()
         {
             ThreadFactory
                 .Create(MessageAddedToFavoritesInner, "Favorites Added", true)
-                .Start(FavoriteMessages.Posts.ToList());
+                .Start(Tuple.Create(FavoriteMessages.Posts.ToList(), System.Threading.SynchronizationContext.Current));
         }
 
         public void RefreshAllPages()
@@ -613,12 +614,21 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
         /// </summary>
         private void MessageAddedToFavoritesInner(Object state)
         {
-            List<UserPost> posts = (List<UserPost>) state;
+            Tuple<List<UserPost>, System.Threading.SynchronizationContext> input =
+                (Tuple<List<UserPost>, System.Threading.SynchronizationContext>) state;
+            List<UserPost> posts = input.Item1;
             foreach (UserTabPage page in UserTabManager.Pages)
             {
                 ImageIo.SaveImages(posts, page.Controller, page.Controller.UserTab);
             }
-            SaveApplicationInformationData();
+            if (input.Item2 != null)
+            {
+                input.Item2.Post(_ => SaveApplicationInformationData(), null);
+            }
+            else
+            {
+                SaveApplicationInformationData();
+            }
         }
     }
 }
