@@ -88,11 +88,14 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
             }
 
             // Marked in use even when already loaded, so the next sweep keeps it.
-            imagesInUse.Add(key);
-
-            if (images.ContainsKey(key))
+            lock (storeLock)
             {
-                return;
+                imagesInUse.Add(key);
+
+                if (images.ContainsKey(key))
+                {
+                    return;
+                }
             }
 
             Image image = ImageIo.LoadImageFromFile(filename, true);
@@ -101,20 +104,30 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
             {
                 lock (storeLock)
                 {
-                    images[key] = image;
+                    if (images.ContainsKey(key))
+                    {
+                        image.Dispose();
+                    }
+                    else
+                    {
+                        images[key] = image;
+                    }
                 }
             }
         }
 
         private void ClearImagesWork()
         {
-            foreach (var i in images.Values)
+            lock (storeLock)
             {
-                i.Dispose();
-            }
+                foreach (var i in images.Values)
+                {
+                    i.Dispose();
+                }
 
-            images.Clear();
-            imagesInUse.Clear();
+                images.Clear();
+                imagesInUse.Clear();
+            }
         }
 
         /// <summary>
@@ -135,7 +148,10 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
         private Image TryGetImageUsingKey(string key)
         {
             Image image;
-            return images.TryGetValue(key, out image) ? image : null;
+            lock (storeLock)
+            {
+                return images.TryGetValue(key, out image) ? image : null;
+            }
         }
     }
 }
