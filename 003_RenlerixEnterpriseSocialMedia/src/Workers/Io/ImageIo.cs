@@ -447,7 +447,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
         {
             return ShouldKeep(GetOutputLocation(path, applicationController.MainController.GlobalOptions.Playback.DefaultImageLocation), filename)
                 || ShouldKeep(GetOutputLocation(path, BlankImageName), filename)
-                || ShouldKeep(userTab == null ? string.Empty : userTab.OutputOptions.DefaultImageLocation, filename)
+                || ShouldKeep(userTab == null ? string.Empty : GetOutputLocation(path, userTab.OutputOptions.DefaultImageLocation), filename)
                 || applicationController.MainController.GlobalOptions.Logos.GetLocations(true).Any(l => ShouldKeep(GetOutputLocation(path, l), filename));
         }
 
@@ -455,7 +455,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
         {
             return ShouldKeep(GetOriginalImageLocation(applicationController.MainController.GlobalOptions.Playback.DefaultImageLocation), filename)
                 || ShouldKeep(GetOriginalImageLocation(BlankImageName), filename)
-                || ShouldKeep(userTab == null ? string.Empty : userTab.OutputOptions.DefaultImageLocation, filename)
+                || ShouldKeep(userTab == null ? string.Empty : GetOriginalImageLocation(userTab.OutputOptions.DefaultImageLocation), filename)
                 || applicationController.MainController.GlobalOptions.Logos.GetLocations(false).Any(l => ShouldKeep(GetOriginalImageLocation(l), filename));
         }
 
