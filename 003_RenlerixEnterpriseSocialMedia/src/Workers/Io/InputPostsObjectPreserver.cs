@@ -6,6 +6,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
     using Renlerix.Enterprise.SocialMedia.Licensing;
     using Renlerix.Enterprise.SocialMedia.Objects.Preservables;
     using MivaTro.Enterprise.Infrastructure.Xml;
+    using MivaTro.Enterprise.Logging;
 
     public class InputPostsObjectPreserver : IObjectPreserver
     {
@@ -35,10 +36,11 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
                     break;
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
                     if (attempt == MaxAttempts)
                     {
+                        LogManager.Log("InputPostsObjectPreserver", $"Failed to write input posts to {path}", e);
                         break;
                     }
 
