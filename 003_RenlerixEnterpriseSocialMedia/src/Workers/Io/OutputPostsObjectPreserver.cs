@@ -75,6 +75,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
             const int maxRetry = 4;
             int retry = 0;
+            bool busy = false;
 
             UserTab userTab = preservable.UserTab;
             UserTabPage page = applicationController.UserTabManager.GetPage(userTab);
@@ -89,6 +90,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                         var controlPreservable = new ControlPreservable { UserTab = userTab };
                         applicationController.FileIo.ReadObject(controlPreservable);
                         applicationController.WriteInstanceControl(userTab, true, new List<Commands.ICommand>());
+                        busy = true;
                         page.Controller.WriteInputPosts();
 
                         // When the file is empty or unreadable, the in-memory posts are used as
@@ -111,12 +113,25 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                         fileStream.WriteObject(newPreservable);
                         
                         applicationController.WriteInstanceControl(userTab, false, recentCommands);
+                        busy = false;
                         
                         break;
                     }
                 }
                 catch (Exception)
                 {
+                    if (busy)
+                    {
+                        busy = false;
+                        try
+                        {
+                            applicationController.WriteInstanceControl(userTab, false, new List<Commands.ICommand>());
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+
                     if (retry == maxRetry)
                     {
                         break;
