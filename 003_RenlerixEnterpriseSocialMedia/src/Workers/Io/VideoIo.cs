@@ -70,6 +70,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
                 return String.Empty;
             }
 
+            bool fileCreated = false;
             try {
                 // Request timeout is 60000 ms, which is 60 seconds.
                 using (WebResponse webResponse = ((HttpWebRequest)WebRequestFactory.Create(url, 60000)).GetResponse()) {
@@ -78,10 +79,11 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
                             return String.Empty;
                         }
                         using (var local = new FileStream(mediaLocation, FileMode.Create, FileAccess.Write, FileShare.None)) {
+                            fileCreated = true;
                             var buffer = new byte[4096];
                             int receivedBytes;
                             // Copies in 4 KB chunks. A failure partway through returns an empty
-                            // string but can leave a partial file behind.
+                            // string and removes the partial file.
                             while ((receivedBytes = remote.Read(buffer, 0, buffer.Length)) > 0) {
                                 local.Write(buffer, 0, receivedBytes);
                             }
@@ -90,6 +92,11 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
                 }
                 return mediaLocation;
             } catch (Exception) {
+                if (fileCreated) {
+                    try {
+                        File.Delete(mediaLocation);
+                    } catch (Exception) { }
+                }
                 return String.Empty;
             }
         }
