@@ -63,6 +63,12 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
         {
             ThreadPool.QueueUserWorkItem(x =>
             {
+                if (!Directory.Exists(tab.OutputOptions.OutputImageLocation))
+                {
+                    LogManager.Log("OutputImageController", string.Format("Output directory {0} does not exist, output images may not be saved", tab.OutputOptions.OutputImageLocation));
+                    return;
+                }
+
                 foreach (var post in posts)
                 {
                     this.SaveSingleOutputImageInner(tab, post);
