@@ -157,6 +157,8 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
                 .ReplaceAllIgnoreCase("<username>", FormatForPagePlayback(post.User, playback))
                 .ReplaceAllIgnoreCase("<realname>", FormatForPagePlayback(post.RealName, playback))
                 .ReplaceAllIgnoreCase("<message>", FormatForPagePlayback(post.Text, playback))
+                .ReplaceAllIgnoreCase("<source>", string.Empty)
+                .ReplaceAllIgnoreCase("<location>", string.Empty)
                 .ReplaceAllIgnoreCase("<date>", string.Empty)
                 .ReplaceAllIgnoreCase("<elapsed>", string.Empty)
                 .ReplaceAllIgnoreCase("<time>", string.Empty);
