@@ -34,7 +34,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
 
             // Works from the oldest post up to index keep. For example, with 12 posts and a keep
             // of 10, indexes 11 and 10 are removed.
-            for (int i = allPosts.Count - 1; i >= numpostsToKeep; i--)
+            for (int i = allPosts.Count - 1; i >= numpostsToKeep && i >= 0; i--)
             {
                 tabController.RemovePostFromOwner(tab, allPosts[i]);
             }
