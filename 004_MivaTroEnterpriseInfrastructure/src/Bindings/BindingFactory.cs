@@ -68,8 +68,8 @@ namespace MivaTro.Enterprise.Infrastructure.Bindings
                     return outputBinding;
                 }
             }
-            // When nothing matches, the original text is not kept. The orphan's Text is empty.
-            return new OrphanBinding(parent) { Text = String.Empty };
+            // When nothing matches, the original text is kept on the orphan.
+            return new OrphanBinding(parent) { Text = text };
         }
     }
 }
