@@ -70,13 +70,13 @@ namespace MivaTro.Enterprise.Infrastructure.Converters
                         output.Append("Shift+");
                     }
 
-                    if ((keys & Keys.Multiply) == Keys.Multiply)
+                    if ((keys & Keys.KeyCode) == Keys.Multiply)
                     {
                         remainingKeys ^= Keys.Multiply;
                         output.Append("*+");
                     }
 
-                    if ((keys & Keys.Divide) == Keys.Divide)
+                    if ((keys & Keys.KeyCode) == Keys.Divide)
                     {
                         remainingKeys ^= Keys.Divide;
                         output.Append("/+");
