@@ -18,6 +18,7 @@ namespace MivaTro.Enterprise.Infrastructure.Drawing
 			{
 				XmlWriterSettings settings = new XmlWriterSettings()
 				{
+					Encoding = new UTF8Encoding(false),
 					OmitXmlDeclaration = true
 				};
 
