@@ -45,11 +45,23 @@ namespace MivaTro.Enterprise.Infrastructure.Drawing
 				{
 					// Integer arithmetic, so the scaled height is truncated.
 					bounds.Height = size.Width * image.Height / image.Width;
+					if (bounds.Height > size.Height)
+					{
+						bounds.Height = size.Height;
+						bounds.Width = size.Height * image.Width / image.Height;
+						bounds.X = (size.Width / 2) - (bounds.Width / 2);
+					}
 					bounds.Y = (size.Height / 2) - (bounds.Height / 2);
 				}
 				else if (image.Height > image.Width)
 				{
 					bounds.Width = size.Height * image.Width / image.Height;
+					if (bounds.Width > size.Width)
+					{
+						bounds.Width = size.Width;
+						bounds.Height = size.Width * image.Height / image.Width;
+						bounds.Y = (size.Height / 2) - (bounds.Height / 2);
+					}
 					bounds.X = (size.Width / 2) - (bounds.Width / 2);
 				}
 
@@ -179,7 +191,7 @@ namespace MivaTro.Enterprise.Infrastructure.Drawing
 					if ((image.Width * image.Height) > 2304 && (image.Flags & (int)ImageFlags.HasAlpha) == 0)
 					{
 						// Redrawn into a fresh bitmap before saving as JPEG.
-						using (Bitmap bitmap = new Bitmap(image.Width, image.Height, image.PixelFormat))
+						using (Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb))
 						{
 							using (Graphics graphics = Graphics.FromImage(bitmap))
 							{
@@ -206,15 +218,13 @@ namespace MivaTro.Enterprise.Infrastructure.Drawing
 		}
 		
 		/// <summary>
-		/// Image.FromStream needs its stream kept open for the image's lifetime, and this stream is
-		/// disposed on return.
+		/// Image.FromStream needs its stream kept open for the image's lifetime, so this stream is
+		/// left open.
 		/// </summary>
 		public static Image ToImage(this byte[] bytes)
 		{
-			using (MemoryStream stream = new MemoryStream(bytes))
-			{
-				return Image.FromStream(stream);
-			}
+			MemoryStream stream = new MemoryStream(bytes);
+			return Image.FromStream(stream);
 		}
 
 	}
