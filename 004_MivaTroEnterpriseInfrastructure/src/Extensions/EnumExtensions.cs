@@ -12,7 +12,8 @@ namespace MivaTro.Enterprise.Infrastructure.Extensions
             // Get the type
             var valueType = value.GetType();
 
-            var attributes = valueType.GetField(value.ToString()).GetCustomAttributes(typeof(AttributeType), false);
+            var field = valueType.GetField(value.ToString());
+            var attributes = field == null ? new object[0] : field.GetCustomAttributes(typeof(AttributeType), false);
             if (attributes.Length == 0)
             {
                 attributes = valueType.GetCustomAttributes(typeof(AttributeType), false);
@@ -35,7 +36,8 @@ namespace MivaTro.Enterprise.Infrastructure.Extensions
             // Get the type
             var valueType = value.GetType();
 
-            var attributes = valueType.GetField(value.ToString()).GetCustomAttributes(typeof(AttributeType), false);
+            var field = valueType.GetField(value.ToString());
+            var attributes = field == null ? new object[0] : field.GetCustomAttributes(typeof(AttributeType), false);
             if (attributes.Length == 0)
             {
                 return defaultValue;
@@ -79,7 +81,8 @@ namespace MivaTro.Enterprise.Infrastructure.Extensions
             // Get the type
             var valueType = value.GetType();
 
-            var attributes = valueType.GetField(value.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
+            var field = valueType.GetField(value.ToString());
+            var attributes = field == null ? new object[0] : field.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attributes.Length == 0)
             {
                 return value.ToString();
