@@ -55,7 +55,7 @@ namespace MivaTro.Enterprise.Infrastructure.Extensions
             using (var stream = new MemoryStream())
             {                
                 formatter.Serialize(stream, value);
-                var data = stream.GetBuffer();
+                var data = stream.ToArray();
 
                 var text = new StringBuilder(data.Length);
                 for (var i = 0; i < data.Length; ++i)
