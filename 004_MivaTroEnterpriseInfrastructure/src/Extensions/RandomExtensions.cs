@@ -15,27 +15,27 @@ namespace MivaTro.Enterprise.Infrastructure.Extensions
         /// </summary>
         public static int Next(int maxValue)
         {
-            return SystemRandom.Next(maxValue);
+            lock (SystemRandom) { return SystemRandom.Next(maxValue); }
         }
 
         public static int Next(int minValue, int maxValue)
         {
-            return SystemRandom.Next(minValue, maxValue);
+            lock (SystemRandom) { return SystemRandom.Next(minValue, maxValue); }
         }
 
         public static double NextDouble()
         {
-            return SystemRandom.NextDouble();
+            lock (SystemRandom) { return SystemRandom.NextDouble(); }
         }
 
         public static void NextByte(byte[] buffer)
         {
-            SystemRandom.NextBytes(buffer);
+            lock (SystemRandom) { SystemRandom.NextBytes(buffer); }
         }
 
         public static int Next()
         {
-            return SystemRandom.Next();
+            lock (SystemRandom) { return SystemRandom.Next(); }
         }
     }
 }
