@@ -75,15 +75,27 @@ namespace MivaTro.Enterprise.Infrastructure.Localization
 
         private static Boolean IsAssemblyResourceContaining(Assembly assembly)
         {
-            foreach (var type in assembly.GetTypes())
+            foreach (var type in GetLoadableTypes(assembly))
             {
-                if (type.IsClass && type.Name == "Resources")
+                if (type != null && type.IsClass && type.Name == "Resources")
                 {
                     return true;
                 }
             }
 
             return false;
+        }
+
+        private static Type[] GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types;
+            }
         }
 
         private void OnAssemblyLoadEvent(Object sender, AssemblyLoadEventArgs args)
@@ -110,9 +122,9 @@ namespace MivaTro.Enterprise.Infrastructure.Localization
 
         private void SetResourceCultureForAssembly(Assembly assembly)
         {
-            foreach (var type in assembly.GetTypes())
+            foreach (var type in GetLoadableTypes(assembly))
             {
-                if (type.IsClass && type.Name == "Resources")
+                if (type != null && type.IsClass && type.Name == "Resources")
                 {
                     var bindingFlags = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetProperty;
                     var propertyInfo = type.GetProperty("Culture", bindingFlags);
