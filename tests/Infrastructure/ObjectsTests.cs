@@ -75,5 +75,18 @@ namespace Shout.Tests.Infrastructure
             Assert.Equal(new[] { 2, 11 }, dictionary.Select(p => p.Key).OrderBy(k => k));
             Assert.Throws<KeyNotFoundException>(() => dictionary[1]);
         }
+
+        [Fact]
+        public void SynchronizedListEnumeratesASnapshot()
+        {
+            var list = new SynchronizedList<int> { 1, 2 };
+            foreach (var value in list.Where(v => v == 1))
+            {
+                list.Remove(value);
+                list.Add(value + 10);
+            }
+
+            Assert.Equal(new[] { 2, 11 }, list.ToArray());
+        }
     }
 }

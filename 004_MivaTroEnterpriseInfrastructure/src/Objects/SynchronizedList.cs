@@ -369,7 +369,7 @@ namespace MivaTro.Enterprise.Infrastructure.Objects
             this.lockSlim.EnterReadLock();
             try
             {
-                return this.innerList.GetEnumerator();
+                return this.innerList.ToList().GetEnumerator();
             }
             finally
             {
@@ -578,7 +578,7 @@ namespace MivaTro.Enterprise.Infrastructure.Objects
             this.lockSlim.EnterReadLock();
             try
             {
-                return this.innerList.Select(selector);
+                return this.innerList.ToList().Select(selector);
             }
             finally
             {
@@ -591,7 +591,7 @@ namespace MivaTro.Enterprise.Infrastructure.Objects
             this.lockSlim.EnterReadLock();
             try
             {
-                return this.innerList.Select(selector);
+                return this.innerList.ToList().Select(selector);
             }
             finally
             {
@@ -708,7 +708,7 @@ namespace MivaTro.Enterprise.Infrastructure.Objects
             this.lockSlim.EnterReadLock();
             try
             {
-                return this.innerList.Where(predicate);
+                return this.innerList.ToList().Where(predicate);
             }
             finally
             {
@@ -721,7 +721,7 @@ namespace MivaTro.Enterprise.Infrastructure.Objects
             this.lockSlim.EnterReadLock();
             try
             {
-                return this.innerList.Where(predicate);
+                return this.innerList.ToList().Where(predicate);
             }
             finally
             {
