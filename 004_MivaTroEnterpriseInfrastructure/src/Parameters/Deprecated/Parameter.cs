@@ -209,7 +209,7 @@ namespace MivaTro.Enterprise.Infrastructure.Parameters.Deprecated
                 return defaultValue;
 
             DateTime result;
-            if (!DateTime.TryParse(value, out result))
+            if (!DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
             {
                 return defaultValue;
             }
@@ -222,9 +222,8 @@ namespace MivaTro.Enterprise.Infrastructure.Parameters.Deprecated
                 return defaultValue;
 
             double result;
-            // This parses with the current culture, while storage uses the invariant culture.
-            // Under a comma-decimal culture, "1.5" may read back as 15 or fail.
-            if (!double.TryParse(value, out result))
+            // This parses with the invariant culture, matching the stored form.
+            if (!double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
             {
                 return defaultValue;
             }
@@ -395,7 +394,7 @@ namespace MivaTro.Enterprise.Infrastructure.Parameters.Deprecated
 
                 case ParameterType.DateTime:
                     DateTime dateTime;
-                    if (!DateTime.TryParse(unformatted, out dateTime))
+                    if (!DateTime.TryParse(unformatted, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime))
                     {
                         Mismatch = true;
                         dateTime = new DateTime();
@@ -404,7 +403,7 @@ namespace MivaTro.Enterprise.Infrastructure.Parameters.Deprecated
 
                 case ParameterType.Double:
                     double parsedDouble;
-                    if (!double.TryParse(unformatted, out parsedDouble))
+                    if (!double.TryParse(unformatted, NumberStyles.Float, CultureInfo.InvariantCulture, out parsedDouble))
                     {
                         Mismatch = true;
                         parsedDouble = 0.0;
