@@ -437,8 +437,8 @@ namespace MivaTro.Enterprise.Infrastructure.Parameters.Deprecated
         }
 
         /// <summary>
-        /// When Invoke is set and the caller is off its thread, the event is posted asynchronously.
-        /// Bound controls then receive it on their own thread, and this method returns before they
+        /// When Invoke is set and the caller is off its thread, the event is marshalled synchronously.
+        /// Bound controls then receive it on their own thread, and this method returns after they
         /// handle it.
         /// </summary>
         protected override void OnListChanged(ListChangedEventArgs args)
@@ -450,7 +450,7 @@ namespace MivaTro.Enterprise.Infrastructure.Parameters.Deprecated
             }
             // The delegate wraps base.OnListChanged so the posted call does not re-enter this
             // override and post again.
-            Invoke.BeginInvoke(new ListChangedDelegate(base.OnListChanged), new object[] { args });
+            Invoke.Invoke(new ListChangedDelegate(base.OnListChanged), new object[] { args });
         }
 
         private void OnParameterValueChanged(object sender, ParameterChangedEventArgs args)
