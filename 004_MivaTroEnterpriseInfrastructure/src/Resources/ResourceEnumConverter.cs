@@ -112,6 +112,8 @@ namespace MivaTro.Enterprise.Infrastructure.Resources
             if (value.Key.ToString() == text || value.Value == text)
                return value.Key;
          }
+         if (Enum.IsDefined(EnumType, text))
+            return Enum.Parse(EnumType, text);
          // Unknown text gives the default value instead of throwing.
          return defaultValue;
       }
