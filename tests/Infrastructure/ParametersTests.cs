@@ -142,6 +142,7 @@ namespace Shout.Tests.Infrastructure
                 var reloaded = new SettingsFile(path);
                 reloaded.UpdateSettings("Third", new ParameterList("Third"));
                 Assert.True(new SettingsFile(path).GetSettings<ParameterList>("General").GetBoolean("Offline"));
+                Assert.NotNull(new SettingsFile(path).GetSettings<ParameterList>("Other"));
             }
             finally
             {

@@ -167,7 +167,7 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
                 {
                     SettingsNode node = new SettingsNode(reader);
                     this.nodes[node.Name] = node;
-                    reader.Skip();
+                    reader.MoveToContent();
                 }
             }
         }
