@@ -274,6 +274,7 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
                 {
                     // Each unit setter raises Changed, and clamps at zero when unsigned; the units
                     // are applied in order from hours to frames.
+                    totalFrames = 0;
                     this.Hours = int.Parse(split[0]);
                     this.Minutes = int.Parse(split[1]);
                     this.Seconds = int.Parse(split[2]);
