@@ -284,6 +284,14 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
                 components.Dispose();
             }
 
+            if (disposing)
+            {
+                lock (NeedsLoading)
+                {
+                    NeedsLoading.Remove(this);
+                }
+            }
+
             base.Dispose(disposing);
         }
 
