@@ -366,6 +366,9 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 		protected void SetType( Type type )
 		{
 			this.itemType = type;
+			this.groupProperty = null;
+			this.enabledProperty = null;
+			this.CheckBoxes = false;
 
 			foreach ( var subItemRenderer in this.subItemRenderers )
 			{
@@ -961,7 +964,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 		{
 			// The row is inserted at the object's position in the source list, so the list must
 			// already contain it when ItemAdded fires.
-			int index = ( this.list as ListObject<T> ).IndexOf( value );
+			int sourceIndex = ( this.list as ListObject<T> ).IndexOf( value );
+			int index = this.list.Cast<object>().Take( sourceIndex ).Count( item => item != null && FindItem( item ) != null );
 			InsertItem( index, value );
 		}
 
