@@ -252,6 +252,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 			var lvGroup = new LVGROUP();
 			lvGroup.cbSize = (uint)Marshal.SizeOf(lvGroup);
 			lvGroup.state = (uint) state;
+			lvGroup.stateMask = LVGS_COLLAPSIBLE | LVGS_COLLAPSED;
 			lvGroup.mask = (uint) (ListViewGroupMask.State | ListViewGroupMask.uAlign);
 			lvGroup.iGroupId = index;
 			lvGroup.uAlign = (uint) 1;
