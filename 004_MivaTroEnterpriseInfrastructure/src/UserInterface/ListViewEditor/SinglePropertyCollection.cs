@@ -36,7 +36,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
         Header = 0x0001,
 
         [Description("iGroupId member is valid")]
-        GroupId = 0x0002,
+        GroupId = 0x0010,
 
         [Description("g is valid")]
         State = 0x0004,
