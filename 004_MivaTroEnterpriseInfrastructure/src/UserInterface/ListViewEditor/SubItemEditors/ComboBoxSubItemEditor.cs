@@ -104,7 +104,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
 				if (comboBox.DropDownStyle == ComboBoxStyle.DropDownList)
 					comboBox.SelectedItem = value;
 				else
-					comboBox.Text = value.ToString();
+					comboBox.Text = value == null ? string.Empty : value.ToString();
 			}
 		}
 
@@ -142,8 +142,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
 		{
 			base.Refresh();
 
-			// Clears the selection after the base refresh. For an editable combo, null.ToString()
-			// would throw.
+			// Clears the selection after the base refresh. For an editable combo, this empties
+			// the text.
 			Value = null;
 		}
 

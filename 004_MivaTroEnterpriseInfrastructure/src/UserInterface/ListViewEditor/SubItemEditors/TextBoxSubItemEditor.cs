@@ -78,8 +78,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
             }
             set
             {
-                // ToString is called directly, so value must not be null.
-                textBox.Text = value.ToString();
+                textBox.Text = value == null ? string.Empty : value.ToString();
             }
         }
 
