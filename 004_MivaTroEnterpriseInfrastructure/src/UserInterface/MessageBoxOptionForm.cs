@@ -244,7 +244,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 
                 // Heights grow with the label, which autosizes within its MaximumSize width; e.g.
                 // baseline 89 plus a 45-pixel label gives 134.
-                Height = heightWithoutMessage + messageLabel.Height;
+                Height = heightWithoutMessage + messageLabel.Height - (optionVisible ? 0 : optionPanel.Height);
             }
         }
 
