@@ -229,6 +229,11 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 				value = SliderMinimum;
 			else if (value > SliderMaximum)
 				value = SliderMaximum;
+			// The number box likewise throws outside its own bounds.
+			if (value < Minimum)
+				value = Minimum;
+			else if (value > Maximum)
+				value = Maximum;
 			modifiedNumericUpDown.Value = value;
 			trackBar.Value = value;
 			RegisterHandlers();
