@@ -91,7 +91,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
                         ToolStripMenuItem menuItem = i as ToolStripMenuItem;
                         // Requires an exact runtime type match before Equals; a value not found
                         // leaves the selection and text unchanged.
-                        if (menuItem.Tag != null && menuItem.Tag.GetType() == value.GetType() && menuItem.Tag.Equals(value))
+                        if (value != null && menuItem.Tag != null && menuItem.Tag.GetType() == value.GetType() && menuItem.Tag.Equals(value))
                         {
                             // Only one item is checked at a time.
                             ClearAllCheckedItems();
@@ -337,9 +337,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
                 if (item is ToolStripMenuItem)
                 {
                     ToolStripMenuItem menuItem = item as ToolStripMenuItem;
-                    // Tags are read without a null check, so items without a tag ahead of the
-                    // match throw here.
-                    if (menuItem.Tag.GetType() == obj.GetType() && menuItem.Tag.Equals(obj))
+                    // Items without a tag are skipped.
+                    if (menuItem.Tag != null && menuItem.Tag.GetType() == obj.GetType() && menuItem.Tag.Equals(obj))
                     {
                         // The loop stops right after removing, before the changed collection is
                         // enumerated again.
@@ -426,7 +425,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
         {
             menuIsShowing = false;
             // Picking an object of the selectable type selects it before other handling.
-            if (e.ClickedItem is ToolStripMenuItem &&
+            if (e.ClickedItem is ToolStripMenuItem && e.ClickedItem.Tag != null &&
                 e.ClickedItem.Tag.GetType() == SelectableObjectType)
                 SelectedObject = e.ClickedItem.Tag;
 
