@@ -236,7 +236,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 				{
 					using (Graphics g = Graphics.FromImage(image))
 					{
-						TreeViewToggleSize = treeViewPlusNormal.GetPartSize(g, ThemeSizeType.Draw);
+						TreeViewToggleSize = treeViewPlusNormal != null ? treeViewPlusNormal.GetPartSize(g, ThemeSizeType.Draw) : new Size((int)(GraphicsExtensions.Dpi * 16), (int)(GraphicsExtensions.Dpi * 16));
 					}
 				}
 			}
