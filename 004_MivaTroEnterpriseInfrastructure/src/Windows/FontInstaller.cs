@@ -99,6 +99,7 @@ namespace MivaTro.Enterprise.Infrastructure.Windows
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
