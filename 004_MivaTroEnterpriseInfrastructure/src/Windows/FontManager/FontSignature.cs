@@ -7,10 +7,10 @@ namespace MivaTro.Enterprise.Infrastructure.Windows.FontManager
 	/// </summary>
 	public struct FontSignature
 	{
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
-		public readonly long[] fsCsb;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+		public readonly int[] fsUsb;
 
 		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
-		public readonly int[] fsUsb;
+		public readonly long[] fsCsb;
 	}
 }
