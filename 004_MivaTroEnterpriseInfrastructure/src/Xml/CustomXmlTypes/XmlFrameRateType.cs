@@ -14,9 +14,10 @@ namespace MivaTro.Enterprise.Infrastructure.Xml.CustomXmlTypes
 
 		public override string ConvertTypeToText(object value)
 		{
-			// The plain text form carries Rate with no i/p suffix, unlike WriteObject, which
-			// writes FieldRate with a suffix.
-			return ((FrameRate) value).Rate.ToString(CultureInfo.InvariantCulture);
+			// The plain text form keeps a progressive rate as plain Rate; an interlaced one is
+			// written as WriteObject writes it, FieldRate with an i suffix.
+			var frameRate = (FrameRate) value;
+			return frameRate.FieldRate.ToString(CultureInfo.InvariantCulture) + (frameRate.Interlaced ? "i" : string.Empty);
 		}
 
 		public override object ReadObject(XmlTypeNode node)
