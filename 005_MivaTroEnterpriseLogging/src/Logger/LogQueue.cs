@@ -60,7 +60,7 @@ namespace MivaTro.Enterprise.Logging.Logger
                         logEntry.Time = DateTime.Now;
                         logEntry.Level = LogLevel.Info;
                         logEntry.Category = "Default";
-                        logEntry.Message = entry.ToString();
+                        logEntry.Message = Convert.ToString(entry);
                         logEntry.SkipMetrics = true;
                     }
 
