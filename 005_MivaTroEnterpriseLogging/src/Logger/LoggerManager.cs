@@ -273,12 +273,13 @@ namespace MivaTro.Enterprise.Logging.Logger
 
             string fileName = DateTime.Now.ToString(FolderDateTimeFormat) + LogFileExtension;
             bool opened = false;
+            bool retried = false;
             // Headers are written only when the file is new to this open; reopening an existing
             // file appends without them.
             writeHeaders = !File.Exists(currentLogFile);
 
             // Loops until a file below MaxLogFileSize opens; an over-size file rolls to a new
-            // timestamped name and any open failure retries under a millisecond name.
+            // timestamped name and an open failure retries once under a millisecond name, then leaves no file open.
             while (!opened)
             {
                 try
@@ -314,6 +315,9 @@ namespace MivaTro.Enterprise.Logging.Logger
                 catch (Exception)
                 {
                     CloseLogFile();
+                    if (retried)
+                        return;
+                    retried = true;
                     // Milliseconds in the name make a fresh path after a locked or failing file,
                     // e.g. "2024-03-05 14_07_09_123.log".
                     fileName = DateTime.Now.ToString(FileRenameDateTimeFormat) + LogFileExtension;
@@ -334,11 +338,17 @@ namespace MivaTro.Enterprise.Logging.Logger
             if (!ShouldWriteCategory(entry.Category))
                 return;
 
+            // A file that could not be opened drops the entry.
+            if (writer == null)
+                return;
+
             // Checked per entry so one batch can roll over mid-way.
             if (writer.BaseStream.Length >= MaxLogFileSize)
             {
                 CloseLogFile();
                 OpenLogFile();
+                if (writer == null)
+                    return;
             }
 
             builder.Length = 0;
