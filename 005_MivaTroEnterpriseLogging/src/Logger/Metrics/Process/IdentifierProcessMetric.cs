@@ -56,8 +56,8 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
 
         public ProcessMetricType Type
         {
-            // This metric reports ProcessMetricType.Uptime as its type.
-            get { return ProcessMetricType.Uptime; }
+            // This metric reports ProcessMetricType.Identifier as its type.
+            get { return ProcessMetricType.Identifier; }
         }
 
         public IProcessMetric GetNext(System.Diagnostics.Process process)

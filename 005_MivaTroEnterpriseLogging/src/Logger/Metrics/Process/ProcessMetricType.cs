@@ -16,5 +16,7 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
         Uptime,
 
         ProcessorUsage,
+
+        Identifier,
     }
 }
