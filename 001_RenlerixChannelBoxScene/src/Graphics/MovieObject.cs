@@ -72,16 +72,16 @@ namespace Renlerix.ChannelBox.Scene.Graphics
             {
                 case PropertyType.File:
                     // A null value throws here after the base call has already stored it.
-                    string aviPath = value.ToString();
+                    string moviePath = value.ToString();
                     // Missing paths leave Width, Height and Length at their previous values rather
                     // than clearing them.
-                    if (System.IO.File.Exists(aviPath))
+                    if (System.IO.File.Exists(moviePath))
                     {
                         using (QuickTimeObject quickTimeObject= new QuickTimeObject ())
                         {
                         // Only a successful open overwrites the size; a failed open keeps the
                         // earlier dimensions.
-                        if (quickTimeObject.OpenFile(aviPath))
+                        if (quickTimeObject.OpenFile(moviePath))
                         {
                             Width = (int) quickTimeObject.Width;
                             Height = (int)quickTimeObject.Height;

@@ -318,11 +318,11 @@ namespace Renlerix.ChannelBox.Scene.Keyframes
         {
             // The flag is true when the property is new, so PropertyAdded fires once before
             // PropertyChanged.
-            bool isExistingProperty = !Exists(type);
+            bool isNewProperty = !Exists(type);
 
             properties[type] = value;
 
-            if (isExistingProperty && propertyAdded != null)
+            if (isNewProperty && propertyAdded != null)
             {
                 propertyAdded(type);
             }

@@ -73,16 +73,16 @@ namespace Renlerix.ChannelBox.Scene.Objects
 		/// </summary>
 		public GraphicsLayer GetGraphicsLayer()
 		{
-			var g = ObjectsRecursive.FirstOrDefault(item => item is GraphicsLayer);
-			if (g == null)
+			var layer = ObjectsRecursive.FirstOrDefault(item => item is GraphicsLayer);
+			if (layer == null)
 			{
-				g = new GraphicsLayer();
-				g.Parent = scene.Canvas;
-				g.Initialize();
-				Objects.Add(g);
+				layer = new GraphicsLayer();
+				layer.Parent = scene.Canvas;
+				layer.Initialize();
+				Objects.Add(layer);
 			}
 
-			return g as GraphicsLayer;
+			return layer as GraphicsLayer;
 		}
 
 		#endregion		

@@ -68,15 +68,15 @@ namespace Renlerix.ChannelBox.Scene.Objects
         /// </summary>
         private void GenerateName(ISceneObject sceneObject)
         {
-            int _index = 0;
+            int index = 0;
 
             string name = "";
 
             do
             {
-                _index++;
+                index++;
 
-                name = sceneObject.DefaultName + " " + _index;
+                name = sceneObject.DefaultName + " " + index;
             }
             while (parent.Scene.FindSceneObject(name) != null);
 
@@ -158,9 +158,9 @@ namespace Renlerix.ChannelBox.Scene.Objects
             {
                 if (!typeNameTable.ContainsValue(child.Name)) continue;
 
-                Type _type = null;
+                Type objectType = null;
 
-                // A "Text" node without a "Type" child leaves _type null, and CreateInstance then
+                // A "Text" node without a "Type" child leaves objectType null, and CreateInstance then
                 // throws. An unknown Type value skips the node.
                 if (child.Name == "Text")
                 {
@@ -171,10 +171,10 @@ namespace Renlerix.ChannelBox.Scene.Objects
                         switch (typeNode.Text)
                         {
                             case "2D Template":
-                                _type = typeof(_2dTemplateObject);
+                                objectType = typeof(_2dTemplateObject);
                                 break;
                             case _3dTemplateObject.TypeName:
-                                _type = typeof(_3dTemplateObject);
+                                objectType = typeof(_3dTemplateObject);
                                 break;
                             default:
                                 continue;
@@ -187,20 +187,20 @@ namespace Renlerix.ChannelBox.Scene.Objects
                     // only match.
                     KeyValuePair<Type, string> item = typeNameTable.First(i => i.Value == child.Name);
 
-                    _type = item.Key;
+                    objectType = item.Key;
                 }
 
-                T _t = (T)Activator.CreateInstance(_type);
+                T sceneObject = (T)Activator.CreateInstance(objectType);
 
                 
                 // Parent is set and the object added before its properties are read, so property
                 // setters can already reach the scene.
-                _t.Parent = parent;
-                base.Add(_t);
+                sceneObject.Parent = parent;
+                base.Add(sceneObject);
 
-                XmlType t = _type.GetXmlType();
+                XmlType objectXmlType = objectType.GetXmlType();
 
-                t.ReadProperties(child, _t);
+                objectXmlType.ReadProperties(child, sceneObject);
             }
         }
 

@@ -20,9 +20,9 @@ namespace Renlerix.ChannelBox.Scene.Graphics.Keyframes
 
             if (CoordinatesType == CoordinatesType.Screen)
             {
-                var scene = parent.Scene.Canvas.Resolution;
+                var resolution = parent.Scene.Canvas.Resolution;
 
-                SizeF canvasOffset = scene._3dTemplateCanvasOffset;
+                SizeF canvasOffset = resolution._3dTemplateCanvasOffset;
 
                 switch (type)
                 {
@@ -31,7 +31,7 @@ namespace Renlerix.ChannelBox.Scene.Graphics.Keyframes
 
                         // Maps 0..width onto -offset..+offset. With width 1920 and offset 8: x=960
                         // gives 0, and x=1920 gives 8.
-                        Position.X = canvasOffset.Width * 2 * (inputX / scene.Size.Width) - canvasOffset.Width;
+                        Position.X = canvasOffset.Width * 2 * (inputX / resolution.Size.Width) - canvasOffset.Width;
 
                         break;
                     case PropertyType.Y:
@@ -39,7 +39,7 @@ namespace Renlerix.ChannelBox.Scene.Graphics.Keyframes
 
                         // Y is flipped so that screen top becomes +offset. With height 1080 and
                         // offset 4.5: y=0 gives 4.5, and y=1080 gives -4.5.
-                        Position.Y = canvasOffset.Height - canvasOffset.Height * 2 * (inputY / scene.Size.Height);
+                        Position.Y = canvasOffset.Height - canvasOffset.Height * 2 * (inputY / resolution.Size.Height);
 
                         break;
                 }
