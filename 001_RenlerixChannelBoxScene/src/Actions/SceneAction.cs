@@ -208,7 +208,7 @@ namespace Renlerix.ChannelBox.Scene.Actions
             if (difference > TimeCode.Zero) {
                 // Example: previous at frame 10 with value 100, next at 20 with value 200, asked
                 // for 15: factor 0.5 gives 150.
-                factor = (double)(frame.TotalFrames - previousFrame.TotalFrames) / (double)difference.TotalFrames;
+                factor = (double)(frame.TotalFrames - previousFrame.TotalFrames) / difference.TotalFrames;
             }
 
             if (previousValue is int) {

@@ -90,7 +90,7 @@ namespace Renlerix.ChannelBox.Scene.Controls
 
                     // The item is added before its properties are read, so it has its parent while
                     // its values are loaded.
-                    this.Add(controller as IControlPanelObject);
+                    this.Add(controller);
 
                     XmlType controllerType = entry.Key.GetXmlType();
                     controllerType.ReadProperties(child, controller);

@@ -56,7 +56,7 @@ namespace Renlerix.ChannelBox.Scene.Objects
 
                 // A zero height gives an infinite or NaN ratio, because float division does not
                 // throw.
-                canvasAspectRatio = ((float)(Size.Width)) / (float)(Size.Height);
+                canvasAspectRatio = (float)Size.Width / Size.Height;
 
                 // A width of 720 is treated as standard definition with a fixed 4:3 output,
                 // whatever the height is.

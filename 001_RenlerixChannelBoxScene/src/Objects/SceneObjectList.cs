@@ -170,7 +170,7 @@ namespace Renlerix.ChannelBox.Scene.Objects
                     {
                         switch (typeNode.Text)
                         {
-                            case "2D Template":
+                            case _2dTemplateObject.TypeName:
                                 objectType = typeof(_2dTemplateObject);
                                 break;
                             case _3dTemplateObject.TypeName:
