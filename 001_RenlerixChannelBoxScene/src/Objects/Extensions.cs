@@ -11,26 +11,22 @@ namespace Renlerix.ChannelBox.Scene.Objects
 	{
 		public static bool CanCopy(this ISceneObject sceneObject)
 		{
-			var type = sceneObject.GetType();
-			return type.GetBoolAttribute<CanCopyAttribute>();
+			return sceneObject.GetType().GetBoolAttribute<CanCopyAttribute>();
 		}
 
 		public static bool CanCut(this ISceneObject sceneObject)
 		{
-			var type = sceneObject.GetType();
-			return type.GetBoolAttribute<CanCutAttribute>();
+			return sceneObject.GetType().GetBoolAttribute<CanCutAttribute>();
 		}
 
 		public static bool CanDelete(this ISceneObject sceneObject)
 		{
-			var type = sceneObject.GetType();
-			return type.GetBoolAttribute<CanDeleteAttribute>();
+			return sceneObject.GetType().GetBoolAttribute<CanDeleteAttribute>();
 		}
 
 		public static bool CanRename(this ISceneObject sceneObject)
 		{
-			var type = sceneObject.GetType();
-			return type.GetBoolAttribute<CanRenameAttribute>();
+			return sceneObject.GetType().GetBoolAttribute<CanRenameAttribute>();
 		}
 
 	}

@@ -10,8 +10,7 @@ namespace Renlerix.ChannelBox.Scene.Properties
 		/// </summary>
 		public ResourceFileFilterAttribute(string resourceName)
 		{
-			var manager = Resources.ResourceManager;
-			FileFilter = manager.GetString(resourceName);
+			FileFilter = Resources.ResourceManager.GetString(resourceName);
 		}
 
 		public string FileFilter { get; private set; }

@@ -57,8 +57,7 @@ namespace Renlerix.ChannelBox.Scene.Graphics.LyricSubObjects
             if (typeNameTable.ContainsValue(child.Name))
             {
                 KeyValuePair<Type, string> entry = typeNameTable.First(item => item.Value == child.Name);
-                var xmlType = entry.Key.GetXmlType();
-                child.TypeName = xmlType.TypeName;
+                child.TypeName = entry.Key.GetXmlType().TypeName;
                 child.Name = "Item";
             }
         }
