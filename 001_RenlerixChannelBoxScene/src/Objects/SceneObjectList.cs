@@ -25,8 +25,8 @@ namespace Renlerix.ChannelBox.Scene.Objects
         /// </summary>
         protected ISceneObjectList parent = null;
         /// <summary>
-        /// Shared by every closed type of this generic class, since the static constructor fills it
-        /// per closed type with the same entries.
+        /// Each closed type of this generic class has its own table; the static constructor runs
+        /// once per closed type and fills each table with the same entries.
         /// </summary>
         protected static Dictionary<Type, string> typeNameTable = null;
 
