@@ -190,9 +190,9 @@ namespace Renlerix.Enterprise.Automation.Devices
         }
 
         public void Startup(bool alwaysShowForm = false, bool showFormIfDeviceCountIsZero = true,
-            bool showFormIfDeviceFailsToConncect = true)
+            bool showFormIfDeviceFailsToConnect = true)
         {
-            this.showFormOnConnectionFailure = showFormIfDeviceFailsToConncect;
+            this.showFormOnConnectionFailure = showFormIfDeviceFailsToConnect;
 
             // Settings are read only when the file exists; otherwise the list keeps whatever it
             // already holds.

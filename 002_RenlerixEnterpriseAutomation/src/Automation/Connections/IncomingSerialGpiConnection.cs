@@ -169,9 +169,9 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 		/// accepted one on that pin. With the default 50, an edge 30 ms after the previous one is
 		/// dropped.
 		/// </summary>
-		private bool ShouldBreak(DateTime lastDsrTime, int bounceTime)
+		private bool ShouldBreak(DateTime lastChangeTime, int bounceTime)
 		{
-			return (DateTime.Now - lastDsrTime).TotalMilliseconds < bounceTime;
+			return (DateTime.Now - lastChangeTime).TotalMilliseconds < bounceTime;
 		}
 	}
 }

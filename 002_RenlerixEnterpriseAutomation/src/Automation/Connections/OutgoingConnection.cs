@@ -159,10 +159,10 @@ namespace Renlerix.Enterprise.Automation.Automation.Connections
 			return Encoding.GetString(response);
 		}
 
-		private byte[] GetData(string command, string delimiter, TimeSpan timeout, int numResposes)
+		private byte[] GetData(string command, string delimiter, TimeSpan timeout, int numResponses)
 		{
 			var cancel = false;
-			return GetData(command, delimiter, timeout, ref cancel, numResposes);
+			return GetData(command, delimiter, timeout, ref cancel, numResponses);
 		}
 
 		public virtual string GetResponse(string command)

@@ -289,7 +289,7 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
       form.Activated += this.FormActivated;
     }
 
-    private void DisconnectButtonClick(object sender, EventArgs e) {
+    private void DisconnectControlClick(object sender, EventArgs e) {
       var device = this.SelectedDevice;
       if(device != null) {
         this.disconnectButton.Enabled = false;
@@ -577,7 +577,7 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
       this.disconnectMenu.Name = "disconnectMenu";
       this.disconnectMenu.Size = new System.Drawing.Size(168, 22);
       this.disconnectMenu.Text = "Disconnect";
-      this.disconnectMenu.Click += new System.EventHandler(this.DisconnectButtonClick);
+      this.disconnectMenu.Click += new System.EventHandler(this.DisconnectControlClick);
       // 
       // toolStripMenuItem1
       // 
@@ -695,7 +695,7 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
       this.disconnectButton.Name = "disconnectButton";
       this.disconnectButton.Size = new System.Drawing.Size(87, 28);
       this.disconnectButton.Text = "Disconnect";
-      this.disconnectButton.Click += new System.EventHandler(this.DisconnectButtonClick);
+      this.disconnectButton.Click += new System.EventHandler(this.DisconnectControlClick);
       // 
       // commandListView
       // 

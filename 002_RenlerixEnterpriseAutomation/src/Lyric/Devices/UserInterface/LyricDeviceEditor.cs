@@ -251,13 +251,13 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
 
         private void NameTextBoxValidating(object sender, CancelEventArgs e)
         {
-            var originalName = this.nameTextBox.Text;
+            var name = this.nameTextBox.Text;
 
             // A name is rejected only when another device already uses it. Typing back the loaded
             // name is always allowed, even though FindDevice returns this same device.
-            if (DeviceManager.Instance.FindDevice(originalName) != null && originalName != this.originalName)
+            if (DeviceManager.Instance.FindDevice(name) != null && name != this.originalName)
             {
-                this.errorProvider1.SetError(this.nameTextBox, string.Format(Properties.Resources.NameAlreadyInUse, originalName));
+                this.errorProvider1.SetError(this.nameTextBox, string.Format(Properties.Resources.NameAlreadyInUse, name));
                 // Cancelling keeps focus in the text box and suppresses Validated, so a duplicate
                 // name never reaches the device.
                 e.Cancel = true;
