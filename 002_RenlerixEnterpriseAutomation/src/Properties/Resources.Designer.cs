@@ -805,7 +805,7 @@ namespace Renlerix.Enterprise.Automation.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Lyric Message Files (*.lym)|*.lym.
+        ///   Looks up a localized string similar to Lyric Message Files (*.lyr)|*.lyr.
         /// </summary>
         internal static string LyricMessageFilter {
             get {
