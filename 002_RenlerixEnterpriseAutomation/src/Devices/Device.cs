@@ -123,8 +123,7 @@ namespace Renlerix.Enterprise.Automation.Devices
             // Any type string other than "Serial", including null, is reported as Network.
             get
             {
-                var type = this.connection.Type;
-                switch (type)
+                switch (this.connection.Type)
                 {
                     default:
                         return OutgoingConnectionType.Network;

@@ -234,10 +234,9 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
       }
       foreach(var item in items) {
         for(int i = 0; i < this.commandListView.Columns.Count; i++) {
-          var subItemText = item.SubItems[i].Text;
           // Cells are trimmed and joined by tabs, with CRLF ending each row, so the text pastes
           // into a spreadsheet as a table.
-          text.Append(subItemText.Trim());
+          text.Append(item.SubItems[i].Text.Trim());
           text.Append(i < this.commandListView.Columns.Count - 1 ? "\t" : "\r\n");
         }
       }

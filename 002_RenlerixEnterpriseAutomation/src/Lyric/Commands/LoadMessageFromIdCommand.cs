@@ -34,8 +34,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Commands
             if (frameBuffer == FrameBufferType.Active)
                 throw new ArgumentException("Invalid frame buffer argument. Frame buffer target must be specific (e.g. Fb1, Fb2, etc).");
 
-            int frameBufferId = (int)frameBuffer;
-            return string.Format(Command, frameBufferId, messageId);
+            return string.Format(Command, (int)frameBuffer, messageId);
         }
 
         /// <summary>

@@ -141,8 +141,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices
             // first known message.
             if (openFileDialog.InitialDirectory == string.Empty && messages.Count > 0)
             {
-                string initialDirectory = Path.GetDirectoryName(messages[0].File);
-                openFileDialog.InitialDirectory = initialDirectory;
+                openFileDialog.InitialDirectory = Path.GetDirectoryName(messages[0].File);
             }
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
@@ -170,8 +169,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices
 
             // A reply of "*" counts as success, an empty reply as no response, and anything else
             // as an invalid response.
-            string response = Connection.GetResponse(command, numResponses);
-            return GetCommandResult(response);
+            return GetCommandResult(Connection.GetResponse(command, numResponses));
         }
 
         public LyricMessage FindMessage(string messageId)
@@ -294,8 +292,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices
 
         private void ShowUpdateMessageError(object state)
         {
-            string title = Resources.ErrorUpdatingMessageMetadataTitle;
-            MessageBox.Show(Resources.ErrorUpdatingMessageMetadataMessage, title, MessageBoxButtons.OK,
+            MessageBox.Show(Resources.ErrorUpdatingMessageMetadataMessage, Resources.ErrorUpdatingMessageMetadataTitle, MessageBoxButtons.OK,
                             MessageBoxIcon.Error);
         }
 

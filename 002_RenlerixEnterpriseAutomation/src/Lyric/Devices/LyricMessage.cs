@@ -179,8 +179,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices
 
             foreach (LyricNode node in Nodes)
             {
-                IEnumerable<ILyricTemplate> templates = node.GetTemplates();
-                this.templates.AddRange(templates);
+                templates.AddRange(node.GetTemplates());
             }
         }
     }

@@ -50,13 +50,12 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.Nodes
                         // The XML type is looked up per child, because each child may map to a
                         // different node class.
                         var xmlTypeFromTable = typeFromTable.GetXmlType();
-                        object rtn = xmlTypeFromTable.ReadObject(child);
+                        object value = xmlTypeFromTable.ReadObject(child);
                         
                         // If the node could be loaded, add the node
-                        if (rtn is LyricNode)
+                        if (value is LyricNode)
                         {
-                            LyricNode lyricNode = rtn as LyricNode;
-                            base.Add(lyricNode);
+                            base.Add((LyricNode)value);
                         }
                     }
                 }

@@ -28,11 +28,10 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.Templates
             {
                 if (template.Name == "Template")
                 {
-                    object rtn = templateXmlType.ReadObject(template);
-                    if (rtn is ILyricTemplate)
+                    object value = templateXmlType.ReadObject(template);
+                    if (value is ILyricTemplate)
                     {
-                        ILyricTemplate tmplt = rtn as ILyricTemplate;
-                        this.Add(tmplt);
+                        this.Add((ILyricTemplate)value);
                     }
                 }
             }

@@ -213,8 +213,7 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
 
         private void FrameBufferComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
-            var selectedFrameBuffer = (FrameBufferType)this.frameBufferComboBox.SelectedItem;
-            this.device.FrameBuffer = selectedFrameBuffer;
+            this.device.FrameBuffer = (FrameBufferType)this.frameBufferComboBox.SelectedItem;
         }
 
         private void ImagesCheckBoxCheckedChanged(object sender, EventArgs e)
@@ -294,13 +293,11 @@ namespace Renlerix.Enterprise.Automation.Lyric.Devices.UserInterface
         {
             if (device.Connection is OutgoingNetworkConnection)
             {
-                var connection = device.Connection as OutgoingNetworkConnection;
-                this.outgoingNetworkConnectionEditor.Object = connection;
+                this.outgoingNetworkConnectionEditor.Object = (OutgoingNetworkConnection)device.Connection;
             }
             else if (device.Connection is OutgoingSerialConnection)
             {
-                var connection = device.Connection as OutgoingSerialConnection;
-                this.outgoingSerialConnectionEditor.Object = connection;
+                this.outgoingSerialConnectionEditor.Object = (OutgoingSerialConnection)device.Connection;
             }
 
             // Exactly one connection editor is shown at a time. Changing visibility triggers
