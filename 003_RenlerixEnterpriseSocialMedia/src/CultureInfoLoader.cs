@@ -22,12 +22,12 @@ namespace Renlerix.Enterprise.SocialMedia
         {
             var file = new CultureInfoFile();
 
-            string appDateFilename = FileIo.FormatAppDataPath(Filename);
+            string appDataFilename = FileIo.FormatAppDataPath(Filename);
             // Without a settings file the system culture is used; a file that fails to read lets
             // its exception propagate to the caller.
-            if (File.Exists(appDateFilename))
+            if (File.Exists(appDataFilename))
             {
-                file.ReadObject(appDateFilename);
+                file.ReadObject(appDataFilename);
 
                 if (file.Languages.UseSystemCulture == false)
                 {

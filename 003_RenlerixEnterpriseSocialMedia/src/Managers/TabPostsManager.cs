@@ -241,17 +241,17 @@ namespace Renlerix.Enterprise.SocialMedia.Managers
                 this.inputLocker.EnterReadLock();
 
                 // The HashSet drops a post that appears in several tabs or in both directions.
-                HashSet<UserPost> htgs = new HashSet<UserPost>();
+                HashSet<UserPost> uniquePosts = new HashSet<UserPost>();
                 // Each per-tab list is read under its own lock, so an insert running at the
                 // same moment on a tab cannot break the enumeration.
                 foreach(List<UserPost> list in this.inputPosts.Values)
                     lock (list)
-                        htgs.UnionWith(list);
+                        uniquePosts.UnionWith(list);
                 foreach(List<UserPost> list in this.outputPosts.Values)
                     lock (list)
-                        htgs.UnionWith(list);
+                        uniquePosts.UnionWith(list);
 
-                return htgs.ToList();
+                return uniquePosts.ToList();
             
             }finally{
 
@@ -272,13 +272,13 @@ namespace Renlerix.Enterprise.SocialMedia.Managers
             try{
                 this.outputLocker.EnterReadLock();
 
-                HashSet<UserPost> htgs = new HashSet<UserPost>();
+                HashSet<UserPost> uniquePosts = new HashSet<UserPost>();
                 
                 foreach(List<UserPost> list in this.outputPosts.Values)
                     lock (list)
-                        htgs.UnionWith(list);
+                        uniquePosts.UnionWith(list);
 
-                return htgs.ToList();
+                return uniquePosts.ToList();
             
             }finally{
 

@@ -85,7 +85,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts
             // 
             resources.ApplyResources(this.postBox, "postBox");
             this.postBox.Name = "postBox";
-            this.postBox.TextChanged += new System.EventHandler(this.OnOnPostBoxTextChanged);
+            this.postBox.TextChanged += new System.EventHandler(this.OnPostBoxTextChanged);
             this.postBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnPostBoxKeyUp);
             // 
             // edgeLabel1

@@ -232,7 +232,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts
             SetPreviewImage();
         }
 
-        private void OnOnPostBoxTextChanged(object sender, EventArgs e)
+        private void OnPostBoxTextChanged(object sender, EventArgs e)
         {
             characterCountLabel.Text = postBox.Text.Length.ToCharacterCountText();
         }

@@ -166,9 +166,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.SearchTokens
       if (VisualStyleRenderer.IsSupported)
       {
         // The hot toolbar button is drawn a little larger than the icon so it frames it.
-        var borderRectangel = new Rectangle(bounds.X - 2, bounds.Y - 3, bounds.Width + 4, bounds.Height + 6);
+        var borderRectangle = new Rectangle(bounds.X - 2, bounds.Y - 3, bounds.Width + 4, bounds.Height + 6);
 
-        VisualStyleRenderer.DrawBackground(graphics, borderRectangel);
+        VisualStyleRenderer.DrawBackground(graphics, borderRectangle);
         
         return;
       }

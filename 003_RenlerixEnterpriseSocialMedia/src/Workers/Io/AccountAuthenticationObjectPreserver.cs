@@ -39,9 +39,9 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                 try
                 {
                     var binary = new BinaryFormatter();
-                    var stream = (AccountAuthenticationManager)binary.Deserialize(fs);
+                    var savedManager = (AccountAuthenticationManager)binary.Deserialize(fs);
 
-                    manager.CloneFrom(stream);
+                    manager.CloneFrom(savedManager);
                 }
                 catch (Exception)
                 {

@@ -128,9 +128,9 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                 }
                 try
                 {
-                    using (Image composite = Image.FromFile(imageLocation))
+                    using (Image image = Image.FromFile(imageLocation))
                     {
-                        composite.Save(imageName);
+                        image.Save(imageName);
                         return imageName;
                     }
                 }
@@ -151,13 +151,13 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
             {
                 if (File.Exists(filename))
                 {
-                    using (Image composite = Image.FromFile(filename))
+                    using (Image image = Image.FromFile(filename))
                     {
                         if (rescale)
                         {
-                            return composite.GetThumbnail(new Size(32, 32));
+                            return image.GetThumbnail(new Size(32, 32));
                         }
-                        return new Bitmap(composite);
+                        return new Bitmap(image);
                     }
                 }
             }
@@ -180,10 +180,10 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                 {
                     if (userPost.HasPostImage)
                     {
-                        string composite = SaveImageFromFile(userPost.PostImageUrl);
-                        if (!userPost.HasPostImageLocation || !string.IsNullOrEmpty(composite))
+                        string savedLocation = SaveImageFromFile(userPost.PostImageUrl);
+                        if (!userPost.HasPostImageLocation || !string.IsNullOrEmpty(savedLocation))
                         {
-                            userPost.PostImageLocation = composite;
+                            userPost.PostImageLocation = savedLocation;
                         }
                         controller.StoreImage(userPost.PostImageLocation);
                     }
@@ -193,10 +193,10 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
                     SetImageLocation(userPost, tab);
                     if (userPost.HasPostImage)
                     {
-                        string composite = SaveImageFromUrl(userPost.PostImageUrl);
-                        if (!userPost.HasPostImageLocation || !string.IsNullOrEmpty(composite))
+                        string savedLocation = SaveImageFromUrl(userPost.PostImageUrl);
+                        if (!userPost.HasPostImageLocation || !string.IsNullOrEmpty(savedLocation))
                         {
-                            userPost.PostImageLocation = composite;
+                            userPost.PostImageLocation = savedLocation;
                         }
                         controller.StoreImage(userPost.PostImageLocation);
                     }

@@ -121,9 +121,9 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
             }
             catch { /* Suppress Exceptions */ }
 
-            var errrorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, account.Name);
-            page.UpdateStatus(errrorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errrorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
+            var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, account.Name);
+            page.UpdateStatus(errorText, ProgressBarAction.AsIs);
+            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserList>();
         }
 
@@ -150,9 +150,9 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
             }
             catch { /* Suppress Exceptions */ }
 
-            var errrorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, list.Name);
-            page.UpdateStatus(errrorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errrorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
+            var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, list.Name);
+            page.UpdateStatus(errorText, ProgressBarAction.AsIs);
+            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserPost>();
         }
 
@@ -166,9 +166,9 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
                 return GetPaginatedPosts(httpResponse, numPosts);
             }
 
-            var errrorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, account.Name);
-            page.UpdateStatus(errrorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errrorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
+            var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, account.Name);
+            page.UpdateStatus(errorText, ProgressBarAction.AsIs);
+            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserPost>();
         }
 
@@ -184,9 +184,9 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
                 return GetPaginatedPosts(httpResponse, numPosts);
             }
 
-            var errrorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, query);
-            page.UpdateStatus(errrorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errrorText, MaskAccessToken(queryUrl)), httpResponse.Exception, LogLevel.Debug);
+            var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, query);
+            page.UpdateStatus(errorText, ProgressBarAction.AsIs);
+            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(queryUrl)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserPost>();
         }
 
