@@ -202,7 +202,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                                 SourceConstantAlpha = 255,
                                 AlphaFormat = TransparencyApi.AcSrcAlpha
                             };
-                TransparencyApi.UpdateLayeredWindow(Handle, screenDc, ref topPos, ref size, memDc, ref pointSource, 0, ref blend, TransparencyApi.Ulw32Alpha);
+                TransparencyApi.UpdateLayeredWindow(Handle, screenDc, ref topPos, ref size, memDc, ref pointSource, 0, ref blend, TransparencyApi.UlwAlpha);
                 bitmap.Dispose();
 
                 TransparencyApi.ReleaseDC(IntPtr.Zero, screenDc);

@@ -11,7 +11,7 @@ namespace Renlerix.Enterprise.SocialMedia.Common.Helpers
     {
         public const byte AcSrcOver = 0x00;
         public const byte AcSrcAlpha = 0x01;
-        public const int Ulw32Alpha = 0x02;
+        public const int UlwAlpha = 0x02;
 
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct BlendFunction
