@@ -345,8 +345,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
         /// <param name="e"><see cref="EventArgs"/> associated with event.</param>
         private void OnBlacklistPostCheckBoxCheckedChanged(object sender, EventArgs e)
         {
-            var value = blacklistPostsCheckBox.Checked;
-            options.BlacklistAfterAir = value;
+            options.BlacklistAfterAir = blacklistPostsCheckBox.Checked;
             UpdatePlaybackOptions();
         }
 
@@ -357,8 +356,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
         /// <param name="e"><see cref="EventArgs"/> associated with event.</param>
         private void OnDeletePostCheckBoxCheckedChanged(object sender, EventArgs e)
         {
-            var value = deletePostCheckBox.Checked;
-            options.DeleteAfterAir = value;
+            options.DeleteAfterAir = deletePostCheckBox.Checked;
             UpdatePlaybackOptions();
         }
 
@@ -464,8 +462,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
         /// <param name="e"><see cref="EventArgs"/> associated with event.</param>
         private void OnFrameBufferComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
-            var type = (FrameBufferType)frameBufferComboBox.SelectedItem;
-            options.FrameBuffer = type;
+            options.FrameBuffer = (FrameBufferType)frameBufferComboBox.SelectedItem;
         }
 
         /// <summary>
@@ -475,8 +472,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
         /// <param name="e"><see cref="EventArgs"/> associated with event.</param>
         private void OnLoopPlaybackCheckedChanged(object sender, EventArgs e)
         {
-            var value = loopPlayback.Checked;
-            options.LoopPlayback = value;
+            options.LoopPlayback = loopPlayback.Checked;
             UpdatePlaybackOptions();
         }
 
@@ -487,8 +483,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
         /// <param name="e"><see cref="EventArgs"/> associated with event.</param>
         private void OnOtherTabPlaybackCheckBoxCheckedChanged(object sender, EventArgs e)
         {
-            var value = otherTabPlaybackCheckBox.Checked;
-            options.StartPlaybackForOtherTab = value;
+            options.StartPlaybackForOtherTab = otherTabPlaybackCheckBox.Checked;
             UpdatePlaybackOptions();
         }
 
