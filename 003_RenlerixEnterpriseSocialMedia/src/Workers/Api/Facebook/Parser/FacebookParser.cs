@@ -152,24 +152,24 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Facebook.Parser
             // authentication.
             switch (exception.Error.Code)
             {
-                case 190: //OAuth exceptions
+                case FacebookErrorCodes.OAuthErrorCode: //OAuth exceptions
                     switch (exception.Error.Error_SubCode)
                     {
-                        case 458:
+                        case FacebookErrorCodes.AppNotInstalledSubCode:
                             return FailReason.UserHasNotAuthorizedApplication;
-                        case 460:
+                        case FacebookErrorCodes.PasswordChangedSubCode:
                             return FailReason.SessionDeauthorized;
-                        case 463:
+                        case FacebookErrorCodes.TokenExpiredSubCode:
                             return FailReason.SessionExpired;
-                        case 467:
+                        case FacebookErrorCodes.InvalidAccessTokenSubCode:
                             return FailReason.APISessionRequired;
-                        case 459:
-                        case 464:
+                        case FacebookErrorCodes.UserCheckpointedSubCode:
+                        case FacebookErrorCodes.UnconfirmedUserSubCode:
                             return FailReason.ConfirmedUser;
                         default:
                             return FailReason.Other;
                     }
-                case 2500:
+                case FacebookErrorCodes.GraphAccessTokenMissingErrorCode:
                     return FailReason.DoesntContainPermission;
                 default:
                     return FailReason.None;
