@@ -127,11 +127,11 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
         }
 
         public bool IsFavoriteList {
-            get { return SelectedList.Id == "FavoriteMessages"; }
+            get { return SelectedList.Id == FavoriteMessages.FavoriteMessagesId; }
         }
 
         public bool IsModMessagesList {
-            get { return SelectedList.Id == "ModMessages"; }
+            get { return SelectedList.Id == ModeratorMessages.ModMessagesId; }
         }
 
         public bool LockMove { get; set; }
@@ -556,15 +556,15 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
         /// messages at 1, favourites at 2. AddList must therefore add them first and in that order.
         /// </summary>
         public void SelectList(IFilterType list, bool isMod) {
-            if (list.Id.Equals("AllPosts")) {
+            if (list.Id.Equals(UserList.AllPostsId)) {
                 SelectList(0, isMod);
                 return;
             }
-            if (list.Id.Equals("ModMessages")) {
+            if (list.Id.Equals(ModeratorMessages.ModMessagesId)) {
                 SelectList(1, isMod);
                 return;
             }
-            if (list.Id.Equals("FavoriteMessages")) {
+            if (list.Id.Equals(FavoriteMessages.FavoriteMessagesId)) {
                 SelectList(2, isMod);
                 return;
             }
@@ -1190,7 +1190,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
 
         private void OnInputContextMenuOpening(object sender, CancelEventArgs e) {
             inputResetCounterToolStripMenuItem.Visible = controller.AutoMovePlayed || controller.ShowPlayCount;
-            favoriteInputToolStripMenuItem.Visible = SelectedList.Id != "ModMessages" && !IsFavoriteList;
+            favoriteInputToolStripMenuItem.Visible = SelectedList.Id != ModeratorMessages.ModMessagesId && !IsFavoriteList;
             // The menu does not open with no selection.
             e.Cancel = !InputSelection();
             ResetPreviews(inputView, true, false);
@@ -1240,7 +1240,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             if (filter == null) {
                 return;
             }
-            ToggleModMessageButtons(filter.Id.Equals("ModMessages"));
+            ToggleModMessageButtons(filter.Id.Equals(ModeratorMessages.ModMessagesId));
             controller.ChangeFilter(filter, false);
         }
 

@@ -179,7 +179,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             view.AddList(new UserList
             {
                 Name = Resources.AllTweetsText,
-                Id = "AllPosts",
+                Id = UserList.AllPostsId,
                 FilterType = FilterType.AllPosts,
                 SocialMediaDataSourceType = SocialMediaDataSourceType.None
             });
@@ -936,7 +936,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                 }));
                 return;
             }
-            view.SelectList(list, list.Id.Equals("ModMessages"));
+            view.SelectList(list, list.Id.Equals(ModeratorMessages.ModMessagesId));
         }
 
         public void SelectList(int list)
@@ -1016,7 +1016,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                 return;
             // Only favourites and moderator messages are reloaded on activation, because those two
             // are shared across tabs.
-            if (list.Id == "FavoriteMessages" || list.Id == "ModMessages")
+            if (list.Id == FavoriteMessages.FavoriteMessagesId || list.Id == ModeratorMessages.ModMessagesId)
             {
                 ChangeFilter(list);
             }
@@ -1487,7 +1487,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
             var input = tabController.PostsManager.GetCopyOfInput(UserTab);
             // Moderator messages keep their stored order. Every other list is sorted newest first.
-            if (newList.Id != "ModMessages")
+            if (newList.Id != ModeratorMessages.ModMessagesId)
             {
                 input.Sort((a, b) => b.CreatedAt.CompareTo(a.CreatedAt));
             }

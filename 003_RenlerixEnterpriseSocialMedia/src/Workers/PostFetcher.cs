@@ -61,16 +61,16 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
             // application, not the tab, and are not filtered by Outputted.
             switch (newList.Id)
             {
-                case "AllPosts":
+                case UserList.AllPostsId:
                     return this.GetAllPostsForInput(view);
-                case "AccountId":
+                case Account.AccountId:
                     return this.GetPostsForAccountForInput(newList as Account);
-                case "ModMessages":
+                case ModeratorMessages.ModMessagesId:
                     return
                         this.applicationController.ModeratorMessages.Posts.ToList();
-                case "FavoriteMessages":
+                case FavoriteMessages.FavoriteMessagesId:
                     return this.applicationController.FavoriteMessages.Posts.ToList();
-                case "SearchToken":
+                case SearchToken.SearchTokenId:
                     return this.GetPostsForSearchTokenForInput(view, newList as SearchToken);
                 default:
                     return this.GetPostsForListForInput(view, newList as UserList);

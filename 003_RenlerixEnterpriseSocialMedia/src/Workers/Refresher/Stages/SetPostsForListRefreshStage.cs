@@ -23,22 +23,22 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
             }
 
             IFilterType selectedList = info.SelectedList;
-            if (selectedList != null && !selectedList.Id.Equals("AllPosts"))
+            if (selectedList != null && !selectedList.Id.Equals(UserList.AllPostsId))
             {
                 // These filters have no feed of their own to fetch.
-                if (selectedList.Id.Equals("ModMessages") || selectedList.Id.Equals("FavoriteMessages"))
+                if (selectedList.Id.Equals(ModeratorMessages.ModMessagesId) || selectedList.Id.Equals(FavoriteMessages.FavoriteMessagesId))
                 {
                     return;
                 }
 
-                if (selectedList.Id.Equals("AccountId"))
+                if (selectedList.Id.Equals(Account.AccountId))
                 {
                     // Each fetch is capped at NumberPosts.
                     applicationController.PostSetter.SetPostsForAccount(selectedList as Account, info.UserTab.GeneralOptions.NumberPosts, info.UserTabPage);
                     return;
                 }
 
-                if (selectedList.Id.Equals("SearchToken"))
+                if (selectedList.Id.Equals(SearchToken.SearchTokenId))
                 {
                     applicationController.PostSetter.SetPostsForSearchToken(selectedList as SearchToken, info.UserTab.GeneralOptions.NumberPosts, info.UserTabPage);
                     return;

@@ -23,12 +23,12 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
             {
                 // These built-in filters are not held in any manager, so they are kept as they
                 // are.
-                if (selectedList.Id.Equals("AllPosts") || selectedList.Id.Equals("ModMessages") || selectedList.Id.Equals("FavoriteMessages"))
+                if (selectedList.Id.Equals(UserList.AllPostsId) || selectedList.Id.Equals(ModeratorMessages.ModMessagesId) || selectedList.Id.Equals(FavoriteMessages.FavoriteMessagesId))
                 {
                     return;
                 }
 
-                if (selectedList.Id.Equals("AccountId"))
+                if (selectedList.Id.Equals(Account.AccountId))
                 {
                     // If the filter is no longer present, SelectedList becomes null and the later
                     // stages treat it as nothing being selected.
@@ -36,7 +36,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
                     return;
                 }
 
-                if (selectedList.Id.Equals("SearchToken"))
+                if (selectedList.Id.Equals(SearchToken.SearchTokenId))
                 {
                     info.SelectedList = SearchForList(selectedList, tabController.SearchTokenManager.Get(info.UserTab));
                     return;
@@ -51,8 +51,8 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Refresher.Stages
             IFilterType pageList = info.UserTabPage.Controller.SelectedList();
             if (pageList != null)
             {
-                if (pageList.Id == "ModMessages"
-                    || pageList.Id == "FavoriteMessages"
+                if (pageList.Id == ModeratorMessages.ModMessagesId
+                    || pageList.Id == FavoriteMessages.FavoriteMessagesId
                     || info.UserTab.InputOptions.Accounts.Contains<IFilterType>(pageList)
                     || info.UserTab.InputOptions.SearchTokens.Contains<IFilterType>(pageList)
                     || tabController.ListManager.Get(info.UserTab).Contains<IFilterType>(pageList))
