@@ -22,6 +22,7 @@ using Renlerix.Enterprise.SocialMedia.UserInterface.RateLimitStatistics;
 using Renlerix.Enterprise.SocialMedia.Properties;
 using Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions;
 using Renlerix.Enterprise.SocialMedia.Workers;
+using Renlerix.Enterprise.SocialMedia.Workers.Io;
 using MivaTro.Enterprise.Logging;
 using Timer = System.Windows.Forms.Timer;
 using ListViewItem = System.Windows.Forms.ListViewItem;
@@ -182,9 +183,9 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
             set {
                 // Example: a value of "News" gives "News control.xml". The space between the value
                 // and the suffix is part of the pattern the watched files must match.
-                postWatcher.Filter = string.Format("{0} {1}{2}", value, "control", ".xml");
-                tabSettingsWatcher.Filter = string.Format("{0} {1}{2}", value, "tab-details", ".xml");
-                playbackPostsWatcher.Filter = string.Format("{0} {1}{2}", value, "playbackposts", ".xml");
+                postWatcher.Filter = string.Format("{0} {1}{2}", value, FileIo.ControlFilename, FileIo.XmlExtension);
+                tabSettingsWatcher.Filter = string.Format("{0} {1}{2}", value, FileIo.TabDetailsFilename, FileIo.XmlExtension);
+                playbackPostsWatcher.Filter = string.Format("{0} {1}{2}", value, FileIo.PlaybackPostsFilename, FileIo.XmlExtension);
             }
         }
 

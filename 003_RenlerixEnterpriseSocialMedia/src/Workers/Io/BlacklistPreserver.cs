@@ -13,7 +13,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 		{
 			var preservable = (BlacklistPreservable)obj;
 			// The file is per tab, named from the working directory and username.
-			var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "blacklist", ".xml");
+			var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, FileIo.BlacklistFilename, FileIo.XmlExtension);
 			// Five tries in total (attempt 0 through 4) with 250 ms between them, about one second
 			// before giving up. If every try fails, the current posts stay as they were.
 			const int attempts = 4;			
@@ -49,7 +49,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 			var preservable = (BlacklistPreservable) obj;
 			const int attempts = 4;
 			var attempt = 0;
-            var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "blacklist", ".xml");
+            var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, FileIo.BlacklistFilename, FileIo.XmlExtension);
 			while(true) {
 				try {
 					// FileShare.None means another reader or writer makes this open throw, which

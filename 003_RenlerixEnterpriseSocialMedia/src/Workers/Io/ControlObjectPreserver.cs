@@ -10,12 +10,12 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
 		{
 			if (!LicenseManager.Instance.Validated) return;
             var preservable = (ControlPreservable)obj;
-            preservable.WriteObject(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "control", ".xml"));
+            preservable.WriteObject(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, FileIo.ControlFilename, FileIo.XmlExtension));
 		}
 
         public void ReadObject(IPreservable obj) {
             var preservable = (ControlPreservable)obj;
-            var file = new System.IO.FileInfo(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "control", ".xml"));
+            var file = new System.IO.FileInfo(FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, FileIo.ControlFilename, FileIo.XmlExtension));
             if (file.Exists && file.Length > 0) preservable.ReadObject(file.FullName);
         }
 	}

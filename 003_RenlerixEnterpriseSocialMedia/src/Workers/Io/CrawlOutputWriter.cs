@@ -17,7 +17,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
         /// Writes one line per post to the tab's output.txt, overwriting any previous file.
         /// </summary>
         public void WriteToTxt(IEnumerable<UserPost> posts, UserTab tab) {
-            string fileName = FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "output", ".txt");
+            string fileName = FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, FileIo.OutputFilename, FileIo.TxtExtension);
             using (var streamWriter = new StreamWriter(fileName)) {
                 foreach (UserPost post in posts) {
                     string playbackImageLocation = this.applicationController.MainController.GetPlaybackImageLocation(tab, post);
@@ -35,7 +35,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
         /// XmlWriter escapes the formatted text.
         /// </summary>
         public void WriteToXml(IEnumerable<UserPost> posts, UserTab tab) {
-            string fileName = FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "output", ".xml");
+            string fileName = FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, FileIo.OutputFilename, FileIo.XmlExtension);
             using (var writer = XmlWriter.Create(fileName)) {
                 writer.WriteStartDocument();
                 writer.WriteStartElement("Posts");

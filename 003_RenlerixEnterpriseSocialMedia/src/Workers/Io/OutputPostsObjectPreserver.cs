@@ -24,7 +24,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
         {
             var preservable = (OutputPostsPreservable) obj;
             UserTab tab = preservable.UserTab;
-            string filepath = FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "outposts", ".xml");
+            string filepath = FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, FileIo.OutputPostsFilename, FileIo.XmlExtension);
 
             // Up to 5 attempts in total (first try plus 4 retries), 250 ms apart; after the last
             // failure the preservable keeps its current posts.
@@ -79,7 +79,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
             UserTab userTab = preservable.UserTab;
             UserTabPage page = applicationController.UserTabManager.GetPage(userTab);
-            string filepath = FileIo.FormatTabFilePath(userTab.GeneralOptions.WorkingDirectory,userTab.GeneralOptions.Username, "outposts", ".xml");
+            string filepath = FileIo.FormatTabFilePath(userTab.GeneralOptions.WorkingDirectory,userTab.GeneralOptions.Username, FileIo.OutputPostsFilename, FileIo.XmlExtension);
 
             while (true)
             {

@@ -48,7 +48,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
         /// </summary>
         private void RemoveOldFile(UserTab tab)
         {
-            FileIo.DeleteFile(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "output", tab.OutputOptions.OutputType == DataOutputType.Text ? ".xml" : ".txt"));
+            FileIo.DeleteFile(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, FileIo.OutputFilename, tab.OutputOptions.OutputType == DataOutputType.Text ? FileIo.XmlExtension : FileIo.TxtExtension));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
         public void WriteToTxt(IEnumerable<UserPost> posts, UserTab tab)
         {
-            using (var writer = new StreamWriter(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "output", ".txt")))
+            using (var writer = new StreamWriter(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, FileIo.OutputFilename, FileIo.TxtExtension)))
             {
                 string delimiter = tab.OutputOptions.GetDelimiter();
                 string lineFormat = BuildLineFormat(tab, delimiter);
@@ -48,7 +48,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io
 
         public void WriteToXml(IEnumerable<UserPost> posts, UserTab tab)
         {
-            using (var writer = XmlWriter.Create(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, "output", ".xml")))
+            using (var writer = XmlWriter.Create(FileIo.FormatTabFilePath(tab.GeneralOptions.WorkingDirectory, tab.GeneralOptions.Username, FileIo.OutputFilename, FileIo.XmlExtension)))
             {
                 writer.WriteStartDocument();
                 writer.WriteStartElement("Posts");

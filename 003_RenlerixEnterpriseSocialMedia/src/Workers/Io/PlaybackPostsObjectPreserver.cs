@@ -10,7 +10,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
 	    public void ReadObject(IPreservable obj) {
 			var preservable = (PlaybackPostsPreservable)obj;
 			// Cued and on-air posts are restored together from one per-tab file.
-			var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "playbackposts", ".xml");
+			var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, FileIo.PlaybackPostsFilename, FileIo.XmlExtension);
 		    // Five tries in total, 250 ms apart. If all fail, the current Cued and OnAir lists are
 		    // kept.
 		    const int attempts = 4;
@@ -49,7 +49,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Io {
 	        var preservable = (PlaybackPostsPreservable)obj;
 			const int attempts = 4;
 			var attempt = 0;
-			var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, "playbackposts", ".xml");
+			var path = FileIo.FormatTabFilePath(preservable.UserTab.GeneralOptions.WorkingDirectory, preservable.UserTab.GeneralOptions.Username, FileIo.PlaybackPostsFilename, FileIo.XmlExtension);
 			while(true) {
 				try {
 					// OpenOrCreate does not truncate, so SetLength(0) clears the previous content
