@@ -229,12 +229,12 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         /// </summary>
         public string GetBlankImage(string path)
         {
-            return applicationController.ImageIo.GetOutputLocation(path, "blankimage1234567890chyronshout.png");
+            return applicationController.ImageIo.GetOutputLocation(path, ImageIo.BlankImageName);
         }
 
         public string GetBlankVideo(string path)
         {
-            return applicationController.VideoIo.GetOutputLocation(path, "blankvideo1234567890chyronshout.mp4");
+            return applicationController.VideoIo.GetOutputLocation(path, VideoIo.BlankVideoName);
         }
 
         public UserTab GetCurrentTab()
@@ -323,7 +323,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                 return applicationController.ImageIo.GetOutputLocation(outputImageLocation, defaultImageLocation);
             }
 
-            if (post.AvatarLocation.Equals("None"))
+            if (post.AvatarLocation.Equals(ImageIo.NoImage))
             {
                 return GetBlankImage(outputImageLocation);
             }

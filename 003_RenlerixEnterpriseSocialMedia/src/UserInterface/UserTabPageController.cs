@@ -20,6 +20,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
     using TabOptions;
     using UserInterface.EditPosts;
     using Workers;
+    using Workers.Io;
     using MivaTro.Enterprise.Logging;
 
     /// <summary>
@@ -100,7 +101,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
 
                 if (string.IsNullOrEmpty(imageLocation))
                 {
-                    return "None";
+                    return ImageIo.NoImage;
                 }
 
                 var originalImageLocation = applicationController.ImageIo.GetOriginalImageLocation(imageLocation);
@@ -217,7 +218,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
             {
                 CreatedAt = DateTime.Now,
                 Id = applicationController.ModeratorMessages.IssueNewMessageId(),
-                AvatarUrl = string.IsNullOrEmpty(imageLocation) ? "message_48.png" : imageLocation,
+                AvatarUrl = string.IsNullOrEmpty(imageLocation) ? ImageIo.DefaultModeratorImageKey : imageLocation,
                 Outputted = false,
                 Text = Resources.NewModeratorMessage,
                 User = Resources.ModeratorUser,
@@ -1346,7 +1347,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
         {
             if (string.IsNullOrEmpty(imageOrigin))
             {
-                return returnEmpty ? string.Empty : "None";
+                return returnEmpty ? string.Empty : ImageIo.NoImage;
             }
             return applicationController.ImageIo.SaveImageFromFile(imageOrigin);
         }

@@ -40,12 +40,12 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
                 return ImageCacher.GetImage("loading_40");
             }
 
-            if (filename.Equals("None"))
+            if (filename.Equals(ImageIo.NoImage))
             {
                 return null;
             }
             
-            if (filename.Equals("message_48.png"))
+            if (filename.Equals(ImageIo.DefaultModeratorImageKey))
             {
                 return ImageCacher.GetImage("message_48");
             }

@@ -197,7 +197,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
 
             // "None" marks a post with no avatar. A blank image is made in the output folder
             // instead, and nothing is registered for the tab.
-            if (post.AvatarLocation.Equals("None"))
+            if (post.AvatarLocation.Equals(ImageIo.NoImage))
             {
                 // no default avatar
                 this.applicationController.ImageIo.TryCreateOutputBlankImage(tab.OutputOptions.OutputImageLocation);

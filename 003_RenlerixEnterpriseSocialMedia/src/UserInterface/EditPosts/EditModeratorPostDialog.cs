@@ -9,6 +9,7 @@ using MivaTro.Enterprise.Infrastructure.UserInterface;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.Properties;
+using Renlerix.Enterprise.SocialMedia.Workers.Io;
 
 #endregion
 
@@ -137,7 +138,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.EditPosts
 
             // Empty names and "message_48.png" are accepted without loading. Any other file must
             // open as an image, or the picker reverts to the previous file and shows an error.
-            if (string.IsNullOrEmpty(imageFile) || imageFile.Equals("message_48.png"))
+            if (string.IsNullOrEmpty(imageFile) || imageFile.Equals(ImageIo.DefaultModeratorImageKey))
             {
                 previousImage = imageFile;
                 return;

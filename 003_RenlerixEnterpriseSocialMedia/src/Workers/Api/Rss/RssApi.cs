@@ -12,6 +12,7 @@ using Renlerix.Enterprise.SocialMedia.Objects.Filters;
 using Renlerix.Enterprise.SocialMedia.Properties;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
 using Renlerix.Enterprise.SocialMedia.UserInterface.Helpers;
+using Renlerix.Enterprise.SocialMedia.Workers.Io;
 using MivaTro.Enterprise.Logging;
 
 namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Rss
@@ -157,7 +158,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Rss
             // A video with no image still gets a placeholder image name, so the post still carries
             // a PostImageUrl.
             if (postVideo != null && string.IsNullOrEmpty(postImageUrl))
-                postImageUrl = "blankimage1234567890chyronshout.png";
+                postImageUrl = ImageIo.BlankImageName;
 
             string customSource;
             return new UserPost
