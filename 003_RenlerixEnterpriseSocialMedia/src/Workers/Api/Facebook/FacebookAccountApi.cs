@@ -111,7 +111,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Facebook
                                Resources.FacebookPostsText, account.Name);
             page.UpdateStatus(message, ProgressBarAction.AsIs);
             // The token is masked before logging so the log never holds a usable access token.
-            LogManager.Log("FacebookAccountApi", string.Format("{0}\nRequest URL: {1}", message, MaskAccessToken(requestUrl)),
+            LogManager.Log("FacebookAccountApi", string.Format(ApiController.LogErrorFormat, message, MaskAccessToken(requestUrl)),
                            response.Exception, LogLevel.Error);
             return new List<UserList>();
         }
@@ -164,7 +164,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Facebook
             var message = string.Format(Resources.ServerErrorGenericFormat,
                                         Resources.FacebookPostsText, filter.Name);
             page.UpdateStatus(message, ProgressBarAction.AsIs);
-            LogManager.Log("FacebookAccountApi", string.Format("{0}\nRequest URL: {1}", message, MaskAccessToken(requestUrl)),
+            LogManager.Log("FacebookAccountApi", string.Format(ApiController.LogErrorFormat, message, MaskAccessToken(requestUrl)),
                            response.Exception, LogLevel.Error);
             return new List<UserPost>();
         }

@@ -123,7 +123,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
 
             var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, account.Name);
             page.UpdateStatus(errorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
+            LogManager.Log("InstagramApi", string.Format(ApiController.LogErrorFormat, errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserList>();
         }
 
@@ -152,7 +152,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
 
             var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, list.Name);
             page.UpdateStatus(errorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
+            LogManager.Log("InstagramApi", string.Format(ApiController.LogErrorFormat, errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserPost>();
         }
 
@@ -168,7 +168,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
 
             var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, account.Name);
             page.UpdateStatus(errorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
+            LogManager.Log("InstagramApi", string.Format(ApiController.LogErrorFormat, errorText, MaskAccessToken(url)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserPost>();
         }
 
@@ -186,7 +186,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Instagram
 
             var errorText = string.Format(Resources.ServerErrorGenericFormat, Resources.InstagramPostsText, query);
             page.UpdateStatus(errorText, ProgressBarAction.AsIs);
-            LogManager.Log("InstagramApi", string.Format("{0}\nRequest URL: {1}", errorText, MaskAccessToken(queryUrl)), httpResponse.Exception, LogLevel.Debug);
+            LogManager.Log("InstagramApi", string.Format(ApiController.LogErrorFormat, errorText, MaskAccessToken(queryUrl)), httpResponse.Exception, LogLevel.Debug);
             return new List<UserPost>();
         }
 

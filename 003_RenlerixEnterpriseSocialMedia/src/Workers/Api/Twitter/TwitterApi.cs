@@ -61,7 +61,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Twitter
             TwitterRateLimitManager.Instance.UpdateTimelineLimit(account, 0);
             var message = string.Format(Resources.ServerErrorTwitterFormat, Resources.TweetsText, account.Name);
             page.UpdateStatus(message, ProgressBarAction.AsIs);
-            Logging.LogManager.Log("TwitterApi", string.Format("{0}\nRequest URL: {1}", message, postUrl), response.Exception, Logging.LogLevel.Error);
+            Logging.LogManager.Log("TwitterApi", string.Format(ApiController.LogErrorFormat, message, postUrl), response.Exception, Logging.LogLevel.Error);
             return new List<UserPost>();
         }
 
@@ -119,7 +119,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Twitter
 
             var message = string.Format(Resources.ServerErrorTwitterFormat, Resources.TweetsText, query);
             page.UpdateStatus(message, ProgressBarAction.AsIs);
-            Logging.LogManager.Log("TwitterApi", string.Format("{0}\nRequest URL: {1}", message, postUrl), response.Exception, Logging.LogLevel.Error);
+            Logging.LogManager.Log("TwitterApi", string.Format(ApiController.LogErrorFormat, message, postUrl), response.Exception, Logging.LogLevel.Error);
 
             return new List<UserPost>();
         }

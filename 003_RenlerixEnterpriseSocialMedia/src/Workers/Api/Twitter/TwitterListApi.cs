@@ -53,7 +53,7 @@ namespace Renlerix.Enterprise.SocialMedia.Workers.Api.Twitter
             TwitterRateLimitManager.Instance.UpdateListLimit(account, 0);
             var message = string.Format(Resources.ServerErrorTwitterFormat, Resources.TweetsText, account.Name);
             page.UpdateStatus(message, ProgressBarAction.AsIs);
-            Logging.LogManager.Log("TwitterListApi", string.Format("{0}\nRequest URL: {1}", message, postUrl), response.Exception, Logging.LogLevel.Error);
+            Logging.LogManager.Log("TwitterListApi", string.Format(ApiController.LogErrorFormat, message, postUrl), response.Exception, Logging.LogLevel.Error);
             return new List<UserPost>();
         }
     }
