@@ -41,7 +41,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
                 this.delimiterBox.Items.Add(value);
             }
 
-            this.richTextBoxWithToolStrip1.PostRtf = @"{\rtf1\b @<username> \b0 <message>}";
+            this.richTextBoxWithToolStrip1.PostRtf = OutputOptions.DefaultPostRtf;
             this.richTextBoxWithToolStrip1.DefaultColor = System.Drawing.Color.White;
 
             this.helpButtonWithToolTip1.InitializeToolTip(
@@ -204,8 +204,8 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface.TabOptions
             this.crawlRadioButton.Checked = true;
             this.dataTypeComboBox.SelectedItem = this.options.OutputType = DataOutputType.Text;
             this.delimiterBox.SelectedItem = this.options.DelimiterType = DelimiterType.Custom;
-            this.delimiterTextBox.Text = this.options.Delimiter = @"\n\t";
-            this.richTextBoxWithToolStrip1.PostRtf = this.options.RtfOutput = @"{\rtf1\b @<username> \b0 <message>}";
+            this.delimiterTextBox.Text = this.options.Delimiter = OutputOptions.DefaultCustomDelimiter;
+            this.richTextBoxWithToolStrip1.PostRtf = this.options.RtfOutput = OutputOptions.DefaultPostRtf;
             this.autoSizePostImageCheckBox.Checked = options.AutoSizePostImage = false;
             this.widthNumericUpDown.Value = options.PostImageWidth = 640;
             this.heightNumericUpDown.Value = options.PostImageHeight = 480;
