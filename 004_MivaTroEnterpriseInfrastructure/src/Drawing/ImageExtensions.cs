@@ -100,14 +100,14 @@ namespace MivaTro.Enterprise.Infrastructure.Drawing
 		public static Image GetThumbnailFixedHeight(this Image image, int height)
 		{
 			// Width scaled to keep the aspect ratio, e.g. a 400x200 image at height 50 is 100
-			// wide. Despite its name, this variable holds a width.
-			int ratio = height * image.Width / image.Height;
+			// wide.
+			int width = height * image.Width / image.Height;
 			
-			Bitmap thumbnail = new Bitmap(ratio, height, PixelFormat.Format32bppArgb);
+			Bitmap thumbnail = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 			
 			using (Graphics graphics = Graphics.FromImage(thumbnail))
 			{
-				Rectangle bounds = new Rectangle(0, 0, ratio, height);
+				Rectangle bounds = new Rectangle(0, 0, width, height);
 				
 				graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 				graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
@@ -152,8 +152,8 @@ namespace MivaTro.Enterprise.Infrastructure.Drawing
 
 		public static Image GetGrayscale(this Image image)
 		{
-			Bitmap inverted = new Bitmap(image.Width, image.Height);
-			Graphics g = Graphics.FromImage(inverted);
+			Bitmap grayscale = new Bitmap(image.Width, image.Height);
+			Graphics g = Graphics.FromImage(grayscale);
 
 			// Each output channel gets 0.3R + 0.59G + 0.11B, so all three match; alpha is kept.
 			ColorMatrix colorMatrix = new ColorMatrix(new[] 
@@ -172,7 +172,7 @@ namespace MivaTro.Enterprise.Infrastructure.Drawing
 			g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
 			g.Dispose();
 			
-			return inverted;
+			return grayscale;
 		}
 		
 		/// <summary>

@@ -738,12 +738,10 @@ namespace MivaTro.Enterprise.Infrastructure.Expressions
                             break;
 
                         default:
-                            decimal temp;
-                            bool temp2;
                             // Any numeric or true/false text is a literal. Everything else,
                             // including a QSn quote placeholder, is a variable and is looked up
                             // when evaluating.
-                            token.Type = (decimal.TryParse(token.Value, out temp) || bool.TryParse(token.Value, out temp2)) ? ExpressionTokenType.Literal : ExpressionTokenType.Variable;
+                            token.Type = (decimal.TryParse(token.Value, out _) || bool.TryParse(token.Value, out _)) ? ExpressionTokenType.Literal : ExpressionTokenType.Variable;
                             this.output.Enqueue(token);
                             break;
                     }

@@ -18,13 +18,13 @@ namespace MivaTro.Enterprise.Infrastructure.Media
         /// with green split across both bytes. Each is shifted left 3, so 31 becomes 248, never
         /// 255.
         /// </summary>
-        internal static Color GetColorFrom2Bytes(byte one, byte two)
+        internal static Color GetColorFrom2Bytes(byte highByte, byte lowByte)
         {
-            var r = GetBits(one, 2, 5) << 3;
-            var g = (GetBits(one, 0, 2) << 6) + (GetBits(two, 5, 3) << 3);
-            var b = GetBits(two, 0, 5) << 3;
+            var r = GetBits(highByte, 2, 5) << 3;
+            var g = (GetBits(highByte, 0, 2) << 6) + (GetBits(lowByte, 5, 3) << 3);
+            var b = GetBits(lowByte, 0, 5) << 3;
 
-            return Color.FromArgb(GetBits(one, 7, 1)*255, r, g, b);
+            return Color.FromArgb(GetBits(highByte, 7, 1)*255, r, g, b);
         }
 
         /// <summary>

@@ -97,7 +97,7 @@ namespace MivaTro.Enterprise.Infrastructure.Resources
 
       public static String GetResourceName(this PropertyInfo property)
       {
-         Type enumeration = property.DeclaringType;
+         Type declaringType = property.DeclaringType;
          String text = "";
          ResourceNameAttribute nameAttribute = property.GetAttribute<ResourceNameAttribute>();
          if (nameAttribute != null)
@@ -109,9 +109,9 @@ namespace MivaTro.Enterprise.Infrastructure.Resources
             text = property.Name + "Text";
             ResourceEnumOptionsAttribute enumOptionsAttribute = property.GetAttribute<ResourceEnumOptionsAttribute>();
             if (enumOptionsAttribute != null && enumOptionsAttribute.UseEnumClassName)
-               text = enumeration.Name + text;
+               text = declaringType.Name + text;
          }      
-         String result = enumeration.GetResourceManager().GetString(text);
+         String result = declaringType.GetResourceManager().GetString(text);
          // A missing resource falls back to the bare property name, so the result is never null.
          if (result == null)
             result = property.Name;
@@ -120,7 +120,7 @@ namespace MivaTro.Enterprise.Infrastructure.Resources
 
       public static string GetResourceToolTip(this PropertyInfo property)
       {
-         Type enumeration = property.DeclaringType;
+         Type declaringType = property.DeclaringType;
          String text = "";
          ToolTipResourceNameAttribute nameAttribute = property.GetAttribute<ToolTipResourceNameAttribute>();
          if (nameAttribute != null)
@@ -130,7 +130,7 @@ namespace MivaTro.Enterprise.Infrastructure.Resources
             text = property.Name + "ToolTip";
          }
          // A missing tooltip gives an empty string, never null.
-         return enumeration.GetResourceManager().GetString(text) ?? string.Empty;
+         return declaringType.GetResourceManager().GetString(text) ?? string.Empty;
       }
 
       public static String GetResourceName(this Type type)

@@ -102,11 +102,11 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
         /// <summary>
         /// A missing key returns null, the same as a key stored with null.
         /// </summary>
-        public virtual object GetValue(string type)
+        public virtual object GetValue(string setting)
         {
-            if (settings.ContainsKey(type))
+            if (settings.ContainsKey(setting))
             {
-                return settings[type];
+                return settings[setting];
             }
 
             return null;
@@ -116,11 +116,11 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
         /// A missing key returns default(T). A stored value of another type throws
         /// InvalidCastException.
         /// </summary>
-        public virtual T GetValue<T>(string type)
+        public virtual T GetValue<T>(string setting)
         {
-            if (settings.ContainsKey(type))
+            if (settings.ContainsKey(setting))
             {
-                return (T)settings[type];
+                return (T)settings[setting];
             }
 
             return default(T);

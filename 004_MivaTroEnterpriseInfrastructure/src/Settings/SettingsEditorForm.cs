@@ -90,10 +90,10 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
                 Icon = settingsList.Icon;
             }
 
-            foreach (ISettingsBase ielement in settingsList.List.OfType<ISettingsBase>())
+            foreach (ISettingsBase settings in settingsList.List.OfType<ISettingsBase>())
             {
 
-                Type editorType = ielement.EditorType;
+                Type editorType = settings.EditorType;
 
                 // A null EditorType fails both IsAssignableFrom checks, so that group is skipped.
                 if (typeof(ISettingsEditor).IsAssignableFrom(editorType) && typeof(Control).IsAssignableFrom(editorType))
@@ -103,9 +103,9 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
                     control.Visible = false;
                     centerPanel.Controls.Add(control);
 
-                    menuListBox.Items.Add(ielement);
+                    menuListBox.Items.Add(settings);
 
-                    editors[ielement.Name] = control;
+                    editors[settings.Name] = control;
                 }
             }
 
@@ -202,13 +202,13 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
             ISettings setting = menuListBox.SelectedItem as ISettings;
             if (setting == null) return;
 
-            foreach (string displayName in editors.Keys)
+            foreach (string settingName in editors.Keys)
             {
-                Control control = editors[displayName];
+                Control control = editors[settingName];
 
                 // This compares exact, case-sensitive Name against the key used in
                 // InitializeSettings.
-                bool visible = displayName == setting.Name;
+                bool visible = settingName == setting.Name;
                 control.Visible = visible;
             }
         }

@@ -105,8 +105,8 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
         protected void SetFileLocation()
         {
             string root = "C:\\";
-            bool c_drive = DriveInfo.GetDrives().Any(item => item.Name == root);
-            if (c_drive == false)
+            bool hasCDrive = DriveInfo.GetDrives().Any(item => item.Name == root);
+            if (hasCDrive == false)
             {
                 root = Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar);
             }

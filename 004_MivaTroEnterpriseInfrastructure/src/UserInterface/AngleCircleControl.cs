@@ -151,7 +151,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 
         #region Events (4) 
 
-        private void AngleEditor_Paint(object sender, PaintEventArgs e)
+        private void AngleCircleControl_Paint(object sender, PaintEventArgs e)
         {
             var bounds = CircleBounds;
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -180,7 +180,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             e.Graphics.FillRectangle(SystemBrushes.ControlText, bounds);
         }
 
-        private void AngleEditor_MouseDown(object sender, MouseEventArgs e)
+        private void AngleCircleControl_MouseDown(object sender, MouseEventArgs e)
         {
             // A drag starts only when the press lands inside the circle.
             if (mouseOver)
@@ -191,7 +191,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             }
         }
 
-        private void AngleEditor_MouseMove(object sender, MouseEventArgs e)
+        private void AngleCircleControl_MouseMove(object sender, MouseEventArgs e)
         {
             // Because we inflated the bounds, we need to calculate a new offset.
             Point offset = GetCircleLocation(e.Location);
@@ -205,7 +205,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
                 UpdateAngle(e.Location);
         }
 
-        private void AngleEditor_MouseUp(object sender, MouseEventArgs e)
+        private void AngleCircleControl_MouseUp(object sender, MouseEventArgs e)
         {
             mouseDown = false;
             UpdatePens();
@@ -294,10 +294,10 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             this.SuspendLayout();
             this.components = new System.ComponentModel.Container();
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.AngleEditor_Paint);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.AngleEditor_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.AngleEditor_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.AngleEditor_MouseUp);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.AngleCircleControl_Paint);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.AngleCircleControl_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.AngleCircleControl_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.AngleCircleControl_MouseUp);
             this.ResumeLayout(false);
         }
 

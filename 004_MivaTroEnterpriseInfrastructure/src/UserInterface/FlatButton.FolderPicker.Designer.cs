@@ -69,8 +69,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             this.Controls.Add(this.textBox);
             this.Font = null;
             this.Name = "FolderPickerControl";
-            this.VisibleChanged += new System.EventHandler(this.FilePickerControl_VisibleChanged);
-            this.Resize += new System.EventHandler(this.FilePickerControl_Resize);
+            this.VisibleChanged += new System.EventHandler(this.FolderPickerControl_VisibleChanged);
+            this.Resize += new System.EventHandler(this.FolderPickerControl_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
 

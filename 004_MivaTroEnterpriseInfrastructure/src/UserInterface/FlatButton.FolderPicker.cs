@@ -72,14 +72,14 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 		/// Runs on the first visibility change only; after that, Resize and font changes drive the
 		/// layout.
 		/// </summary>
-		private void FilePickerControl_VisibleChanged(object sender, EventArgs e)
+		private void FolderPickerControl_VisibleChanged(object sender, EventArgs e)
 		{
 			UpdateLayout();
 			// do its just once (filling parent in designer)
-			VisibleChanged -= FilePickerControl_VisibleChanged;
+			VisibleChanged -= FolderPickerControl_VisibleChanged;
 		}
 
-		private void FilePickerControl_Resize(object sender, EventArgs e)
+		private void FolderPickerControl_Resize(object sender, EventArgs e)
 		{
 			UpdateLayout();
 		}

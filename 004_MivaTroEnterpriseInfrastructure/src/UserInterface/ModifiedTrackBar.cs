@@ -38,15 +38,15 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 				// keep their decimal meaning: Maximum 10 at 0 places becomes base 100 at 1 place.
 				decimal maximum = Maximum;
 				decimal minimum = Minimum;
-				decimal newValue = Value;
-				decimal newFrequency = TickFrequency;
+				decimal currentValue = Value;
+				decimal tickFrequency = TickFrequency;
 
 				decimalPlaces = value;
 
 				Maximum = maximum;
 				Minimum = minimum;
-				Value = newValue;
-				TickFrequency = newFrequency;
+				Value = currentValue;
+				TickFrequency = tickFrequency;
 			}
 		}
 

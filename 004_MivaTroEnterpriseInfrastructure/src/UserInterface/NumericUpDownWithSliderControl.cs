@@ -198,15 +198,15 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 
 		#region Private Methods
 
-		private void ModifiedNumericUpDown1ValueChanged(object sender, EventArgs e)
+		private void ModifiedNumericUpDownValueChanged(object sender, EventArgs e)
 		{
 			SetValue(modifiedNumericUpDown.Value);
 		}
 
 		private void RegisterHandlers()
 		{
-			modifiedNumericUpDown.ValueChanged += ModifiedNumericUpDown1ValueChanged;
-			trackBar.ValueChanged += TrackBar1ValueChanged;
+			modifiedNumericUpDown.ValueChanged += ModifiedNumericUpDownValueChanged;
+			trackBar.ValueChanged += TrackBarValueChanged;
 		}
 
 		private void ResizeNumericUpDown()
@@ -220,7 +220,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 		private void SetValue(decimal value)
 		{
 			// The event carries the value asked for, before clamping.
-			decimal oldValue = value;
+			decimal requestedValue = value;
 			// Handlers are detached so updating one child does not re-enter SetValue through the
 			// other.
 			UnregisterHandlers();
@@ -238,18 +238,18 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 			trackBar.Value = value;
 			RegisterHandlers();
 			// Raised on every call, including when the value did not change.
-			RaiseValueChanged(new ValueChangedEventArgs(oldValue));
+			RaiseValueChanged(new ValueChangedEventArgs(requestedValue));
 		}
 
-		private void TrackBar1ValueChanged(object sender, EventArgs e)
+		private void TrackBarValueChanged(object sender, EventArgs e)
 		{
 			SetValue(trackBar.Value);
 		}
 
 		private void UnregisterHandlers()
 		{
-			modifiedNumericUpDown.ValueChanged -= ModifiedNumericUpDown1ValueChanged;
-			trackBar.ValueChanged -= TrackBar1ValueChanged;
+			modifiedNumericUpDown.ValueChanged -= ModifiedNumericUpDownValueChanged;
+			trackBar.ValueChanged -= TrackBarValueChanged;
 		}
 
 		protected override void Dispose(bool disposing)

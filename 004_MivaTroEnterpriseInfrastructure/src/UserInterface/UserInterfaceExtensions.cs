@@ -94,10 +94,10 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 		private static VisualStyleRenderer treeViewItemSelectedNoFocus = null;
 		private static VisualStyleRenderer treeViewItemHotSelected = null;
 
-		private static VisualStyleRenderer treeViewPlusNormal;
-		private static VisualStyleRenderer treeViewPlusHot;
-		private static VisualStyleRenderer treeViewMinusNormal;
-		private static VisualStyleRenderer treeViewMinusHot;
+		private static VisualStyleRenderer treeViewOpenedNormal;
+		private static VisualStyleRenderer treeViewOpenedHot;
+		private static VisualStyleRenderer treeViewClosedNormal;
+		private static VisualStyleRenderer treeViewClosedHot;
 
 		static UserInterfaceExtensions()
 		{
@@ -182,10 +182,10 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 					treeViewItemSelectedNoFocus = GetRenderer("Explorer::TreeView", 1, 5);
 					treeViewItemHotSelected = GetRenderer("Explorer::TreeView", 1, 6);
 
-					treeViewPlusNormal = GetRenderer("Explorer::TreeView", 2, 2);
-					treeViewPlusHot = GetRenderer("Explorer::TreeView", 4, 2);
-					treeViewMinusNormal = GetRenderer("Explorer::TreeView", 2, 1);
-					treeViewMinusHot = GetRenderer("Explorer::TreeView", 4, 1);
+					treeViewOpenedNormal = GetRenderer("Explorer::TreeView", 2, 2);
+					treeViewOpenedHot = GetRenderer("Explorer::TreeView", 4, 2);
+					treeViewClosedNormal = GetRenderer("Explorer::TreeView", 2, 1);
+					treeViewClosedHot = GetRenderer("Explorer::TreeView", 4, 1);
 				}
 				else
 				{
@@ -224,10 +224,10 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 					treeViewItemSelectedNoFocus = GetRenderer(VisualStyleElement.TreeView.Item.SelectedNotFocus);
 					treeViewItemHotSelected = GetRenderer(VisualStyleElement.TreeView.Item.Selected);
 
-					treeViewPlusNormal = GetRenderer(VisualStyleElement.TreeView.Glyph.Opened);
-					treeViewPlusHot = GetRenderer(VisualStyleElement.TreeView.Glyph.Opened);
-					treeViewMinusNormal = GetRenderer(VisualStyleElement.TreeView.Glyph.Closed);
-					treeViewMinusHot = GetRenderer(VisualStyleElement.TreeView.Glyph.Closed);
+					treeViewOpenedNormal = GetRenderer(VisualStyleElement.TreeView.Glyph.Opened);
+					treeViewOpenedHot = GetRenderer(VisualStyleElement.TreeView.Glyph.Opened);
+					treeViewClosedNormal = GetRenderer(VisualStyleElement.TreeView.Glyph.Closed);
+					treeViewClosedHot = GetRenderer(VisualStyleElement.TreeView.Glyph.Closed);
 				}
 
 				// The toggle size comes from the theme's own glyph, so the layout follows the
@@ -236,7 +236,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 				{
 					using (Graphics g = Graphics.FromImage(image))
 					{
-						TreeViewToggleSize = treeViewPlusNormal != null ? treeViewPlusNormal.GetPartSize(g, ThemeSizeType.Draw) : new Size((int)(GraphicsExtensions.Dpi * 16), (int)(GraphicsExtensions.Dpi * 16));
+						TreeViewToggleSize = treeViewOpenedNormal != null ? treeViewOpenedNormal.GetPartSize(g, ThemeSizeType.Draw) : new Size((int)(GraphicsExtensions.Dpi * 16), (int)(GraphicsExtensions.Dpi * 16));
 					}
 				}
 			}
@@ -884,30 +884,30 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 		{
 			if (VisualStyleRenderer.IsSupported)
 			{
-				int x2 = bounds.Y + bounds.Height.GetCenterOffset(TreeViewToggleSize.Height);
-				Point location = new Point(bounds.X + x, x2);
+				int y = bounds.Y + bounds.Height.GetCenterOffset(TreeViewToggleSize.Height);
+				Point location = new Point(bounds.X + x, y);
 				Rectangle iconBounds = new Rectangle(location, TreeViewToggleSize);
 
 				if (expanded)
 				{
 					if (hot)
 					{
-						treeViewPlusHot.DrawBackground(graphics, iconBounds);
+						treeViewOpenedHot.DrawBackground(graphics, iconBounds);
 					}
 					else
 					{
-						treeViewPlusNormal.DrawBackground(graphics, iconBounds);
+						treeViewOpenedNormal.DrawBackground(graphics, iconBounds);
 					}
 				}
 				else
 				{
 					if (hot)
 					{
-						treeViewMinusHot.DrawBackground(graphics, iconBounds);
+						treeViewClosedHot.DrawBackground(graphics, iconBounds);
 					}
 					else
 					{
-						treeViewMinusNormal.DrawBackground(graphics, iconBounds);
+						treeViewClosedNormal.DrawBackground(graphics, iconBounds);
 					}
 				}
 

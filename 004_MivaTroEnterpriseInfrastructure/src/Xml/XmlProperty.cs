@@ -83,8 +83,8 @@ namespace MivaTro.Enterprise.Infrastructure.Xml
 
             MethodInfo getter = property.GetGetMethod();
 
-            DynamicMethod method2 = new DynamicMethod("Get" + property.Name, typeof(PropertyType), new Type[] { typeof(ParentType) }, typeof(XmlType).Module);
-            ILGenerator iLGenerator = method2.GetILGenerator();
+            DynamicMethod getterMethod = new DynamicMethod("Get" + property.Name, typeof(PropertyType), new Type[] { typeof(ParentType) }, typeof(XmlType).Module);
+            ILGenerator iLGenerator = getterMethod.GetILGenerator();
             if (this.parentType.IsValueType)
             {
                 iLGenerator.Emit(OpCodes.Ldarga_S, 0);
@@ -95,7 +95,7 @@ namespace MivaTro.Enterprise.Infrastructure.Xml
             }
             iLGenerator.EmitCall(OpCodes.Call, getter, null);
             iLGenerator.Emit(OpCodes.Ret);
-            getMethod = method2.CreateDelegate(typeof(Func<ParentType, PropertyType>)) as Func<ParentType, PropertyType>;            
+            getMethod = getterMethod.CreateDelegate(typeof(Func<ParentType, PropertyType>)) as Func<ParentType, PropertyType>;            
 
 
             MethodInfo setter = property.GetSetMethod();
@@ -108,8 +108,8 @@ namespace MivaTro.Enterprise.Infrastructure.Xml
                 // then the constructor properties are not written back.
                 writeParameters = XmlWriteParameters.WriteConstructorProperties;
 
-                DynamicMethod method3 = new DynamicMethod("Set" + property.Name, null, new Type[] { typeof(ParentType), typeof(PropertyType) }, typeof(XmlType).Module);
-                iLGenerator = method3.GetILGenerator();
+                DynamicMethod setterMethod = new DynamicMethod("Set" + property.Name, null, new Type[] { typeof(ParentType), typeof(PropertyType) }, typeof(XmlType).Module);
+                iLGenerator = setterMethod.GetILGenerator();
                 if (this.parentType.IsValueType)
                 {
                     iLGenerator.Emit(OpCodes.Ldarga_S, 0);
@@ -121,7 +121,7 @@ namespace MivaTro.Enterprise.Infrastructure.Xml
                 iLGenerator.Emit(OpCodes.Ldarg_1);
                 iLGenerator.EmitCall(OpCodes.Callvirt, setter, null);
                 iLGenerator.Emit(OpCodes.Ret);
-                setMethod = method3.CreateDelegate(typeof(Action<ParentType, PropertyType>)) as Action<ParentType, PropertyType>;
+                setMethod = setterMethod.CreateDelegate(typeof(Action<ParentType, PropertyType>)) as Action<ParentType, PropertyType>;
             }
 
             isCharacterData = property.HasAttribute<XmlCharacterDataAttribute>();

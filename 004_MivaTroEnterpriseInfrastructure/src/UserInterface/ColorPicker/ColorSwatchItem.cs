@@ -36,7 +36,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
 
             Dock = DockStyle.Fill;
             Margin = new Padding(0, 0, 0, 0);
-            Paint += ColorPickerToolStripButtonPaint;
+            Paint += OnSwatchPaint;
             MouseMove += OnMouseMove;
         }
 
@@ -67,7 +67,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
             Customized = false;
         }
 
-        private void ColorPickerToolStripButtonPaint(object sender, PaintEventArgs e)
+        private void OnSwatchPaint(object sender, PaintEventArgs e)
         {
             Rectangle bounds = new Rectangle(0, 0, e.ClipRectangle.Width, e.ClipRectangle.Height);
             ControlPaint.DrawBorder(e.Graphics, bounds, System.Drawing.Color.Black, ButtonBorderStyle.Solid);

@@ -13,15 +13,15 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
 
         protected override bool IsInputKey(Keys keyData)
         {
-            bool thistest = base.IsInputKey(keyData);
+            bool isInputKey = base.IsInputKey(keyData);
             Int32 keyCode = (Int32)keyData;
             // 48–57 are the top-row digit keys. Any modifier sets high bits, so Shift plus a digit
             // falls outside this range.
             if (((keyCode > 47) && (keyCode < 58)))
             {
-                thistest = true;
+                isInputKey = true;
             }
-            return thistest;
+            return isInputKey;
         }
 
         protected override bool ProcessDialogKey(Keys keyData)
@@ -29,13 +29,13 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
             // Every other dialog key is reported as handled and swallowed. Only the keys below
             // reach default handling, such as moving focus. 65545 is Keys.Shift (65536) plus Tab
             // (9).
-            bool thistest = true;
+            bool handled = true;
             Int32 keyCode = (Int32)keyData;
             if ((keyCode == 9) || (keyCode == 8) || (keyCode == 65545)) //tab is 9, backspace is 8, shift+tab is 65545
             {
-                thistest = base.ProcessDialogKey(keyData);
+                handled = base.ProcessDialogKey(keyData);
             }
-            return thistest;
+            return handled;
         }
 
         protected override void OnLostFocus(EventArgs e)

@@ -137,15 +137,15 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPickerStyled
             {
                 // Hides when the click lies outside the form's rectangle in the coordinates the
                 // hook reports; clicks on the edges count as inside.
-                int top = this.Location.X;
-                int left = this.Location.Y;
+                int left = this.Location.X;
+                int top = this.Location.Y;
                 int right = this.Location.X + this.Width;
                 int bottom = this.Location.Y + this.Height;
 
                 int mouseX = e.Location.X;
                 int mouseY = e.Location.Y;
 
-                if (mouseX < top || mouseX > right || mouseY < left || mouseY > bottom)
+                if (mouseX < left || mouseX > right || mouseY < top || mouseY > bottom)
                 {
                     this.Hide();
                 }

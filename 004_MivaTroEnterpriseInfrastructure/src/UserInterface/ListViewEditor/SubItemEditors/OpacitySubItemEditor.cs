@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors
 {
     using MivaTro.Enterprise.Infrastructure.Drawing;
-    using wsgl = MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
+    using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
 
     /// <summary>
     /// Single-line, borderless, right-aligned box, 20 pixels wide, for an integer opacity level.
@@ -55,7 +55,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
                     return 0;
 
                 // Parsed numbers are clamped to the renderer's level bounds.
-                value = wsgl.OpacitySubItemRenderer.ForceLevelBounds(value);
+                value = OpacitySubItemRenderer.ForceLevelBounds(value);
 
                 return value;
             }

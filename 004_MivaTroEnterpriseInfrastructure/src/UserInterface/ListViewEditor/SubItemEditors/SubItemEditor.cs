@@ -3,7 +3,6 @@ using System.Windows.Forms;
 namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors 
 {
     using MivaTro.Enterprise.Infrastructure.Drawing;
-    using wsgl = MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
 
     /// <summary>
     /// Base for a control laid over one column's cell in the current row of a list view.

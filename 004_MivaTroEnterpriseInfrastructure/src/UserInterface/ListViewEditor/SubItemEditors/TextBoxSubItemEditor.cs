@@ -3,7 +3,6 @@ using System.Windows.Forms;
 namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemEditors
 {
     using MivaTro.Enterprise.Infrastructure.Drawing;
-    using wsgl = MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItemRenderers;
 
     /// <summary>
     /// Text editor for a column. It switches to a multi-line box when the row is taller than 21
