@@ -48,7 +48,6 @@ namespace MivaTro.Enterprise.Infrastructure.Settings
             {
                 if (ImageName != null)
                 {
-                    ResourceManager resourceManager = GetType().GetResourceManager();
                     return this.GetImage(ImageName, 16);
                 }
 

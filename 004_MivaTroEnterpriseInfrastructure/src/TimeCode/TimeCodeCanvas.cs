@@ -275,7 +275,7 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
 		                    // digits, e.g. 5 shows as "05".
 		                    if (selectedUnitText == "")
 		                    {
-		                        int unit = (int) timeCode[selectedUnit];
+		                        int unit = timeCode[selectedUnit];
 		                        text = String.Format("{0:0#}", unit);
 		                    }
 		                    TextRenderer.DrawText(graphics, text, Font, rect,

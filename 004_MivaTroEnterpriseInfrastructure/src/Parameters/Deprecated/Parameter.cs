@@ -194,8 +194,7 @@ namespace MivaTro.Enterprise.Infrastructure.Parameters.Deprecated
             try
             {
                 // Catches invalid base64 left over from constructors that skip normalisation.
-                var result = type == ParameterType.ByteArray ? Convert.FromBase64String(value) : defaultValue;
-                return result;
+                return type == ParameterType.ByteArray ? Convert.FromBase64String(value) : defaultValue;
             }
             catch (Exception)
             {

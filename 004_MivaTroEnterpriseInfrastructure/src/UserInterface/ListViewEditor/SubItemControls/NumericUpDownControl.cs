@@ -124,8 +124,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
         protected override void WndProc(ref Message m) {
             // A child's left-button-down arrives as WM_PARENTNOTIFY. The low word of LParam is x
             // and the high word is y, in this control's client coordinates.
-            if ((m.Msg == ParentNotifyMessage) && ((int) (IntPtr) m.WParam == LeftButtonDownMessage)) {
-                var mousePosition = new Point((int) (IntPtr) m.LParam & 0xFFFF, (int) (IntPtr) m.LParam >> 16);
+            if ((m.Msg == ParentNotifyMessage) && ((int) m.WParam == LeftButtonDownMessage)) {
+                var mousePosition = new Point((int) m.LParam & 0xFFFF, (int) m.LParam >> 16);
                 // A click on the buttons makes them the active control, so focus moves off the
                 // text boxes.
                 if (upDownButtons.Bounds.Contains(mousePosition)) {

@@ -62,9 +62,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
             set
             {
                 // An unboxing cast, so the model value must be a boxed int.
-                int val = (int)value;
-                string opacity = val.ToString();
-                textBox.Text = opacity;
+                textBox.Text = ((int)value).ToString();
             }
         }
     }

@@ -38,8 +38,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
         {
             if( GetMultiline( subItem ) )
             {
-                double offset = subItem.Bounds.Height.GetCenterOffset( GetHeight( subItem ) );
-                return subItem.Bounds.Top + ( int ) offset;
+                int offset = subItem.Bounds.Height.GetCenterOffset( GetHeight( subItem ) );
+                return subItem.Bounds.Top + offset;
             }
             else
             {
