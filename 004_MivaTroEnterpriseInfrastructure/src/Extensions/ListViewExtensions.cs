@@ -13,32 +13,32 @@ namespace MivaTro.Enterprise.Infrastructure.Extensions
         {
             // The current extended styles are read first, so OR-ing in new flags keeps the
             // existing ones. Reading Handle creates the window handle if it does not exist yet.
-            var styles = (ListViewExtendedStyles)SendMessage(control.Handle, 0x1037, 0, 0);
+            var styles = (ListViewExtendedStyles)SendMessage(control.Handle, (int)ListViewMessages.GetExtendedStyle, 0, 0);
 
             styles |= exStyle;
 
-            SendMessage(control.Handle, 0x1036, 0, (int)styles);
+            SendMessage(control.Handle, (int)ListViewMessages.SetExtendedStyle, 0, (int)styles);
         }
 
         public static void EnableDoubleBuffer(this ListView control)
         {
-            var styles = (ListViewExtendedStyles)SendMessage(control.Handle, 0x1037, 0, 0);
+            var styles = (ListViewExtendedStyles)SendMessage(control.Handle, (int)ListViewMessages.GetExtendedStyle, 0, 0);
 
             styles |= ListViewExtendedStyles.DoubleBuffer | ListViewExtendedStyles.BorderSelect;
 
-            SendMessage(control.Handle, 0x1036, 0, (int)styles);
+            SendMessage(control.Handle, (int)ListViewMessages.SetExtendedStyle, 0, (int)styles);
         }
 
         public static void DisableDoubleBuffer(this ListView control)
         {
-            var styles = (ListViewExtendedStyles)SendMessage(control.Handle, 0x1037, 0, 0);
+            var styles = (ListViewExtendedStyles)SendMessage(control.Handle, (int)ListViewMessages.GetExtendedStyle, 0, 0);
 
             // Subtracting only the bits actually set clears each flag. Subtracting the flag itself
             // when it is not set would alter other bits.
             styles -= styles & ListViewExtendedStyles.DoubleBuffer;
             styles -= styles & ListViewExtendedStyles.BorderSelect;
 
-            SendMessage(control.Handle, 0x1036, 0, (int)styles);
+            SendMessage(control.Handle, (int)ListViewMessages.SetExtendedStyle, 0, (int)styles);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
             Int32 keyCode = (Int32)keyData;
             // 48–57 are the top-row digit keys. Any modifier sets high bits, so Shift plus a digit
             // falls outside this range.
-            if (((keyCode > 47) && (keyCode < 58)))
+            if (((keyCode >= (Int32)Keys.D0) && (keyCode <= (Int32)Keys.D9)))
             {
                 isInputKey = true;
             }
@@ -31,7 +31,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ColorPicker
             // (9).
             bool handled = true;
             Int32 keyCode = (Int32)keyData;
-            if ((keyCode == 9) || (keyCode == 8) || (keyCode == 65545)) //tab is 9, backspace is 8, shift+tab is 65545
+            if ((keyCode == (Int32)Keys.Tab) || (keyCode == (Int32)Keys.Back) || (keyCode == (Int32)(Keys.Shift | Keys.Tab))) //tab is 9, backspace is 8, shift+tab is 65545
             {
                 handled = base.ProcessDialogKey(keyData);
             }

@@ -166,7 +166,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 			Size boxSize = CheckBoxSubItemRenderer.CheckBoxSize;
 			// The box is assumed to start 5 pixels from the item's left edge and span the full row
 			// height.
-			Rectangle checkBoxBounds = new Rectangle( rect.X + 5, rect.Y, boxSize.Width, rect.Height );
+			Rectangle checkBoxBounds = new Rectangle( rect.X + CheckBoxSubItemRenderer.LeftOffset, rect.Y, boxSize.Width, rect.Height );
 
 			if ( !checkBoxBounds.Contains( point ) )
 				return;

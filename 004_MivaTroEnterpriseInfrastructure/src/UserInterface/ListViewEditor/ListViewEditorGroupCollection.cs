@@ -154,7 +154,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 				// gives a null info and throws here.
 				var info = group.Tag as ListViewGroupInfo;
 				info.Id = lvGroup.iGroupId;
-				var state = EnableCollapsibleGroups ? GroupState.COLLAPSIBLE : GroupState.EXPANDED;
+				var state = GroupState;
 				SendGroupInfo(info, state);
 			}
 		}
@@ -174,7 +174,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor
 			group.Tag = info;
 			
 			var index = listView.Groups.Add(group);
-			var state = EnableCollapsibleGroups ? GroupState.COLLAPSIBLE : GroupState.EXPANDED;
+			var state = GroupState;
 			
 			// Native state is sent only after a successful insert. At that point info.Id is still
 			// 0, so the message targets group id 0 until UpdateGroup(LVGROUP) assigns the real id.

@@ -49,7 +49,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
 				int level;
 
 				if (int.TryParse(textBox.Text, out level) == false)
-					return -86;
+					return AudioLevelSubItemRenderer.LevelMin;
 
 				level = AudioLevelSubItemRenderer.ForceLevelBounds(level);
 
@@ -61,7 +61,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor.SubItem
 				var valueString = level.ToString();
 
 				// Any level of -86 or lower is shown as "-∞", not as a number.
-				if (level <= -86)
+				if (level <= AudioLevelSubItemRenderer.LevelMin)
 					valueString = "-∞";
 
 				textBox.Text = valueString;
