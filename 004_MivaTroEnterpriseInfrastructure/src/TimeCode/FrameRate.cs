@@ -14,7 +14,6 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
             _24p = new FrameRate(FrameRateType._24);
             _25p = new FrameRate(FrameRateType._25);
             _29_97p = new FrameRate(FrameRateType._29_97);
-            _25p = new FrameRate(FrameRateType._25);
             _30p = new FrameRate(FrameRateType._30);
             _48p = new FrameRate(FrameRateType._48);
             _50i = new FrameRate(FrameRateType._50, true);
@@ -89,14 +88,14 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
 
         public static FrameRate _59_94p { get; private set; }
 
-        [Obsolete("Use _60 instead")]
+        [Obsolete("Use _60p instead")]
         public static FrameRate _60 { get { return _60p; } }
 
         public static FrameRate _60i { get; private set; }
 
         public static FrameRate _60p { get; private set; }
 
-        [Obsolete("Use _100 instead")]
+        [Obsolete("Use _100p instead")]
         public static FrameRate _100 { get { return _100p; } }
 
         public static FrameRate _100p { get; private set;}
