@@ -73,7 +73,7 @@ namespace Shout.Tests.Infrastructure
             }
         }
 
-        // L7: the font classes start without a system folder (Mono), and the progress bar paints
+        // The font classes start without a system folder (Mono), and the progress bar paints
         // its value without visual styles: 40 of 100 fills the left of the bar only.
         [Fact]
         public void FontClassesStartAndProgressBarPaintsItsValue()

@@ -134,7 +134,7 @@ namespace Shout.Tests.SocialMedia
 
     public class AccountsTests
     {
-        // P4: Add › Twitter asks the user name, gets a request token, shows the authorize page
+        // Add › Twitter asks the user name, gets a request token, shows the authorize page
         // and trades the PIN for the account's access token, which then reads its timeline.
         [Fact]
         public void TwitterAccountIsAddedThroughThePinSignIn()
@@ -179,7 +179,7 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        // P4: Facebook and Instagram accounts take the token that the sign-in page's address
+        // Facebook and Instagram accounts take the token that the sign-in page's address
         // ends with; each then reads its own posts, a Facebook photo through its object's images.
         [Fact]
         public void FacebookAndInstagramAccountsAreAddedByToken()
@@ -198,7 +198,7 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        // P4: an RSS feed is checked when its address is left, named by its title, and read.
+        // An RSS feed is checked when its address is left, named by its title, and read.
         [Fact]
         public void RssFeedIsAddedByItsAddress()
         {
@@ -220,7 +220,7 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        // P4: a MassRelevance stream is named by its owner and name, refused while the owner is
+        // A MassRelevance stream is named by its owner and name, refused while the owner is
         // blank, and reads the stream.
         [Fact]
         public void MassRelevanceStreamIsAdded()
@@ -247,7 +247,7 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        // P4: a Twitter list borrows the signed-in Twitter account's tokens and reads the list.
+        // A Twitter list borrows the signed-in Twitter account's tokens and reads the list.
         [Fact]
         public void TwitterListIsAddedThroughATwitterAccount()
         {
@@ -270,7 +270,7 @@ namespace Shout.Tests.SocialMedia
             }
         }
 
-        // P4: an account whose sign-in expired is named in the banner that slides over the main
+        // An account whose sign-in expired is named in the banner that slides over the main
         // window (without the animation under Mono); the banner's close button hides it.
         [Fact]
         public void ExpiredAccountShowsTheBannerUntilClosed()
@@ -288,7 +288,7 @@ namespace Shout.Tests.SocialMedia
             window.Dispose();
         }
 
-        // P4: removing the last signed-in Twitter account asks first, then drops it from the
+        // Removing the last signed-in Twitter account asks first, then drops it from the
         // list, the accounts and the stored tokens.
         [Fact]
         public void RemovingAnAccountAsksAndDropsItsTokens()

@@ -10,7 +10,7 @@ namespace Shout.Tests.SocialMedia
 {
     public class LicensingTests
     {
-        // P1 as Main runs it: building MainWindow runs the licence check, the activation dialog is
+        // As Main runs it: building MainWindow runs the licence check, the activation dialog is
         // offered, and when it is left the licence is refused, so Main would not run the window.
         [Fact]
         public void MainWindowIsBuiltAndTheLicenceIsRefused()
@@ -34,7 +34,7 @@ namespace Shout.Tests.SocialMedia
             window.Dispose();
         }
 
-        // P2: the activation dialog shows this machine's code and refuses an entered code.
+        // The activation dialog shows this machine's code and refuses an entered code.
         [Fact]
         public void LicenseFormShowsTheMachineCodeAndRefusesAnEnteredCode()
         {

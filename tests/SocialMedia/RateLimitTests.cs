@@ -9,7 +9,7 @@ namespace Shout.Tests.SocialMedia
 {
     public class RateLimitTests
     {
-        // P15: View › Refresh limits shows, for the signed-in account, the remaining requests
+        // View › Refresh limits shows, for the signed-in account, the remaining requests
         // that the service sent with the timeline and search replies; lists have none yet.
         [Fact]
         public void RateLimitWindowShowsTheLimitsTheServiceSent()
