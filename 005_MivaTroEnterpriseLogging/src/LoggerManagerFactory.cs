@@ -32,12 +32,12 @@ namespace MivaTro.Enterprise.Logging
             // callers always receive a manager from this path.
             if (File.Exists(itechLogAssembly))
             {
-                var assemblyObject = Assembly.LoadFile(itechLogAssembly);
+                var assembly = Assembly.LoadFile(itechLogAssembly);
                 // The type must expose a constructor taking the application name as its single
                 // argument.
-                Object objType = Activator.CreateInstance(assemblyObject.GetType("MivaTro.Enterprise.ITechLog.LoggerManager"), new object[] { appName });
+                Object instance = Activator.CreateInstance(assembly.GetType("MivaTro.Enterprise.ITechLog.LoggerManager"), new object[] { appName });
                 // Returns null if the loaded type does not implement ILoggerManager.
-                return objType as ILoggerManager;
+                return instance as ILoggerManager;
             }
 
             return GetFileLogger(appName);

@@ -246,8 +246,7 @@ namespace MivaTro.Enterprise.Logging.Logger
 
         private void AddMetrics(StringBuilder bldr, bool machine, bool process, string processName, bool addNewline=true)
         {
-            // & binds before |... here && binds tighter than |, so this reads addNewline &&
-            // (machine | process) only because | binds tighter than &&.
+            // | binds tighter than &&, so this reads addNewline && (machine | process).
             if (addNewline && machine | process)
                 bldr.AppendLine();
 
@@ -271,7 +270,7 @@ namespace MivaTro.Enterprise.Logging.Logger
             if (!Directory.Exists(currentLogFolder))
                 Directory.CreateDirectory(currentLogFolder);
 
-            string fileName = DateTime.Now.ToString(FolderDateTimeFormat) + LogFileExtension;
+            string fileName = DateTime.Now.ToString(FileDateTimeFormat) + LogFileExtension;
             bool opened = false;
             bool retried = false;
             // Headers are written only when the file is new to this open; reopening an existing
@@ -291,7 +290,7 @@ namespace MivaTro.Enterprise.Logging.Logger
                         CloseLogFile();
                         // A rollover within the same second as the full file gives the same name,
                         // so the loop reopens the full file until the clock ticks.
-                        fileName = DateTime.Now.ToString(FolderDateTimeFormat) + LogFileExtension;
+                        fileName = DateTime.Now.ToString(FileDateTimeFormat) + LogFileExtension;
                         currentLogFile = Path.Combine(currentLogFolder, fileName);
                         writeHeaders = true;
                     }
@@ -302,8 +301,7 @@ namespace MivaTro.Enterprise.Logging.Logger
                             WriteHeaders();
                             foreach (string header in Headers)
                             {
-                                LogEntry entry = new LogEntry("Header", header);
-                                WriteEntry(entry);
+                                WriteEntry(new LogEntry("Header", header));
                             }
 
                             writeHeaders = false;

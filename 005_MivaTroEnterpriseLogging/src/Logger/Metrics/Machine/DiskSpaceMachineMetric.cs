@@ -42,9 +42,9 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Machine
                     // Name and label, e.g. "C:\ (System)".
                     string info = string.Format(DiskSpaceMachineMetric.NameFormat, drive.Name, drive.VolumeLabel);
                     // Integer bytes divided by a float; e.g. 536870912000 bytes gives 500 GB.
-                    double total = System.Math.Round((double)(drive.TotalSize / DiskSpaceMachineMetric.Factor), 2);
+                    double total = System.Math.Round(drive.TotalSize / DiskSpaceMachineMetric.Factor, 2);
                     // Free space for all users, not only the current user's quota.
-                    double available = System.Math.Round((double)(drive.TotalFreeSpace / DiskSpaceMachineMetric.Factor), 2);
+                    double available = System.Math.Round(drive.TotalFreeSpace / DiskSpaceMachineMetric.Factor, 2);
                     // Used is the difference of rounded values, e.g. 500 - 123.45 = 376.55.
                     double used = System.Math.Round(total - available, 2);
 

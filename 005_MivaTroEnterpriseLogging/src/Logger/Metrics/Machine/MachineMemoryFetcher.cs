@@ -54,10 +54,10 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Machine
             {
                 try
                 {
-                    using (var searcher = new System.Management.ManagementClass(MachineMemoryFetcher.ManagementClass))
+                    using (var managementClass = new System.Management.ManagementClass(MachineMemoryFetcher.ManagementClass))
                     {
                         // Returns the first instance only; no instances gives 0.
-                        foreach (ManagementObject item in searcher.GetInstances())
+                        foreach (ManagementObject item in managementClass.GetInstances())
                             return (float)Convert.ToDouble(item.Properties[MachineMemoryFetcher.PropertyName].Value) / MachineMemoryFetcher.MemoryFactor;
                     }
                 }

@@ -24,7 +24,7 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
         private readonly IDictionary<string, PerformanceCounter> counters;
         private readonly IDictionary<string, float> lastRead;
         private readonly Thread thread;
-        private volatile bool dispose;
+        private volatile bool disposed;
 
         static ProcessorUsageFetcher()
         {
@@ -55,7 +55,7 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
         {
             lock (this.counters)
             {
-                this.dispose = true;
+                this.disposed = true;
 
                 foreach (var counter in this.counters)
                     counter.Value.Dispose();
@@ -68,7 +68,7 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
 
         private void UpdateCounters()
         {
-            while (!this.dispose)
+            while (!this.disposed)
             {
                 lock (this.counters)
                 {
@@ -97,7 +97,7 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
 
         internal float GetNextValue(string processName)
         {
-            if (this.dispose)
+            if (this.disposed)
                 throw new InvalidOperationException("Cannot request next value from a disposed fetcher.");
 
             lock (this.counters)

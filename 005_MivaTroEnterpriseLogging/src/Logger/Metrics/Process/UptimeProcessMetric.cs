@@ -24,9 +24,8 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
             try
             {
                 DateTime starttime = process.StartTime;
-                DateTime now = DateTime.Now;
 
-                this.uptime = now - starttime;
+                this.uptime = DateTime.Now - starttime;
             }
             catch
             { }
