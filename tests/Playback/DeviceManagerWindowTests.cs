@@ -43,13 +43,13 @@ namespace Shout.Tests.Playback
                     var lyricEditor = Controls(editor).OfType<LyricDeviceEditor>().Single();
                     var name = (TextBox)typeof(LyricDeviceEditor).GetField("nameTextBox", Private).GetValue(lyricEditor);
                     name.Text = "Lyric";
-                    ((Button)editor.AcceptButton).PerformClick();
+                    editor.AcceptButton.PerformClick();
                     Assert.Equal("The name Lyric is already in use.", ((ErrorProvider)typeof(LyricDeviceEditor).GetField("errorProvider1", Private).GetValue(lyricEditor)).GetError(name));
                     name.Text = "Studio Lyric";
                     var network = Controls(editor).OfType<OutgoingNetworkConnectionEditor>().Single();
                     Controls(network).OfType<TextBox>().First().Text = "127.0.0.1";
                     Controls(network).OfType<NumericUpDown>().Single().Value = lyric.Port;
-                    ((Button)editor.AcceptButton).PerformClick();
+                    editor.AcceptButton.PerformClick();
                 });
                 Assert.Equal(1, added);
                 var device = (LyricDevice)DeviceManager.Instance.Devices.Last();

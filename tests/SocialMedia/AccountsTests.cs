@@ -210,7 +210,7 @@ namespace Shout.Tests.SocialMedia
                     {
                         ShoutSession.Find<TextBox>(form, "urlBox").Text = "http://feeds.example.com/news.rss";
                         form.ValidateChildren();
-                        ((Button)form.AcceptButton).PerformClick();
+                        form.AcceptButton.PerformClick();
                     }
                 });
 
@@ -260,7 +260,7 @@ namespace Shout.Tests.SocialMedia
                     {
                         ShoutSession.Find<TextBox>(form, "listOwnerTextBox").Text = "news";
                         ShoutSession.Find<TextBox>(form, "listNameTextBox").Text = "breaking";
-                        ((Button)form.AcceptButton).PerformClick();
+                        form.AcceptButton.PerformClick();
                     }
                 });
 
