@@ -22,7 +22,7 @@ namespace SocialServices
         private readonly Dictionary<string, string> requestTokens = new Dictionary<string, string>();
         private readonly Dictionary<string, KeyValuePair<DateTime, int>> rateWindows = new Dictionary<string, KeyValuePair<DateTime, int>>();
 
-        private static Dictionary<string, object> O(params object[] pairs)
+        private static Dictionary<string, object> JsonObject(params object[] pairs)
         {
             var value = new Dictionary<string, object>();
             for (int i = 0; i < pairs.Length; i += 2)
@@ -166,7 +166,7 @@ namespace SocialServices
             var statuses = found.Take(count).Select(TwitterStatus).ToList();
             if (route.StartsWith("1.1/search/"))
             {
-                reply.Json(O("statuses", statuses, "search_metadata", O("count", count, "query", request.Query["q"])));
+                reply.Json(JsonObject("statuses", statuses, "search_metadata", JsonObject("count", count, "query", request.Query["q"])));
             }
             else
             {
@@ -218,22 +218,22 @@ namespace SocialServices
 
         private static Dictionary<string, object> TwitterStatus(Post post)
         {
-            var entities = O("hashtags", post.Tags.Select(t => O("text", t.TrimStart('#'))).ToList());
+            var entities = JsonObject("hashtags", post.Tags.Select(t => JsonObject("text", t.TrimStart('#'))).ToList());
             if (!string.IsNullOrEmpty(post.ImageUrl))
             {
-                entities["media"] = new[] { O("id_str", post.Id, "media_url", post.ImageUrl, "media_url_https", post.ImageUrl, "type", "photo") };
+                entities["media"] = new[] { JsonObject("id_str", post.Id, "media_url", post.ImageUrl, "media_url_https", post.ImageUrl, "type", "photo") };
             }
 
-            var status = O("created_at", post.Created.ToUniversalTime().ToString("ddd MMM dd HH:mm:ss +0000 yyyy", CultureInfo.InvariantCulture),
+            var status = JsonObject("created_at", post.Created.ToUniversalTime().ToString("ddd MMM dd HH:mm:ss +0000 yyyy", CultureInfo.InvariantCulture),
                            "id", IdValue(post.Id), "id_str", post.Id,
                            "text", HttpUtility.HtmlEncode(post.Text),
-                           "user", O("id_str", UserId(post.By), "name", post.By, "screen_name", post.By,
+                           "user", JsonObject("id_str", UserId(post.By), "name", post.By, "screen_name", post.By,
                                      "profile_image_url", Image("pbs.twimg.com/profile_images/" + post.By + "_normal", 48, 48)),
                            "entities", entities,
-                           "place", string.IsNullOrEmpty(post.Location) ? null : O("full_name", post.Location));
+                           "place", string.IsNullOrEmpty(post.Location) ? null : JsonObject("full_name", post.Location));
             if (!string.IsNullOrEmpty(post.VideoUrl))
             {
-                status["extended_entities"] = O("media", new[] { O("type", "video", "video_info", O("variants", new[] { O("content_type", "video/mp4", "url", post.VideoUrl) })) });
+                status["extended_entities"] = JsonObject("media", new[] { JsonObject("type", "video", "video_info", JsonObject("variants", new[] { JsonObject("content_type", "video/mp4", "url", post.VideoUrl) })) });
             }
 
             return status;
@@ -248,7 +248,7 @@ namespace SocialServices
 
         private static void TwitterError(Reply reply, int status, int code, string message)
         {
-            reply.Json(O("errors", new[] { O("code", code, "message", message) }), status);
+            reply.Json(JsonObject("errors", new[] { JsonObject("code", code, "message", message) }), status);
         }
 
         private static string Pin(string requestToken, string user)
@@ -303,10 +303,10 @@ namespace SocialServices
                 }
 
                 var size = Size(photo.ImageUrl);
-                reply.Json(O("id", photo.Id, "images", new[]
+                reply.Json(JsonObject("id", photo.Id, "images", new[]
                 {
-                    O("source", photo.ImageUrl, "width", size.Width, "height", size.Height),
-                    O("source", Image("scontent.xx.fbcdn.net/" + photo.Id, size.Width / 2, size.Height / 2), "width", size.Width / 2, "height", size.Height / 2)
+                    JsonObject("source", photo.ImageUrl, "width", size.Width, "height", size.Height),
+                    JsonObject("source", Image("scontent.xx.fbcdn.net/" + photo.Id, size.Width / 2, size.Height / 2), "width", size.Width / 2, "height", size.Height / 2)
                 }));
                 return;
             }
@@ -343,20 +343,20 @@ namespace SocialServices
             var rest = After(found, request.Query["after"], false);
             var page = rest.Take(limit).ToList();
             var data = page.Select(p => FacebookStatus(p, path[1] == "comments")).ToList();
-            var paging = page.Count == 0 ? null : O("cursors", O("before", page[0].Id, "after", page[page.Count - 1].Id));
+            var paging = page.Count == 0 ? null : JsonObject("cursors", JsonObject("before", page[0].Id, "after", page[page.Count - 1].Id));
             if (page.Count > 0 && rest.Count > page.Count)
             {
                 paging["next"] = string.Format("https://graph.facebook.com/{0}/{1}?access_token={2}&limit={3}&after={4}", path[0], path[1],
                                                Uri.EscapeDataString(token), limit, Uri.EscapeDataString(page[page.Count - 1].Id));
             }
 
-            reply.Json(paging == null ? (object)O("data", data) : O("data", data, "paging", paging));
+            reply.Json(paging == null ? (object)JsonObject("data", data) : JsonObject("data", data, "paging", paging));
         }
 
         private static Dictionary<string, object> FacebookStatus(Post post, bool comment)
         {
             string time = post.Created.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss+0000", CultureInfo.InvariantCulture);
-            var status = O("id", post.Id, "from", O("name", post.By, "id", post.By), "message", post.Text, "created_time", time);
+            var status = JsonObject("id", post.Id, "from", JsonObject("name", post.By, "id", post.By), "message", post.Text, "created_time", time);
             if (comment)
             {
                 return status;
@@ -377,7 +377,7 @@ namespace SocialServices
 
             if (!string.IsNullOrEmpty(post.Location))
             {
-                status["place"] = O("name", post.Location, "location", O("city", string.Empty, "state", string.Empty, "country", string.Empty));
+                status["place"] = JsonObject("name", post.Location, "location", JsonObject("city", string.Empty, "state", string.Empty, "country", string.Empty));
             }
 
             return status;
@@ -385,7 +385,7 @@ namespace SocialServices
 
         private static void FacebookError(Reply reply, int code, string message)
         {
-            reply.Json(O("error", O("message", message, "type", code == 190 ? "OAuthException" : "GraphMethodException", "code", code, "fbtrace_id", "StandIn")), code == 803 ? 404 : 400);
+            reply.Json(JsonObject("error", JsonObject("message", message, "type", code == 190 ? "OAuthException" : "GraphMethodException", "code", code, "fbtrace_id", "StandIn")), code == 803 ? 404 : 400);
         }
 
         // ---------------------------------------------------------------- Instagram
@@ -416,7 +416,7 @@ namespace SocialServices
                 string q = request.Query["q"] ?? string.Empty;
                 var users = Find("instagram", p => p.By.IndexOf(q, StringComparison.OrdinalIgnoreCase) >= 0).Select(p => p.By)
                             .Distinct(StringComparer.OrdinalIgnoreCase).Take(Number(request.Query["count"], 50, 50));
-                reply.Json(O("meta", O("code", 200), "data", users.Select(InstagramUser).ToList()));
+                reply.Json(JsonObject("meta", JsonObject("code", 200), "data", users.Select(InstagramUser).ToList()));
                 return;
             }
             else if ((match = Regex.Match(route, @"^v1/users/([^/]+)/media/recent$")).Success)
@@ -435,7 +435,7 @@ namespace SocialServices
             else if ((match = Regex.Match(route, @"^v1/media/([^/]+)/comments$")).Success)
             {
                 string id = match.Groups[1].Value;
-                reply.Json(O("meta", O("code", 200), "data", Find("instagram", p => p.Parent == id).Select(InstagramComment).ToList()));
+                reply.Json(JsonObject("meta", JsonObject("code", 200), "data", Find("instagram", p => p.Parent == id).Select(InstagramComment).ToList()));
                 return;
             }
             else
@@ -447,7 +447,7 @@ namespace SocialServices
             int count = Number(request.Query["count"], 20, 33);
             var rest = After(found, cursor, false);
             var page = rest.Take(count).ToList();
-            var pagination = O();
+            var pagination = JsonObject();
             if (page.Count > 0 && rest.Count > page.Count)
             {
                 string next = page[page.Count - 1].Id;
@@ -456,24 +456,24 @@ namespace SocialServices
                 pagination["next_url"] = url + (tags ? "&max_tag_id=" : "&max_id=") + Uri.EscapeDataString(next);
             }
 
-            reply.Json(O("pagination", pagination, "meta", O("code", 200), "data", page.Select(InstagramMedia).ToList()));
+            reply.Json(JsonObject("pagination", pagination, "meta", JsonObject("code", 200), "data", page.Select(InstagramMedia).ToList()));
         }
 
         private Dictionary<string, object> InstagramMedia(Post post)
         {
             var size = Size(post.ImageUrl);
-            var media = O("id", post.Id, "type", string.IsNullOrEmpty(post.VideoUrl) ? "image" : "video",
+            var media = JsonObject("id", post.Id, "type", string.IsNullOrEmpty(post.VideoUrl) ? "image" : "video",
                           "created_time", UnixTime(post.Created).ToString(CultureInfo.InvariantCulture),
-                          "caption", string.IsNullOrEmpty(post.Text) ? null : O("text", post.Text, "id", post.Id),
+                          "caption", string.IsNullOrEmpty(post.Text) ? null : JsonObject("text", post.Text, "id", post.Id),
                           "user", InstagramUser(post.By), "tags", post.Tags.Select(t => t.TrimStart('#')).ToList(),
-                          "comments", O("count", Find("instagram", p => p.Parent == post.Id).Count),
-                          "location", string.IsNullOrEmpty(post.Location) ? null : O("name", post.Location),
-                          "images", O("standard_resolution", O("url", post.ImageUrl, "width", size.Width, "height", size.Height)));
+                          "comments", JsonObject("count", Find("instagram", p => p.Parent == post.Id).Count),
+                          "location", string.IsNullOrEmpty(post.Location) ? null : JsonObject("name", post.Location),
+                          "images", JsonObject("standard_resolution", JsonObject("url", post.ImageUrl, "width", size.Width, "height", size.Height)));
             if (!string.IsNullOrEmpty(post.VideoUrl))
             {
                 var videoSize = Size(post.VideoUrl);
-                media["videos"] = O("standard_resolution", O("url", post.VideoUrl, "width", videoSize.Width, "height", videoSize.Height),
-                                    "low_resolution", O("url", post.VideoUrl, "width", videoSize.Width, "height", videoSize.Height));
+                media["videos"] = JsonObject("standard_resolution", JsonObject("url", post.VideoUrl, "width", videoSize.Width, "height", videoSize.Height),
+                                    "low_resolution", JsonObject("url", post.VideoUrl, "width", videoSize.Width, "height", videoSize.Height));
             }
 
             return media;
@@ -481,19 +481,19 @@ namespace SocialServices
 
         private static Dictionary<string, object> InstagramComment(Post post)
         {
-            return O("created_time", UnixTime(post.Created).ToString(CultureInfo.InvariantCulture), "text", post.Text,
+            return JsonObject("created_time", UnixTime(post.Created).ToString(CultureInfo.InvariantCulture), "text", post.Text,
                      "from", InstagramUser(post.By), "id", post.Id);
         }
 
         private static Dictionary<string, object> InstagramUser(string name)
         {
-            return O("username", name, "full_name", name, "id", UserId(name),
+            return JsonObject("username", name, "full_name", name, "id", UserId(name),
                      "profile_picture", Image("scontent.cdninstagram.com/profile/" + name, 150, 150));
         }
 
         private static void InstagramError(Reply reply, string type, string message, int status = 400)
         {
-            reply.Json(O("meta", O("error_type", type, "code", status, "error_message", message)), status);
+            reply.Json(JsonObject("meta", JsonObject("error_type", type, "code", status, "error_message", message)), status);
         }
 
         // ---------------------------------------------------------------- MassRelevance and feeds
@@ -505,7 +505,7 @@ namespace SocialServices
             var found = stream == null ? new List<Post>() : Find("massrelevance", p => Same(p.Account, stream));
             if (found.Count == 0)
             {
-                reply.Json(O("error", "stream not found"), 404);
+                reply.Json(JsonObject("error", "stream not found"), 404);
                 return;
             }
 
