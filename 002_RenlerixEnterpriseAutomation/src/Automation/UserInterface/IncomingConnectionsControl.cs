@@ -2,10 +2,9 @@ namespace Renlerix.Enterprise.Automation.Automation.UserInterface
 {
   using System;
   using System.ComponentModel;
-  using System.Linq;
-  using System.Text;
   using System.Windows.Forms;
   using Renlerix.Enterprise.Automation.Automation.Connections;
+  using Renlerix.Enterprise.Automation.Devices.UserInterface;
   using Renlerix.Enterprise.Automation.Properties;
   using MivaTro.Enterprise.Infrastructure.Resources;
   using MivaTro.Enterprise.Infrastructure.UserInterface.ListViewEditor;
@@ -178,38 +177,7 @@ namespace Renlerix.Enterprise.Automation.Automation.UserInterface
 
     private void CopyCommandsMenuClick(object sender, EventArgs e)
     {
-      // Copies the selected rows, or every row when nothing is selected, after a header row, as
-      // the device manager's command log does.
-      var items = commandListView.SelectedItems.Cast<ListViewItem>();
-      if (commandListView.SelectedItems.Count == 0)
-      {
-        items = commandListView.Items.Cast<ListViewItem>();
-      }
-
-      var text = new StringBuilder();
-      for (var index = 0; index < commandListView.Columns.Count; ++index)
-      {
-        text.Append(commandListView.Columns[index].Text);
-        text.Append(index < commandListView.Columns.Count - 1 ? "\t" : "\r\n");
-      }
-
-      foreach (var item in items)
-      {
-        for (var index = 0; index < commandListView.Columns.Count; ++index)
-        {
-          text.Append(item.SubItems[index].Text.Trim());
-          text.Append(index < commandListView.Columns.Count - 1 ? "\t" : "\r\n");
-        }
-      }
-
-      // If the clipboard cannot be set, the copy is dropped.
-      try
-      {
-        Clipboard.SetText(text.ToString());
-      }
-      catch
-      {
-      }
+      DeviceManagerControl.CopyCommands(commandListView);
     }
 
     private void DeleteControlClick(object sender, EventArgs e)

@@ -222,22 +222,29 @@ namespace Renlerix.Enterprise.Automation.Devices.UserInterface {
     }
 
     private void CopyCommandsMenuClick(object sender, EventArgs e) {
+      CopyCommands(this.commandListView);
+    }
+
+    /// <summary>
+    /// Copies a command log, as the device manager and the incoming connections show it.
+    /// </summary>
+    internal static void CopyCommands(ListView commandListView) {
       // Copy the selected rows, or every row when nothing is selected. A header row comes first.
-      var items = this.commandListView.SelectedItems.Cast<ListViewItem>();
-      if(this.commandListView.SelectedItems.Count == 0) {
-        items = this.commandListView.Items.Cast<ListViewItem>();
+      var items = commandListView.SelectedItems.Cast<ListViewItem>();
+      if(commandListView.SelectedItems.Count == 0) {
+        items = commandListView.Items.Cast<ListViewItem>();
       }
       var text = new StringBuilder();
-      for(int i = 0; i < this.commandListView.Columns.Count; i++) {
-        text.Append(this.commandListView.Columns[i].Text);
-        text.Append(i < this.commandListView.Columns.Count - 1 ? "\t" : "\r\n");
+      for(int i = 0; i < commandListView.Columns.Count; i++) {
+        text.Append(commandListView.Columns[i].Text);
+        text.Append(i < commandListView.Columns.Count - 1 ? "\t" : "\r\n");
       }
       foreach(var item in items) {
-        for(int i = 0; i < this.commandListView.Columns.Count; i++) {
+        for(int i = 0; i < commandListView.Columns.Count; i++) {
           // Cells are trimmed and joined by tabs, with CRLF ending each row, so the text pastes
           // into a spreadsheet as a table.
           text.Append(item.SubItems[i].Text.Trim());
-          text.Append(i < this.commandListView.Columns.Count - 1 ? "\t" : "\r\n");
+          text.Append(i < commandListView.Columns.Count - 1 ? "\t" : "\r\n");
         }
       }
       // If the clipboard cannot be set, the copy is simply dropped.
