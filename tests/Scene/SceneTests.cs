@@ -78,6 +78,10 @@ namespace Shout.Tests.SceneModel
 
             Assert.Equal("Out", textBox.ActionName);
             Assert.Same(outKey, textBox.Keyframe);
+            // Keyframe mapping keeps the chosen keyframe.
+            textBox.MappingType = TargetMappingType.Keyframe;
+            Assert.Same(outKey, textBox.Target);
+            Assert.Equal("Out", textBox.ActionName);
         }
 
         [Fact]

@@ -84,13 +84,13 @@ namespace Renlerix.ChannelBox.Scene.Controls
             set
             {
                 mappingType = value;
-                // Moves to the first keyframe of the default action only when a keyframe was
-                // already chosen; otherwise keyframe stays null.
-                if (mappingType == TargetMappingType.Keyframe && keyframe != null && TargetDynamicObject != null)
+                // Moves to the first keyframe of the default action, and so to that action, only
+                // when no keyframe was chosen yet; a chosen keyframe is kept.
+                if (mappingType == TargetMappingType.Keyframe && keyframe == null && TargetDynamicObject != null)
                 {
                     IAction defaultAction = TargetDynamicObject.Actions.Default;
                     // Null when the default action has no keyframes.
-                    keyframe = defaultAction.Keyframes.FirstOrDefault();
+                    Keyframe = defaultAction.Keyframes.FirstOrDefault();
                 }
             }
         }
