@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Renlerix.Enterprise.SocialMedia.Commands;
 using Renlerix.Enterprise.SocialMedia.Common.Helpers;
 using Renlerix.Enterprise.SocialMedia.Objects;
 using Renlerix.Enterprise.SocialMedia.UserInterface;
@@ -134,6 +135,9 @@ namespace Shout.Tests.SocialMedia
                 Assert.Equal(new[] { "one", "two" }, TabMaker.Output(app, page).Select(p => p.Text));
                 TabMaker.Settle(page, () => controller.MoveToInput(new[] { Output(app, page, "two") }, 0));
                 Assert.Equal(new[] { "one" }, TabMaker.Output(app, page).Select(p => p.Text));
+                // The move back is recorded at the index the post had in output.
+                var commands = controller.CommandExecutorManager.RecentCommands.Concat(controller.CommandExecutorManager.LastCommands);
+                Assert.Contains(commands, c => c is DeleteCommand && c.Post.Text == "two" && c.OriginalIndex == 1);
 
                 TabMaker.Settle(page, () => controller.RemovePosts(new[] { TabMaker.Input(page, "three") }, true, true));
                 TabMaker.Settle(page, () => controller.BlacklistUsers(new[] { "four" }));

@@ -618,11 +618,11 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface
                 }
                 else
                 {
-                    // Moving out of output records a delete command with the item's current index,
-                    // drops its output image and video, and restores any URLs that were stripped
-                    // when it went to air.
-                    RemoveFromOutput(UserTab, post, item);
+                    // Moving out of output records a delete command with the item's index before
+                    // it leaves the list, drops its output image and video, and restores any URLs
+                    // that were stripped when it went to air.
                     commandExecutorManager.StoreNewDeleteCommand(post, item.Index);
+                    RemoveFromOutput(UserTab, post, item);
                     imageController.DeleteSingleOutputImage(UserTab, post);
                     applicationController.VideoIo.DeleteOutputVideoAsync(UserTab, post);
                     post.Outputted = false;
