@@ -115,8 +115,10 @@ namespace Renlerix.Enterprise.SocialMedia.Workers
         public void RefreshPage(UserTabPage view, IFilterType selectedList, RefreshSequenceType refreshType)
         {
             // A page that is already updating ignores further refresh requests instead of queuing
-            // them.
+            // them. It counts as updating from here, so a second request made before the refresh
+            // thread starts is ignored too.
             if (view.Updating) return;
+            view.Updating = true;
 
             tabRefresher.Refresh(new RefreshPageInfo
             {
