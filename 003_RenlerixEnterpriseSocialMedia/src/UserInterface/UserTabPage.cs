@@ -1541,6 +1541,7 @@ namespace Renlerix.Enterprise.SocialMedia.UserInterface {
                 // WordBreak on one line, but Mono wraps it, over the post's text.
                 var headerBounds = new Rectangle(x + offset, y + 1, width - offset, headerSize.Height);
                 TextRenderer.DrawText(e.Graphics, headerText, headerFont, headerBounds, textColor, backColor, TextFormatFlags.EndEllipsis);
+                headerFont.Dispose();
                 // Location, camera icon, character count and play count follow the header in that
                 // order. Each one advances offset so the next starts after it.
                 int headerWidth = headerSize.Width;
