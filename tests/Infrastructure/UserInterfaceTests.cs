@@ -83,12 +83,38 @@ namespace Shout.Tests.Infrastructure
             Assert.Equal(Path.Combine(FontManager.WindowsFontDirectory, "No such font.ttf"), new FontInstaller().FetchFilename("No such font"));
 #pragma warning restore 618
 
-            using (var bar = new ProgressBarWithText { Size = new Size(100, 10), Maximum = 100, Value = 40 })
+            using (var bar = new PartlyPaintedBar { Size = new Size(100, 10), Maximum = 100, Value = 40 })
             using (var bitmap = new Bitmap(100, 10))
+            using (var part = new Bitmap(100, 10))
+            using (var graphics = Graphics.FromImage(part))
             {
                 bar.DrawToBitmap(bitmap, new Rectangle(0, 0, 100, 10));
                 Assert.NotEqual(bitmap.GetPixel(60, 5), bitmap.GetPixel(20, 5));
                 Assert.Equal(bitmap.GetPixel(60, 5), bitmap.GetPixel(90, 5));
+                // A repaint of the left half alone still fills 40 of the control's 100 pixels.
+                bar.PaintPart(graphics, new Rectangle(0, 0, 50, 10));
+                Assert.Equal(bitmap.GetPixel(20, 5), part.GetPixel(30, 5));
+            }
+
+            // Top-aligned text is drawn at the top, bottom-aligned text at the bottom.
+            foreach (var align in new[] { ContentAlignment.TopLeft, ContentAlignment.BottomLeft })
+            {
+                using (var bar = new ProgressBarWithText { Size = new Size(100, 60), DrawText = true, Text = "Xy", TextAlign = align })
+                using (var bitmap = new Bitmap(100, 60))
+                {
+                    bar.DrawToBitmap(bitmap, new Rectangle(0, 0, 100, 60));
+                    var inkedRows = Enumerable.Range(0, 60).Where(y => Enumerable.Range(0, 100).Any(x => bitmap.GetPixel(x, y) != bitmap.GetPixel(99, y))).ToList();
+                    Assert.NotEmpty(inkedRows);
+                    Assert.True(align == ContentAlignment.TopLeft ? inkedRows.Max() < 30 : inkedRows.Min() >= 30);
+                }
+            }
+        }
+
+        private class PartlyPaintedBar : ProgressBarWithText
+        {
+            public void PaintPart(Graphics graphics, Rectangle clip)
+            {
+                OnPaint(new PaintEventArgs(graphics, clip));
             }
         }
 

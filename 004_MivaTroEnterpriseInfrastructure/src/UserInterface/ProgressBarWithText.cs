@@ -197,8 +197,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            // Geometry comes from e.ClipRectangle, which covers the whole control only when all of
-            // it was invalidated, as Value and Text changes do.
+            // Geometry comes from the whole control, also when only a part of it is repainted.
             Graphics graphics = e.Graphics;
             SizeF textSize = graphics.MeasureString(Text, Font);
             // The chunk element needs visual styles; without them (Mono) the bar is filled with
@@ -206,8 +205,8 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             VisualStyleRenderer renderer = VisualStyleRenderer.IsSupported ? new VisualStyleRenderer(VisualStyleElement.ProgressBar.Chunk.Normal) : null;
             // The bar starts at x and scales to textSpace. Width 200, range 0..50, Value 20: 80
             // pixels from x = 0. Right-aligned text 40 wide: textSpace 43, x 157, 17 pixels.
-            float textSpace = IsTextAlignedRight ? textSize.Width + 3 : e.ClipRectangle.Width;
-            float x = e.ClipRectangle.Width - textSpace;
+            float textSpace = IsTextAlignedRight ? textSize.Width + 3 : ClientRectangle.Width;
+            float x = ClientRectangle.Width - textSpace;
             // The 0..0 test avoids dividing by zero. Any other equal bounds still draw no bar,
             // because drawing below requires Minimum != Maximum.
             float noOfBlocks = Minimum == 0 && Maximum == 0
@@ -216,7 +215,7 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
 
             if (Minimum != Maximum)
             {
-                var blockBounds = new Rectangle((int)x, 0, (int)noOfBlocks, e.ClipRectangle.Height);
+                var blockBounds = new Rectangle((int)x, 0, (int)noOfBlocks, ClientRectangle.Height);
                 if (renderer == null)
                 {
                     graphics.FillRectangle(SystemBrushes.Highlight, blockBounds);
@@ -245,17 +244,17 @@ namespace MivaTro.Enterprise.Infrastructure.UserInterface
             var verticalTextAlignment = StringAlignment.Center;
             if (IsTextAlignedTop)
             {
-                verticalTextAlignment = StringAlignment.Far;
+                verticalTextAlignment = StringAlignment.Near;
             }
             else if (IsTextAlignedBottom)
             {
-                verticalTextAlignment = StringAlignment.Near;
+                verticalTextAlignment = StringAlignment.Far;
             }
 
             var format = new StringFormat { Alignment = horizontalTextAlignment, LineAlignment = verticalTextAlignment };
             using (var brush = new SolidBrush(ForeColor))
             {
-                graphics.DrawString(Text, Font, brush, e.ClipRectangle, format);
+                graphics.DrawString(Text, Font, brush, ClientRectangle, format);
             }
         }
 
