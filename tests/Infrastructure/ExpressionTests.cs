@@ -23,6 +23,9 @@ namespace Shout.Tests.Infrastructure
             Assert.Equal(7, Eval<int>("1 + 2 * 3"));
             Assert.Equal(512, Eval<int>("2 ^ 3 ^ 2"));
             Assert.Equal(-1.5, Eval<double>("-(3 - 1.5)"));
+            // Each function argument is complete at its comma, and a minus after one is unary.
+            Assert.Equal(3, Eval<int>("max(1 + 1, 3)"));
+            Assert.Equal(2, Eval<int>("max(2, -3)"));
         }
 
         [Fact]

@@ -86,8 +86,8 @@ namespace MivaTro.Enterprise.Infrastructure.Expressions
 
             foreach (var token in this.output)
             {
-                // Comma, parenthesis and None tokens are never acted on here; a comma only goes to
-                // the output when the operator stack is flushed.
+                // Comma, parenthesis and None tokens are never acted on here; a comma goes to the
+                // output when its function's ')' or the end of the expression flushes the stack.
                 switch (token.Type)
                 {
                     case ExpressionTokenType.Literal:
@@ -527,8 +527,8 @@ namespace MivaTro.Enterprise.Infrastructure.Expressions
                             this.operators.Push(token);
                             break;
                         case "-":
-                            // Unary minus condition
-                            if ((lastToken.Type == ExpressionTokenType.None || lastToken.Type == ExpressionTokenType.LeftParenthesis || IsOperatorToken(lastToken.Type)))
+                            // Unary minus condition: at the start of an expression or of an argument
+                            if ((lastToken.Type == ExpressionTokenType.None || lastToken.Type == ExpressionTokenType.LeftParenthesis || lastToken.Type == ExpressionTokenType.Comma || IsOperatorToken(lastToken.Type)))
                             {
                                 token.Type = ExpressionTokenType.UnaryMinus;
                                 this.operators.Push(token);
@@ -695,9 +695,13 @@ namespace MivaTro.Enterprise.Infrastructure.Expressions
                         // Parameter Related Operations
                         case ",":
                             token.Type = ExpressionTokenType.Comma;
-                            // Commas stay on the stack and are only output when the stack is
-                            // flushed at the end. Everything above them is popped when ')' is
-                            // reached.
+                            // The argument before the comma is finished: its operators are output
+                            // down to the '('. The comma itself stays on the stack and is output
+                            // with everything above the '(' when ')' is reached.
+                            while (operators.Count > 0 && operators.Peek().Type != ExpressionTokenType.LeftParenthesis)
+                            {
+                                this.output.Enqueue(this.operators.Pop());
+                            }
                             this.operators.Push(token);
                             break;
 
