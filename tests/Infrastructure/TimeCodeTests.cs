@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MivaTro.Enterprise.Infrastructure.TimeCode;
 using Xunit;
 
@@ -20,6 +21,10 @@ namespace Shout.Tests.Infrastructure
             var negative = new TimeCode(FrameRate._25p, "-00:00:01.00");
             Assert.Equal(-25, negative.TotalFrames);
             Assert.Equal("- 00:00:01.00", negative.Text);
+            // Signed or not, an equal time code finds the same key.
+            Assert.Contains(negative, new HashSet<TimeCode> { new TimeCode(-25, FrameRate._25p) });
+            // A copy of a signed time code keeps its sign.
+            Assert.Equal("- 00:00:01.00", new TimeCodeObject(new TimeCodeObject { Text = "-00:00:01.00" }).Text);
         }
 
         [Fact]

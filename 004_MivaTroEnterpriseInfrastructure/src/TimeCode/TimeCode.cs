@@ -489,7 +489,7 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
             if (obj is TimeCode)
             {
                 TimeCode other = (TimeCode)obj;
-                // Signed is ignored for equality, although GetHashCode includes it.
+                // Signed is ignored for equality, and by GetHashCode.
                 return this.totalFields == other.totalFields && this.frameRate.Equals(other.frameRate);
             }
             return base.Equals(obj);
@@ -539,9 +539,8 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
         /// <returns>The hash code of this object.</returns>
         public override int GetHashCode()
         {
-            // Includes the signed flag, so two timecodes that are equal can still have different
-            // hash codes.
-            return totalFields ^ frameRate.GetHashCode() ^ System.Convert.ToInt32(signed);
+            // Leaves the signed flag out, as Equals does, so equal timecodes share a hash code.
+            return totalFields ^ frameRate.GetHashCode();
         }
     }
 }

@@ -39,10 +39,11 @@ namespace MivaTro.Enterprise.Infrastructure.TimeCode
         public TimeCodeObject(TimeCodeObject timeCode)
         {
             frameRate = timeCode.frameRate;
-            // The copy leaves Signed and the Changed subscribers behind, so a copy starts unsigned
+            // The copy takes Signed but leaves the Changed subscribers behind, so a copy starts
             // with no listeners.
             frameRateValue = timeCode.frameRateValue;
             totalFrames = timeCode.totalFrames;
+            Signed = timeCode.Signed;
         }
 
         /// <summary>
