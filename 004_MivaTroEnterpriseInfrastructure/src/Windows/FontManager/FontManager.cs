@@ -119,6 +119,9 @@ namespace MivaTro.Enterprise.Infrastructure.Windows.FontManager
                 foreach (String fontName in fontNames)
                 {
                     Kernel32.WriteProfileString("fonts", fontName + " (TrueType)", fileName);
+                    // The name-to-file map is emptied after the startup enumeration, so the new
+                    // font's file is put in for its own enumeration.
+                    fontFiles[fontName] = windowsFilename;
                     PopulateFont(fontName);
                 }
 
