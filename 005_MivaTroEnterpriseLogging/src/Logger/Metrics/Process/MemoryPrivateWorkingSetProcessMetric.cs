@@ -9,8 +9,8 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
     /// </summary>
     internal class MemoryPrivateWorkingSetProcessMetric : IProcessMetric
     {
-        private const string CategoryName = "Process";
-        private const string CounterName = "Working Set - Private";
+        internal const string CategoryName = "Process";
+        internal const string CounterName = "Working Set - Private";
         private readonly float memoryUsage;
 
         private MemoryPrivateWorkingSetProcessMetric()

@@ -4,7 +4,7 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
     using MivaTro.Enterprise.Logging.Properties;
 
     /// <summary>
-    /// Reports PrivateMemorySize64 in megabytes under the shared working set label and type.
+    /// Reports the shared working set, the working set less its private part, in megabytes.
     /// </summary>
     internal class MemorySharedWorkingSetProcessMetric : IProcessMetric
     {
@@ -22,9 +22,12 @@ namespace MivaTro.Enterprise.Logging.Logger.Metrics.Process
 
             try
             {
-                // The long is divided by a float constant, so the result is float, e.g. 104857600
-                // bytes gives 100 MB.
-                this.memoryUsage = process.PrivateMemorySize64 / ProcessMetricsFetcher.MemoryFactor;
+                // The private part comes from the same counter as the private working set metric.
+                // Divided by a float constant, e.g. 104857600 bytes gives 100 MB.
+                using (var counter = new PerformanceCounter(MemoryPrivateWorkingSetProcessMetric.CategoryName, MemoryPrivateWorkingSetProcessMetric.CounterName, process.ProcessName))
+                {
+                    this.memoryUsage = (process.WorkingSet64 - counter.NextValue()) / ProcessMetricsFetcher.MemoryFactor;
+                }
             }
             catch
             { }
